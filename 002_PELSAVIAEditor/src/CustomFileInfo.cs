@@ -1,0 +1,55 @@
+using System.ComponentModel;
+
+namespace PELSAVIA.Editor
+{
+    namespace Generation
+    {
+        public class CustomFileInfo : INotifyPropertyChanged
+        {
+            private string m_name;
+
+            public event PropertyChangedEventHandler PropertyChanged;
+
+            private void NotifyPropertyChanged(string info)
+            {
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(info));
+            }
+
+            public string Name
+            {
+                get { return m_name; }
+                set
+                {
+                    // Assigning the same name raises no PropertyChanged, so no rename reaches the
+                    // DB.
+                    if (m_name != value)
+                    {
+                        m_name = value;
+                        NotifyPropertyChanged("Name");
+                    }
+                }
+            }
+
+            public string Directory { get; set; }
+
+            public CustomFileInfo()
+            {
+                // The placeholder is replaced by "newfile.txt" when the item is added to a mod's
+                // custom file list.
+                Name = "<Enter file name>";
+            }
+
+            public CustomFileInfo(string directory, string name)
+            {
+                Name = name;
+                Directory = directory;
+            }
+
+            /// <summary>
+            /// Built on each read from Directory and Name. With Directory unset it becomes "/"
+            /// followed by the name.
+            /// </summary>
+            public string Path { get { return Directory + "/" + Name; } }
+        }
+    }
+}

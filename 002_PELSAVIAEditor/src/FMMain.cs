@@ -1,0 +1,571 @@
+using System;
+using System.Windows.Forms;
+
+using Gnerx.Tools.WinForm;
+using Gnerx.AppFramework;
+using Gnerx.Tools.Presentation.Display.Abstract;
+using Gnerx.Tools.Collection.Graph;
+using Gnerx.Tools.Geometry;
+using Gnerx.Tools.Control.WinForm;
+using PELSAVIA.Core.Presentation;
+using Engine = PELSAVIA.Editor.Engine;
+using System.IO;
+using System.Resources;
+using System.ComponentModel;
+using System.Drawing;
+using PELSAVIA.Editor.Viewer;
+using PELSAVIA.Editor.Control;
+using PELSAVIA.Editor.Generation;
+using PELSAVIA.Core.Data;
+using PELSAVIA.Editor.Resources;
+
+namespace PELSAVIA.Editor
+{
+	public partial class FMMain : FMNoTitleForm
+	{
+		private ImageControl m_imageControl;
+		private GApplicationWinform m_application;
+		private GToolDropDownItemGroup m_groupViews;
+		private G2DGraphControl m_graphControl;
+		private bool m_ImageShapeSizeEdition;
+		private IContainer components;
+		private CtlSelectablePanel pnlGraph;
+		private StatusStrip stsStatus;
+		private Panel pnlMain;
+		private Panel pnlRightPanelFactEdit;
+		private ToolStrip tlsFact;
+		private ToolStripTextBox tbxFactLabel;
+		private ToolStripButton tsbFactComment;
+		private ToolStripButton tsbDefineStartFact;
+		private ToolStripButton tsbRemoveCurrentFact;
+		private ToolStripButton tsbLocateCurrentFact;
+		private CtlEditRichTextBox rtbFactDescription;
+		private ToolStrip tlsFactActions;
+		private ToolStripButton tsbAddFactAction;
+		private ToolStripButton tsbAddActionAndDestinationFact;
+		private ToolStripButton tsbRemoveFactAction;
+		private ToolStripButton tsbLocateFactAction;
+		private ToolStripButton tsbNavigateBack;
+		private CtlDataGridView dgvFactActions;
+		private Panel pnlFactImage;
+		private Panel pnlImage;
+		private Splitter splFactImages;
+		private CtlDataGridView dgvFactMedia;
+		private ToolStrip tlsFactMedia;
+		private ToolStripButton tsbImageLinkToFact;
+		private ToolStripButton tsbImageUnlinkFromFact;
+		private ToolStripButton tsbFactImageUp;
+		private ToolStripButton tsbFactImageDown;
+		private ToolStrip tlsMediaBank;
+		private ToolStripButton tsmMediaAdd;
+		private ToolStripButton tsmMediaRemove;
+		private ToolStripButton tsmMediaEdit;
+		private ToolStripButton tsmMediaImport;
+		private ToolStripButton tsmMediaExport;
+		private ToolStrip tlsImageEdit;
+		private Splitter splFactImageDescription;
+		private Panel pnlFactActions;
+		private Splitter splFactActionsDescription;
+		private BindingSource bdsFactActions;
+		private ToolStripProgressBar tsbProgress;
+		private ToolStripStatusLabel lblStatus;
+		private ContextMenuStrip cmsContext;
+		private ToolStripMenuItem cmbAddFact;
+		private ToolStripMenuItem cmbAddAction;
+		private ToolStripMenuItem cmbAddCondition;
+		private ToolStripMenuItem cmbRemove;
+		private ToolStripMenuItem cmbPlace;
+		private NotifyIcon ntiTray;
+		private ContextMenuStrip cmsTray;
+		private ToolStripTextBox tbxTrayEnter;
+		private ToolStripMenuItem tsbTrayQuit;
+		private BindingSource bdsMedias;
+		private BindingSource bdsFactMedias;
+		private ToolStripButton tsbFactMediaAdd;
+		private ToolStripButton tsbFactMediaRemove;
+		private ToolStripButton tsbInheritParentMedia;
+		private ToolStripButton tsbInheritParentText;
+		private ToolStripButton tsbInheritParentActions;
+		private Splitter splLeftPanel;
+		private CtlDataGridView dgvFacts;
+		private BindingSource bdsFacts;
+		private ToolStrip tlsFactEdition;
+		private ToolStripButton tsbFactCreateFact;
+		private ToolStripButton tsbFactRemoveFact;
+		private DataGridViewLinkColumn dataGridViewLinkColumn1;
+		private DataGridViewLinkColumn dataGridViewLinkColumn2;
+		private ToolStripMenuItem cmbCopy;
+		private ToolStripMenuItem cmbPaste;
+		private ToolStripButton tsbImageSetProportionalWidth;
+		private ToolStripButton tsbImageSetProportionalHeight;
+		private ToolStripLabel tslAreaX;
+		private ToolStripTextBox tbxImageShapeX;
+		private ToolStripLabel tslAreaY;
+		private ToolStripTextBox tbxImageShapeY;
+		private ToolStripLabel tslAreaW;
+		private ToolStripTextBox tbxImageShapeW;
+		private ToolStripLabel tslAreaH;
+		private ToolStripTextBox tbxImageShapeH;
+		private ToolStripButton tsbMediaExtractMerged;
+		private DataGridViewTextBoxColumn dgcFactMediaNumber;
+		private DataGridViewButtonColumn dgcFactMediaVisible;
+		private DataGridViewImageColumn dgcFactMediaIcon;
+		private DataGridViewTextBoxColumn labelDataGridViewTextBoxColumn1;
+		private CtrlTitleBar ctlTitleBar;
+		private ToolStripButton tsbFileNew;
+		private ToolStripSplitButton tsbFileOpen;
+		private ToolStripButton tsbFileClose;
+		private ToolStripSplitButton tsbFileSave;
+		private ToolStripMenuItem tsbSaveAs;
+		private ToolStripButton tsbPrint;
+		private ToolStripButton tsbHelp;
+		private ToolStripButton tsbToolOptions;
+		private ToolStripButton tsbConfidentiality;
+		private DataGridViewTextBoxColumn dgcFactLabel;
+		private DataGridViewButtonColumn dgcFactVisited;
+		private DataGridViewButtonColumn dgcFactInitialyVisited;
+		private DataGridViewButtonColumn dgcFactParent;
+		private DataGridViewCheckBoxColumn dgcFactGroup;
+		private DataGridViewTextBoxColumn dgcFactComment;
+		private ToolStripMenuItem cmbShallBeVisited;
+		private ToolStripMenuItem cmbVisited;
+		private ToolStripButton tsbStateManagement;
+		private Splitter splRigthPanel;
+		private Panel pnlLeftPanelClient;
+		private Panel pnlFacts;
+		private Splitter splFacts;
+		private ToolStripLabel tslFactLabel;
+		private Panel pnlLeftPanelProperties;
+		private ToolStrip tlsLeftPanelProperties;
+		private ToolStripButton tsbMainPreferences;
+		private CtlSimpleTabControl tbcLeftPanelProperties;
+		private TabPage tbpLeftPanelPropertiesPreferences;
+		private TabPage tbpLeftPanelPropertiesStatistics;
+		private PropertyGrid ppyPreferences;
+		private Label lblLeftPanelPropertiesStatistics;
+		private Panel pnlLeftPanel;
+		private Panel pnlRightPanel;
+		private ToolStripButton tsbMainStatistics;
+		private Panel pnlGraphMain;
+		private ToolStrip tlsGraph;
+		private ToolStripButton tsbZoomFit;
+		private ToolStripButton tsbZoom100;
+		private ToolStripButton tsbLocateStartFact;
+		private ToolStripDropDownButton tsbGraphDisplayFilters;
+		private ToolStripButton tsbSelect;
+		private ToolStripButton tsbCreateFact;
+		private ToolStripButton tsbCreateAction;
+		private ToolStripButton tsbCreateCondition;
+		private ToolStripButton tsbPlace;
+		private ToolStripButton tsbRemove;
+		private ToolStripButton tsbCopy;
+		private ToolStripButton tsbPaste;
+		private ToolStripButton tsbVisited;
+		private ToolStripButton tsbShallBeVisited;
+		private ToolStripButton tsbAutoLayoutGraph;
+		private ToolStripButton tsbStartFromBeginning;
+		private ToolStripButton tsbRun;
+		private ToolStripButton tsbResetFromBeginning;
+		private ToolStripSplitButton tsbImportExport;
+		private ToolStripMenuItem tsiHtmlBuildAndLaunch;
+		private ToolStripDropDownButton tlsViews;
+		private ToolStripMenuItem tlsViewGeneral;
+		private ToolStripMenuItem tlsViewRedaction;
+		private ToolStripMenuItem tlsViewMedia;
+		private ToolStripMenuItem tlsViewGraph;
+		private ToolStripTextBox tbxSearch;
+		private ToolStripLabel lblSearch;
+		private ContextMenuStrip cmsActions;
+		private PictureBox tlsLeftPanelRetractable;
+		private PictureBox tlsRightPanelRetractable;
+		private ToolStripButton tsbCreateActivator;
+		private ToolStripMenuItem cmbAddActivator;
+		private ToolStripMenuItem cmbAddActionAndDestinationFact;
+		private Timer timAutoAction;
+		private DataGridViewButtonColumn dgcFactActionGo;
+		private DataGridViewButtonColumn dgcActionFactMedia;
+		private DataGridViewTextBoxColumn PrintedPrefix;
+		private DataGridViewTextBoxColumn dgcActionsDescription;
+		private DataGridViewButtonColumn dgcActionDestinationFact;
+		private DataGridViewButtonColumn dgcActionConditionVisited;
+		private DataGridViewButtonColumn dgcActionConditioningFact;
+		private DataGridViewTextBoxColumn AutoExecutionDelay;
+		private ToolStripButton tsbDonate;
+
+		private Engine Engine
+		{
+			get
+			{
+				// This returns null until the application object has been built and has created
+				// its controler. Code that runs before that point in the constructor cannot use
+				// Engine.
+				if (this.m_application == null) return null;
+				return this.m_application.Controler as Engine;
+			}
+		}
+
+		private FMFactsList m_fmFactChoice = new FMFactsList();
+		private FMMedia m_fmMedia = new FMMedia();
+		private int m_oldPnlLeftPanelWidth = 300;
+		private int m_oldPnlRightPanelWidth = 600;
+
+		public FMMain()
+		{
+			// Le designer Windows Forms requiert cet appel.
+			this.InitializeComponent();
+
+			#region S'occuper de la mise en forme
+			
+			// Title bar
+			this.SetTitleBar(this.ctlTitleBar);
+			#endregion
+			
+			// Set mouse wheel processing
+			this.MouseWheel += new MouseEventHandler(this.FMMain_MouseWheel);
+
+			#region Gérer l'application
+			
+			// Instantiate an operative application
+			GApplicationParameters zGApplicationParameters = default(GApplicationParameters);
+			zGApplicationParameters.BtnAbout = this.tsbHelp;
+			zGApplicationParameters.BtnChangeConfidentialityPassword = null;
+			zGApplicationParameters.BtnChangeEditionPassword = null;
+			zGApplicationParameters.BtnChangeReadPassword = null;
+			zGApplicationParameters.BtnConfidentiality = this.tsbConfidentiality;
+			zGApplicationParameters.BtnFileClose = this.tsbFileClose;
+			zGApplicationParameters.BtnFileExport = null;
+			zGApplicationParameters.BtnFileImport = null;
+			zGApplicationParameters.BtnFileNew = this.tsbFileNew;
+			zGApplicationParameters.BtnFileOpen = this.tsbFileOpen;
+			zGApplicationParameters.BtnFilePrint = this.tsbPrint;
+			zGApplicationParameters.BtnFileRun = this.tsbRun;
+			zGApplicationParameters.BtnFileSave = this.tsbFileSave;
+			zGApplicationParameters.BtnFileSaveAs = this.tsbSaveAs;
+			zGApplicationParameters.BtnTrayFileQuit = this.tsbTrayQuit;
+			zGApplicationParameters.BtnDonate = this.tsbDonate;
+			zGApplicationParameters.CbbLanguages = null;
+			zGApplicationParameters.CreateFileAssociation = true;
+			zGApplicationParameters.LblStatus = this.lblStatus;
+			zGApplicationParameters.MainControl = this.pnlMain;
+			zGApplicationParameters.MainForm = this;
+			zGApplicationParameters.TbpProgress = this.tsbProgress;
+			zGApplicationParameters.TbxEnterConfidentialityPassword = this.tbxTrayEnter;
+			zGApplicationParameters.TrayControl = this.ntiTray;
+			m_application = new GApplicationWinform(zGApplicationParameters);
+			
+			// Remove (Del)
+			m_application.AddShortcut(this.tsbRemove, 100, false, false, false, (int)Keys.Delete, true);
+			
+			// New fact (Ins)
+			m_application.AddShortcut(this.tsbCreateFact, 101, true, true, false, (int)Keys.Insert, false);
+			
+			//	Copy (Ctrl-C)
+			m_application.AddShortcut(this.tsbCopy, 107, true, false, false, (int)Keys.C, true);
+
+			//	Paste (Ctrl-V)
+			m_application.AddShortcut(this.tsbPaste, 108, true, false, false, (int)Keys.V, true);
+
+			// Locate current fact (Ctrl+L)
+			m_application.AddShortcut(this.tsbLocateCurrentFact, 102, true, true, false, (int)Keys.L, false);
+			
+			// Reset (Ctrl+Home)
+			m_application.AddShortcut(this.tsbResetFromBeginning, 103, true, true, false, (int)Keys.Home, false);
+
+			// Action insertion (Ctrl+A)
+			m_application.AddShortcut(this.tsbCreateAction, 104, true, true, false, (int)Keys.A, false);
+
+			// Condition insertion (Ctrl+C)
+			m_application.AddShortcut(this.tsbCreateCondition, 105, true, true, false, (int)Keys.C, false);
+
+			// Place (Ctrl+G)
+			m_application.AddShortcut(this.tsbPlace, 106, true, true, false, (int)Keys.G, false);
+			// This second binding for tsbPlace uses action code 111. OnShortcut routes that code
+			// to documentation generation, not to placing.
+			m_application.AddShortcut(this.tsbPlace, 111, true, true, true, (int)Keys.F12, false);
+			
+			// Some events
+			m_application.OnCreateControler += this.m_application_OnCreateControler;
+			m_application.OnGetGlobalizedControls += this.m_application_OnGetGlobalizedControls;
+			m_application.OnFileNew += this.m_application_OnFileNew;
+			m_application.OnFileNewFinished += this.m_application_OnFileNewFinished;
+			m_application.OnFileOpen += this.m_application_OnFileOpen;
+			m_application.OnFileSaving += this.m_application_OnFileSaving;
+			m_application.OnFileSaved += this.m_application_OnFileSaved;
+			m_application.OnFileClose += this.m_application_OnFileClose;
+			m_application.OnApplyConfig += this.m_application_OnApplyConfig;
+			m_application.OnSaveConfig += this.m_application_OnSaveConfig;
+			m_application.OnRun += this.m_application_OnRun;
+			m_application.OnToggleFullScreen += this.m_application_OnFullScreen;
+			m_application.OnStop += this.m_application_OnStop;
+			m_application.OnControlInitialization += this.m_application_OnControlInitialization;
+			m_application.OnConfidentialityChange += this.m_application_OnConfidentialityChange;
+			m_application.OnFilePrint += this.m_application_OnFilePrint;
+			m_application.OnKey += this.m_application_OnKey;
+			m_application.OnShortcut += this.m_application_OnShortcut;
+			m_application.OnLanguageChange += this.m_application_OnLanguageChange;
+			
+			// Start it
+			m_application.Initialize();
+			
+			// Set the UI theme
+			GThemeApparence.ApplyTo(this);
+			// The tray menu is not a child control of the form, so the theme has to be applied to
+			// it separately.
+			GThemeApparence.ApplyTo(this.ntiTray.ContextMenuStrip);
+			#endregion
+			
+			#region Gérer l'image
+			
+			// The surface factory lives on Engine, which only exists once
+			// m_application.Initialize() has run and OnCreateControler has returned it. This block
+			// must therefore stay after Initialize().
+			GSurface zSurface = this.Engine.Displayer.CreateSurface(this.pnlImage);
+			this.m_imageControl = new ImageControl(zSurface);
+			this.m_imageControl.FactMedias = this.bdsFactMedias;
+			this.m_imageControl.OnGet2DSceneShapes += this.m_imageControl_OnGet2DSceneShapes;
+			this.m_imageControl.OnProposedActions += this.m_imageControl_OnProposedActions;
+			#endregion
+
+			#region Gerer le graphe
+			GSurface zGraphSurface = this.Engine.Displayer.CreateSurface(this.pnlGraph);
+			this.m_graphControl = new G2DGraphControl(zGraphSurface, this.Engine.Model);
+			this.m_graphControl.Views.Add(new GraphViewNative2016(this.Engine));
+			// Views must be added before SelectView, because the requested id has to be among the
+			// registered views. The second argument is passed as the fallback view id.
+			this.m_graphControl.SelectView(this.Engine.ConfigGraphViewId, this.m_graphControl.LastViewId);
+			(this.m_graphControl.View as GraphView).OnStatistics += this.FMMain_OnStatistics;
+			this.m_graphControl.LeftButtonSelectionMode = this.Engine.ConfigGraphErgonomyDesktopMode;
+			// Filter definitions depend on the selected view, so they are updated only after
+			// SelectView.
+			this.UI_Graph_Filters_Definitions_Update();
+
+			this.m_graphControl.OnNodeSelected += this.m_graphSurface_OnNodeSelected;
+			this.m_graphControl.OnNodeTargeted += this.m_graphSurface_OnNodeTargeted;
+			this.m_graphControl.OnNodeTriggered += this.m_graphSurface_OnNodeTriggered;
+			#endregion
+			
+			#region Initialize views control
+			this.m_groupViews = GToolDropDownItemGroup.Create(this.tlsViews);
+			this.m_groupViews.OnSelectedChanged += this.m_groupViews_OnSelectedChanged;
+			// SelectDefault runs after the handler is attached, so the default view selection goes
+			// through m_groupViews_OnSelectedChanged like a user choice.
+			this.m_groupViews.SelectDefault();
+			#endregion
+			
+			#region Initialize dialogs
+
+			// Initialize media management
+			this.m_fmMedia.SetEngine(this.Engine);
+			#endregion
+		}
+
+		/// <summary>
+		/// The context menu is rebuilt on every call. Each action passed in gets a Go and a Detach
+		/// entry. A final entry offers the current fact's actions that have no media attached yet,
+		/// so they can be attached to the current media.
+		/// </summary>
+		private void m_imageControl_OnProposedActions(Core.Data.Action[] actions)
+		{
+			this.cmsActions.Items.Clear();
+
+			foreach (PELSAVIA.Core.Data.Action action in actions)
+			{
+				ToolStripMenuItem item = new ToolStripMenuItem();
+				item.Text = action.Description;
+				item.Tag = action;
+				item.DropDownItemClicked += this.L_item_DropDownItemClicked;
+				// The "go" and "detach" tags are matched by string in L_item_DropDownItemClicked.
+				// The action itself is read from the parent item's Tag, so both tags must stay in
+				// step with that handler.
+				item.DropDownItems.Add("Go").Tag = "go";
+				item.DropDownItems.Add("<" + Translations.DetachAction + ">").Tag = "detach";
+				
+				this.cmsActions.Items.Add(item);
+			}
+
+			ToolStripMenuItem itemAdd = new ToolStripMenuItem();
+			itemAdd.Text = "<" + Translations.AttachAction + ">";
+			this.cmsActions.Items.Add(itemAdd);
+			foreach (PELSAVIA.Core.Data.Action action in this.Engine.GetCurrentFactActions())
+			{
+				if (action.FactMedia == null)
+				{
+					ToolStripItem itemDropDown = new ToolStripMenuItem();
+					itemDropDown.Text = action.Description;
+					itemDropDown.Tag = action;
+					itemAdd.DropDownItems.Add(itemDropDown);
+					itemAdd.DropDownItemClicked += this.L_addItem_DropDownItemClicked;
+				}
+			}
+			
+			this.cmsActions.Show(Cursor.Position);
+		}
+		
+		private void L_addItem_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
+		{
+			// Attaches the clicked action to whatever media is current at the moment of the click,
+			// not when the menu was built.
+			this.Engine.Model.SetActionFactMedia(e.ClickedItem.Tag as Core.Data.Action, this.Engine.CurrentFactMedia);
+			this.UI_CurrentFact_Properties_Refresh();
+		}
+		
+		private void L_item_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
+		{
+			if (e.ClickedItem == null) return;
+			
+			if ((string)e.ClickedItem.Tag == "go")
+			{
+				// Pending edits to the description are stored before navigating. Otherwise, text
+				// typed for the fact being left would be lost when the current fact changes.
+				this.UI_CurrentFact_StoreText();
+				this.Engine.NavigateThroughAction(e.ClickedItem.OwnerItem.Tag as PELSAVIA.Core.Data.Action);
+				this.UI_FactsList_Rebuild();
+				this.UI_CurrentFact_Properties_Refresh();
+				this.UI_Graph_SelectCurrentFact();
+				this.UI_Graph_Redraw(true, false);
+			}
+			
+			if ((string)e.ClickedItem.Tag == "detach")
+			{
+				// Passing null detaches the action from any media.
+				this.Engine.Model.SetActionFactMedia(e.ClickedItem.OwnerItem.Tag as Core.Data.Action, (Fact_Media)null);
+				this.UI_CurrentFact_Properties_Refresh();
+			}
+		}
+
+		private void FMMain_OnStatistics(string statistics)
+		{
+			this.lblLeftPanelPropertiesStatistics.Text = statistics;
+		}
+		
+		private void m_application_OnFullScreen()
+		{
+		}
+
+		private void m_application_OnShortcut(int actionCode)
+		{
+			switch (actionCode)
+			{
+				// Delete, Copy and Paste act on the graph only when it has focus. When a text box
+				// or grid has focus, these keys keep their normal editing meaning.
+				case 100:
+					// Remove
+					if (this.pnlGraph.Focused) this.tsbRemove.PerformClick();
+					break;
+				case 107:
+					// Copy
+					if (this.pnlGraph.Focused) this.tsbCopy.PerformClick();
+					break;
+				case 108:
+					// Paste
+					if (this.pnlGraph.Focused) this.tsbPaste.PerformClick();
+					break;
+				case 111:
+					// Verification
+					DocGenerator zGenerator = new DocGenerator(this.Engine);
+					zGenerator.OnRefreshUI += this.l_docGenerator_OnRefreshUI;
+					zGenerator.Go();
+					break;
+			}
+		}
+
+		private void l_docGenerator_OnRefreshUI(bool zoomfit, bool center, bool showErrors)
+		{
+			// Show result if needed
+			GraphView zView = this.m_graphControl.View as GraphView;
+			// The error filter is switched only when the current view is GraphViewNative2016.
+			// Other views ignore showErrors.
+			if (zView is GraphViewNative2016) (zView as GraphViewNative2016).SetFilterActivation(4, showErrors);
+			
+			// Center
+			if (center) this.m_graphControl.LocateCenter();
+
+			// Zoom fit
+			if (zoomfit) this.tsbZoomFit.PerformClick();
+
+			// Refresh
+			this.UI_Full_Refresh();
+		}
+		
+		private void m_application_OnFileSaving()
+		{
+			// Ensure last text has been stored
+			this.UI_CurrentFact_StoreText();
+		}
+		
+		private void m_application_OnFileSaved()
+		{
+		}
+		
+		private object[] m_application_OnGetGlobalizedControls()
+		{
+			// These dialogs are not in the form's control tree, so they are returned here to be
+			// translated along with the form.
+			return new object[] { this.m_fmFactChoice, this.m_fmMedia };
+		}
+		
+		private GControler m_application_OnCreateControler()
+		{
+			return new Engine();
+		}
+		
+		private void m_application_OnRun()
+		{
+			// Plays the current fact, then locates it in the graph, then refreshes the action
+			// list. That refresh may start timed actions.
+			this.Engine.PlayCurrentFact();
+			this.UI_Graph_Locate(this.Engine.CurrentFact);
+			
+			this.UI_RefreshAndAutoplayFactActions();
+		}
+		
+		private void m_application_OnStop()
+		{
+			// Stopping clears both sound effects and music.
+			this.Engine.StopPlayingSoundEffects();
+			this.Engine.StopPlayingMusics();
+		}
+		
+		private void m_application_OnLanguageChange()
+		{
+			// Refresh
+			this.UI_Graph_Redraw(false, false);
+		}
+
+		private void m_application_OnKey(bool control, bool alt, bool shift, int keyCode)
+		{
+		}
+		
+		private void m_application_OnConfidentialityChange()
+		{
+			// Display media
+			this.pnlImage.Visible = !this.m_application.Config.IsConfidentialityEnabled;
+			this.dgcFactMediaIcon.Visible = !this.m_application.Config.IsConfidentialityEnabled;
+
+			// Reduce font
+			this.rtbFactDescription.ZoomFactor = (this.m_application.Config.IsConfidentialityEnabled) ? 0.7f : 1.0f;
+			// The fonts are reassigned from the form so the dialog and the label box follow the
+			// form's current font.
+			this.m_fmFactChoice.Font = this.Font;
+			this.tbxFactLabel.Font = this.Font;
+			
+			// Refresh
+			this.UI_CurrentFact_ActionsList_Refresh();
+			// The second argument differs from the language-change redraw because the graph
+			// display depends on confidentiality.
+			this.UI_Graph_Redraw(false, true);
+		}
+		
+		private void m_graphSurface_OnNodeTriggered(G2DGraphNode node, GPoint position, ref Boolean refreshNeeded)
+		{
+			// If it is an action, change Action type (Visit/Result)
+			if (node is PELSAVIA.Core.Data.Action) this.Engine.Model.ToggleActionType(node as PELSAVIA.Core.Data.Action);
+			// else change Fact visitChallenge state (Visited/Initialy visited)
+			else this.Engine.Model.ToggleInitialyVisited(node);
+
+			// Refresh
+			this.UI_CurrentFact_ActionsList_Refresh();
+			this.UI_FactsList_Redraw();
+		}
+	}
+}
