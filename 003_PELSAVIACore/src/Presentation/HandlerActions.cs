@@ -1,0 +1,5 @@
+namespace PELSAVIA.Core.Presentation
+{
+    /// <summary>Actions proposed by a click in a scene area.</summary>
+    public delegate void HandlerActions(PELSAVIA.Core.Data.Action[] actions);
+}
