@@ -144,7 +144,7 @@ namespace Gnerx.AppFramework
             Keys keys = (Keys)keyCode | (control ? Keys.Control : 0) | (alt ? Keys.Alt : 0) | (shift ? Keys.Shift : 0);
             m_shortcuts.Add(new Shortcut { Item = item, ActionCode = actionCode, Keys = keys, AppHandled = appHandled });
             if (item != null)
-                item.ToolTipText = (item.ToolTipText ?? item.Text) + " (" + new KeysConverter().ConvertToInvariantString(keys) + ")";
+                item.ToolTipText = (String.IsNullOrEmpty(item.ToolTipText) ? item.Text : item.ToolTipText) + " (" + new KeysConverter().ConvertToInvariantString(keys) + ")";
         }
 
         private void MainForm_KeyDown(object sender, KeyEventArgs e)
@@ -277,7 +277,7 @@ namespace Gnerx.AppFramework
         {
             if (!Controler.IsOpen)
                 return;
-            using (var dialog = new OpenFileDialog { Filter = "(*." + Controler.ContextFileExtension + ")|*." + Controler.ContextFileExtension })
+            using (var dialog = new OpenFileDialog { Filter = "Savegame (*." + Controler.ContextFileExtension + ")|*." + Controler.ContextFileExtension })
             {
                 if (dialog.ShowDialog(m_parameters.MainForm) != DialogResult.OK)
                     return;
@@ -292,7 +292,7 @@ namespace Gnerx.AppFramework
         {
             if (!Controler.IsOpen)
                 return;
-            using (var dialog = new SaveFileDialog { Filter = "(*." + Controler.ContextFileExtension + ")|*." + Controler.ContextFileExtension, DefaultExt = Controler.ContextFileExtension })
+            using (var dialog = new SaveFileDialog { Filter = "Savegame (*." + Controler.ContextFileExtension + ")|*." + Controler.ContextFileExtension, DefaultExt = Controler.ContextFileExtension })
             {
                 if (dialog.ShowDialog(m_parameters.MainForm) != DialogResult.OK)
                     return;

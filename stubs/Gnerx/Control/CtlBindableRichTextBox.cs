@@ -1,5 +1,6 @@
 // Stand-in for the maker's Gnerx display rich text box, written from how the player calls it.
 using System;
+using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Gnerx.Tools.Text;
@@ -13,6 +14,8 @@ namespace Gnerx.Tools.Control.WinForm
     public class CtlBindableRichTextBox : RichTextBox
     {
         private const int WM_LBUTTONDOWN = 0x0201, WM_MBUTTONDBLCLK = 0x0209, WM_MOUSEWHEEL = 0x020A;
+        private static CtlBindableRichTextBox s_hovered;
+        private static bool s_filtered;
         private bool m_selectable = true;
         private GTextAlign m_alignment;
 
@@ -67,16 +70,44 @@ namespace Gnerx.Tools.Control.WinForm
 
         private void ApplyAlignment()
         {
-            SelectAll();
+            Select(0, TextLength);
             base.SelectionAlignment = m_alignment == GTextAlign.Center ? HorizontalAlignment.Center : m_alignment == GTextAlign.Right ? HorizontalAlignment.Right : HorizontalAlignment.Left;
             Select(0, 0);
         }
 
-        /// <summary>Mono keeps the alignment set before the handle exists only for the first line.</summary>
-        protected override void OnHandleCreated(EventArgs e)
+        /// <summary>
+        /// Mono sends the wheel to the focused control only; this filter hands it to the box under the
+        /// mouse, which may take no focus.
+        /// </summary>
+        private sealed class WheelFilter : IMessageFilter
         {
-            base.OnHandleCreated(e);
-            ApplyAlignment();
+            public bool PreFilterMessage(ref Message m)
+            {
+                CtlBindableRichTextBox box = s_hovered;
+                if (m.Msg != WM_MOUSEWHEEL || box == null || box.IsDisposed || !box.UserMouse || m.HWnd == box.Handle)
+                    return false;
+                Point point = box.PointToClient(Cursor.Position);
+                box.OnMouseWheel(new MouseEventArgs(MouseButtons.None, 0, point.X, point.Y, (short)((long)m.WParam >> 16)));
+                return true;
+            }
+        }
+
+        protected override void OnMouseEnter(EventArgs e)
+        {
+            base.OnMouseEnter(e);
+            if (!s_filtered)
+            {
+                s_filtered = true;
+                Application.AddMessageFilter(new WheelFilter());
+            }
+            s_hovered = this;
+        }
+
+        protected override void OnMouseLeave(EventArgs e)
+        {
+            base.OnMouseLeave(e);
+            if (s_hovered == this)
+                s_hovered = null;
         }
 
         [DllImport("user32.dll")]

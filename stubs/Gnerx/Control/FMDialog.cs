@@ -23,7 +23,7 @@ namespace Gnerx.Tools.Control.WinForm
         }
 
         /// <summary>Adds a button at the right of the row; OK becomes the accept button, Cancel the cancel button.</summary>
-        protected Button AddButton(string text, DialogResult result)
+        protected void AddButton(string text, DialogResult result)
         {
             var button = new Button { Text = text, DialogResult = result, FlatStyle = FlatStyle.Flat };
             m_buttons.Controls.Add(button);
@@ -31,7 +31,6 @@ namespace Gnerx.Tools.Control.WinForm
                 AcceptButton = button;
             if (result == DialogResult.Cancel)
                 CancelButton = button;
-            return button;
         }
 
         /// <summary>Adds the main content, filling the space between the title bar and the buttons.</summary>
@@ -42,11 +41,14 @@ namespace Gnerx.Tools.Control.WinForm
             content.BringToFront();
         }
 
-        /// <summary>Shows the dialog themed over the active form; true when it was closed with OK.</summary>
+        /// <summary>Shows the dialog themed, centred on the active or last opened form; true when closed with OK.</summary>
         protected bool ShowModal()
         {
             GThemeApparence.ApplyTo(this);
-            return ShowDialog(Form.ActiveForm) == DialogResult.OK;
+            Form owner = Form.ActiveForm ?? (Application.OpenForms.Count > 0 ? Application.OpenForms[Application.OpenForms.Count - 1] : null);
+            if (owner == null)
+                StartPosition = FormStartPosition.CenterScreen;
+            return ShowDialog(owner) == DialogResult.OK;
         }
     }
 }

@@ -15,6 +15,7 @@ namespace Gnerx.Tools.Control.WinForm
             m_password.Dock = DockStyle.Top;
             panel.Controls.Add(m_password);
             AddContent(panel);
+            ActiveControl = m_password;
             AddButton("Cancel", DialogResult.Cancel);
             AddButton("OK", DialogResult.OK);
         }

@@ -45,7 +45,7 @@ namespace Gnerx.Tools.Control.WinForm
         {
             base.OnPaint(e);
             if (WindowState == FormWindowState.Normal)
-                e.Graphics.DrawRectangle(SystemPens.ControlDark, 0, 0, Width - 1, Height - 1);
+                e.Graphics.DrawRectangle(SystemPens.ControlDark, 0, 0, ClientSize.Width - 1, ClientSize.Height - 1);
         }
 
         /// <summary>The edges under a point as flags: 1 left, 2 top, 4 right, 8 bottom.</summary>
@@ -53,7 +53,7 @@ namespace Gnerx.Tools.Control.WinForm
         {
             if (WindowState != FormWindowState.Normal)
                 return 0;
-            return (point.X < Grip ? 1 : 0) | (point.Y < Grip ? 2 : 0) | (point.X >= Width - Grip ? 4 : 0) | (point.Y >= Height - Grip ? 8 : 0);
+            return (point.X < Grip ? 1 : 0) | (point.Y < Grip ? 2 : 0) | (point.X >= ClientSize.Width - Grip ? 4 : 0) | (point.Y >= ClientSize.Height - Grip ? 8 : 0);
         }
 
         protected override void OnMouseDown(MouseEventArgs e)
