@@ -43,7 +43,7 @@ namespace PELSAVIA.Editor
             }
             else if (e.ColumnIndex == dgcFactLabel.Index && dgvFacts.Rows[e.RowIndex].DataBoundItem == null)
             {
-                e.Value = Resources.DefaultTextNoFactLabel;
+                e.Value = PELSAVIA.Core.Properties.Resources.DefaultTextNoFactLabel;
                 e.FormattingApplied = true;
             }
         }
@@ -94,7 +94,7 @@ namespace PELSAVIA.Editor
                     // The null entry is matched through its displayed "no fact" text, so typing
                     // part of that text keeps it visible. The match is case-insensitive and an
                     // empty search text keeps every row.
-                    return (p == null ? Resources.DefaultTextNoFactLabel : p.Label).ToLowerInvariant().Contains(tbxSearchLabel.Text.ToLowerInvariant());
+                    return (p == null ? PELSAVIA.Core.Properties.Resources.DefaultTextNoFactLabel : p.Label).ToLowerInvariant().Contains(tbxSearchLabel.Text.ToLowerInvariant());
                 });
         }
         #endregion Gestionnaires d'évènements

@@ -596,7 +596,7 @@ namespace PELSAVIA.Editor
 			m_imageControl.Refresh();
 		}
 
-		private void UI_Graph_Redraw(bool allowFocusToCurrentFact, bool withZoom)
+		private void UI_Graph_Redraw(bool allowFocusToCurrentFact, bool withZoom = false)
 		{
 			if (m_graphControl == null) return;
 			// While the game is running, a redraw that allows focus pans to the current fact.

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using PELSAVIA.Core;
 using PELSAVIA.Core.Data;
 using PELSAVIA.Editor.Properties;
-using Alvelix.Tools.Control.WinForm;
+using Gnerx.Tools.Control.WinForm;
 
 namespace PELSAVIA.Editor
 {
@@ -474,69 +474,69 @@ namespace PELSAVIA.Editor
             // 
             // cmbAddFact
             // 
-            this.cmbAddFact.Image = Resources.f_create_fact;
+            this.cmbAddFact.Image = Properties.Resources.f_create_fact;
             this.cmbAddFact.Name = "cmbAddFact";
             resources.ApplyResources(this.cmbAddFact, "cmbAddFact");
             // 
             // cmbAddAction
             // 
-            this.cmbAddAction.Image = Resources.f_create_action;
+            this.cmbAddAction.Image = Properties.Resources.f_create_action;
             this.cmbAddAction.Name = "cmbAddAction";
             resources.ApplyResources(this.cmbAddAction, "cmbAddAction");
             // 
             // cmbAddActionAndDestinationFact
             // 
-            this.cmbAddActionAndDestinationFact.Image = Resources.f_create_action_destination_fact;
+            this.cmbAddActionAndDestinationFact.Image = Properties.Resources.f_create_action_destination_fact;
             this.cmbAddActionAndDestinationFact.Name = "cmbAddActionAndDestinationFact";
             resources.ApplyResources(this.cmbAddActionAndDestinationFact, "cmbAddActionAndDestinationFact");
             // 
             // cmbAddCondition
             // 
-            this.cmbAddCondition.Image = Resources.f_create_condition;
+            this.cmbAddCondition.Image = Properties.Resources.f_create_condition;
             this.cmbAddCondition.Name = "cmbAddCondition";
             resources.ApplyResources(this.cmbAddCondition, "cmbAddCondition");
             // 
             // cmbAddActivator
             // 
-            this.cmbAddActivator.Image = Resources.f_create_activator;
+            this.cmbAddActivator.Image = Properties.Resources.f_create_activator;
             this.cmbAddActivator.Name = "cmbAddActivator";
             resources.ApplyResources(this.cmbAddActivator, "cmbAddActivator");
             // 
             // cmbRemove
             // 
-            this.cmbRemove.Image = Resources.f_delete;
+            this.cmbRemove.Image = Properties.Resources.f_delete;
             this.cmbRemove.Name = "cmbRemove";
             resources.ApplyResources(this.cmbRemove, "cmbRemove");
             // 
             // cmbPlace
             // 
-            this.cmbPlace.Image = Resources.f_place;
+            this.cmbPlace.Image = Properties.Resources.f_place;
             this.cmbPlace.Name = "cmbPlace";
             resources.ApplyResources(this.cmbPlace, "cmbPlace");
             // 
             // cmbCopy
             // 
-            this.cmbCopy.Image = Resources.f_document_copy;
+            this.cmbCopy.Image = Properties.Resources.f_document_copy;
             this.cmbCopy.Margin = new Padding(0, 10, 0, 0);
             this.cmbCopy.Name = "cmbCopy";
             resources.ApplyResources(this.cmbCopy, "cmbCopy");
             // 
             // cmbPaste
             // 
-            this.cmbPaste.Image = Resources.f_paste;
+            this.cmbPaste.Image = Properties.Resources.f_paste;
             this.cmbPaste.Name = "cmbPaste";
             resources.ApplyResources(this.cmbPaste, "cmbPaste");
             // 
             // cmbVisited
             // 
-            this.cmbVisited.Image = Resources.f_toggle_visited;
+            this.cmbVisited.Image = Properties.Resources.f_toggle_visited;
             this.cmbVisited.Margin = new Padding(0, 10, 0, 0);
             this.cmbVisited.Name = "cmbVisited";
             resources.ApplyResources(this.cmbVisited, "cmbVisited");
             // 
             // cmbShallBeVisited
             // 
-            this.cmbShallBeVisited.Image = Resources.f_toggle_shall_be_visited;
+            this.cmbShallBeVisited.Image = Properties.Resources.f_toggle_shall_be_visited;
             this.cmbShallBeVisited.Name = "cmbShallBeVisited";
             resources.ApplyResources(this.cmbShallBeVisited, "cmbShallBeVisited");
             // 
@@ -618,7 +618,7 @@ namespace PELSAVIA.Editor
             // tsbZoomFit
             // 
             this.tsbZoomFit.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbZoomFit.Image = Resources.f_arrow_spread2;
+            this.tsbZoomFit.Image = Properties.Resources.f_arrow_spread2;
             resources.ApplyResources(this.tsbZoomFit, "tsbZoomFit");
             this.tsbZoomFit.Margin = new Padding(12, 1, 0, 2);
             this.tsbZoomFit.Name = "tsbZoomFit";
@@ -627,7 +627,7 @@ namespace PELSAVIA.Editor
             // tsbZoom100
             // 
             this.tsbZoom100.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbZoom100.Image = Resources.f_zoom_normal;
+            this.tsbZoom100.Image = Properties.Resources.f_zoom_normal;
             resources.ApplyResources(this.tsbZoom100, "tsbZoom100");
             this.tsbZoom100.Name = "tsbZoom100";
             this.tsbZoom100.Click += new EventHandler(this.tsbZoom100_Click);
@@ -635,7 +635,7 @@ namespace PELSAVIA.Editor
             // tsbLocateStartFact
             // 
             this.tsbLocateStartFact.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbLocateStartFact.Image = Resources.f_locate_start;
+            this.tsbLocateStartFact.Image = Properties.Resources.f_locate_start;
             resources.ApplyResources(this.tsbLocateStartFact, "tsbLocateStartFact");
             this.tsbLocateStartFact.Margin = new Padding(12, 1, 0, 2);
             this.tsbLocateStartFact.Name = "tsbLocateStartFact";
@@ -645,7 +645,7 @@ namespace PELSAVIA.Editor
             // 
             this.tsbGraphDisplayFilters.DisplayStyle = ToolStripItemDisplayStyle.Image;
             resources.ApplyResources(this.tsbGraphDisplayFilters, "tsbGraphDisplayFilters");
-            this.tsbGraphDisplayFilters.Image = Resources.f_show;
+            this.tsbGraphDisplayFilters.Image = Properties.Resources.f_show;
             this.tsbGraphDisplayFilters.Name = "tsbGraphDisplayFilters";
             this.tsbGraphDisplayFilters.DropDownItemClicked += new ToolStripItemClickedEventHandler(this.tsbGraphDisplayFilters_DropDownItemClicked);
             // 
@@ -655,7 +655,7 @@ namespace PELSAVIA.Editor
             this.tsbSelect.CheckOnClick = true;
             this.tsbSelect.CheckState = CheckState.Checked;
             this.tsbSelect.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbSelect.Image = Resources.f_pointer;
+            this.tsbSelect.Image = Properties.Resources.f_pointer;
             resources.ApplyResources(this.tsbSelect, "tsbSelect");
             this.tsbSelect.Margin = new Padding(12, 1, 0, 2);
             this.tsbSelect.Name = "tsbSelect";
@@ -665,7 +665,7 @@ namespace PELSAVIA.Editor
             // 
             this.tsbCreateFact.CheckOnClick = true;
             this.tsbCreateFact.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbCreateFact.Image = Resources.f_create_fact;
+            this.tsbCreateFact.Image = Properties.Resources.f_create_fact;
             resources.ApplyResources(this.tsbCreateFact, "tsbCreateFact");
             this.tsbCreateFact.Name = "tsbCreateFact";
             this.tsbCreateFact.Click += new EventHandler(this.tsbModifyGraph_Click);
@@ -674,7 +674,7 @@ namespace PELSAVIA.Editor
             // 
             this.tsbCreateAction.CheckOnClick = true;
             this.tsbCreateAction.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbCreateAction.Image = Resources.f_create_action;
+            this.tsbCreateAction.Image = Properties.Resources.f_create_action;
             resources.ApplyResources(this.tsbCreateAction, "tsbCreateAction");
             this.tsbCreateAction.Name = "tsbCreateAction";
             this.tsbCreateAction.Click += new EventHandler(this.tsbModifyGraph_Click);
@@ -683,7 +683,7 @@ namespace PELSAVIA.Editor
             // 
             this.tsbCreateCondition.CheckOnClick = true;
             this.tsbCreateCondition.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbCreateCondition.Image = Resources.f_create_condition;
+            this.tsbCreateCondition.Image = Properties.Resources.f_create_condition;
             resources.ApplyResources(this.tsbCreateCondition, "tsbCreateCondition");
             this.tsbCreateCondition.Name = "tsbCreateCondition";
             this.tsbCreateCondition.Click += new EventHandler(this.tsbModifyGraph_Click);
@@ -692,7 +692,7 @@ namespace PELSAVIA.Editor
             // 
             this.tsbCreateActivator.CheckOnClick = true;
             this.tsbCreateActivator.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbCreateActivator.Image = Resources.f_create_activator;
+            this.tsbCreateActivator.Image = Properties.Resources.f_create_activator;
             resources.ApplyResources(this.tsbCreateActivator, "tsbCreateActivator");
             this.tsbCreateActivator.Name = "tsbCreateActivator";
             this.tsbCreateActivator.Click += new EventHandler(this.tsbModifyGraph_Click);
@@ -701,7 +701,7 @@ namespace PELSAVIA.Editor
             // 
             this.tsbPlace.CheckOnClick = true;
             this.tsbPlace.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbPlace.Image = Resources.f_place;
+            this.tsbPlace.Image = Properties.Resources.f_place;
             resources.ApplyResources(this.tsbPlace, "tsbPlace");
             this.tsbPlace.Name = "tsbPlace";
             this.tsbPlace.Click += new EventHandler(this.tsbModifyGraph_Click);
@@ -709,7 +709,7 @@ namespace PELSAVIA.Editor
             // tsbRemove
             // 
             this.tsbRemove.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbRemove.Image = Resources.f_delete_selected;
+            this.tsbRemove.Image = Properties.Resources.f_delete_selected;
             resources.ApplyResources(this.tsbRemove, "tsbRemove");
             this.tsbRemove.Margin = new Padding(12, 1, 0, 2);
             this.tsbRemove.Name = "tsbRemove";
@@ -718,7 +718,7 @@ namespace PELSAVIA.Editor
             // tsbCopy
             // 
             this.tsbCopy.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbCopy.Image = Resources.f_document_copy;
+            this.tsbCopy.Image = Properties.Resources.f_document_copy;
             resources.ApplyResources(this.tsbCopy, "tsbCopy");
             this.tsbCopy.Name = "tsbCopy";
             this.tsbCopy.Click += new EventHandler(this.tsbCopy_Click);
@@ -727,7 +727,7 @@ namespace PELSAVIA.Editor
             // 
             this.tsbPaste.CheckOnClick = true;
             this.tsbPaste.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbPaste.Image = Resources.f_paste;
+            this.tsbPaste.Image = Properties.Resources.f_paste;
             resources.ApplyResources(this.tsbPaste, "tsbPaste");
             this.tsbPaste.Name = "tsbPaste";
             this.tsbPaste.Click += new EventHandler(this.tsbModifyGraph_Click);
@@ -735,7 +735,7 @@ namespace PELSAVIA.Editor
             // tsbVisited
             // 
             this.tsbVisited.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbVisited.Image = Resources.f_toggle_visited;
+            this.tsbVisited.Image = Properties.Resources.f_toggle_visited;
             resources.ApplyResources(this.tsbVisited, "tsbVisited");
             this.tsbVisited.Margin = new Padding(12, 1, 0, 2);
             this.tsbVisited.Name = "tsbVisited";
@@ -744,7 +744,7 @@ namespace PELSAVIA.Editor
             // tsbShallBeVisited
             // 
             this.tsbShallBeVisited.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbShallBeVisited.Image = Resources.f_toggle_shall_be_visited;
+            this.tsbShallBeVisited.Image = Properties.Resources.f_toggle_shall_be_visited;
             this.tsbShallBeVisited.Name = "tsbShallBeVisited";
             resources.ApplyResources(this.tsbShallBeVisited, "tsbShallBeVisited");
             this.tsbShallBeVisited.Click += new EventHandler(this.tsbShallBeVisited_Click);
@@ -752,7 +752,7 @@ namespace PELSAVIA.Editor
             // tsbAutoLayoutGraph
             // 
             this.tsbAutoLayoutGraph.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbAutoLayoutGraph.Image = Resources.f_genealogy;
+            this.tsbAutoLayoutGraph.Image = Properties.Resources.f_genealogy;
             resources.ApplyResources(this.tsbAutoLayoutGraph, "tsbAutoLayoutGraph");
             this.tsbAutoLayoutGraph.Name = "tsbAutoLayoutGraph";
             this.tsbAutoLayoutGraph.Click += new EventHandler(this.tsbAutoLayoutGraph_Click);
@@ -930,7 +930,7 @@ namespace PELSAVIA.Editor
             // tsbAddFactAction
             // 
             this.tsbAddFactAction.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbAddFactAction.Image = Resources.f_add;
+            this.tsbAddFactAction.Image = Properties.Resources.f_add;
             resources.ApplyResources(this.tsbAddFactAction, "tsbAddFactAction");
             this.tsbAddFactAction.Name = "tsbAddFactAction";
             this.tsbAddFactAction.Click += new EventHandler(this.tsbAddFactAction_Click);
@@ -938,7 +938,7 @@ namespace PELSAVIA.Editor
             // tsbAddActionAndDestinationFact
             // 
             this.tsbAddActionAndDestinationFact.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbAddActionAndDestinationFact.Image = Resources.f_create_action_destination_fact;
+            this.tsbAddActionAndDestinationFact.Image = Properties.Resources.f_create_action_destination_fact;
             resources.ApplyResources(this.tsbAddActionAndDestinationFact, "tsbAddActionAndDestinationFact");
             this.tsbAddActionAndDestinationFact.Name = "tsbAddActionAndDestinationFact";
             this.tsbAddActionAndDestinationFact.Click += new EventHandler(this.tsbAddActionAndDestinationFact_Click);
@@ -946,7 +946,7 @@ namespace PELSAVIA.Editor
             // tsbRemoveFactAction
             // 
             this.tsbRemoveFactAction.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbRemoveFactAction.Image = Resources.f_delete;
+            this.tsbRemoveFactAction.Image = Properties.Resources.f_delete;
             resources.ApplyResources(this.tsbRemoveFactAction, "tsbRemoveFactAction");
             this.tsbRemoveFactAction.Name = "tsbRemoveFactAction";
             this.tsbRemoveFactAction.Click += new EventHandler(this.tsbRemoveFactAction_Click);
@@ -954,7 +954,7 @@ namespace PELSAVIA.Editor
             // tsbLocateFactAction
             // 
             this.tsbLocateFactAction.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbLocateFactAction.Image = Resources.f_locate;
+            this.tsbLocateFactAction.Image = Properties.Resources.f_locate;
             resources.ApplyResources(this.tsbLocateFactAction, "tsbLocateFactAction");
             this.tsbLocateFactAction.Name = "tsbLocateFactAction";
             this.tsbLocateFactAction.Click += new EventHandler(this.tsbLocateFactAction_Click);
@@ -962,7 +962,7 @@ namespace PELSAVIA.Editor
             // tsbNavigateBack
             // 
             this.tsbNavigateBack.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbNavigateBack.Image = Resources.f_nav_left;
+            this.tsbNavigateBack.Image = Properties.Resources.f_nav_left;
             resources.ApplyResources(this.tsbNavigateBack, "tsbNavigateBack");
             this.tsbNavigateBack.Name = "tsbNavigateBack";
             this.tsbNavigateBack.Click += new EventHandler(this.tsbNavigateBack_Click);
@@ -1099,7 +1099,7 @@ namespace PELSAVIA.Editor
             // tsbFactMediaAdd
             // 
             this.tsbFactMediaAdd.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbFactMediaAdd.Image = Resources.f_add;
+            this.tsbFactMediaAdd.Image = Properties.Resources.f_add;
             resources.ApplyResources(this.tsbFactMediaAdd, "tsbFactMediaAdd");
             this.tsbFactMediaAdd.Name = "tsbFactMediaAdd";
             this.tsbFactMediaAdd.TextDirection = ToolStripTextDirection.Horizontal;
@@ -1108,7 +1108,7 @@ namespace PELSAVIA.Editor
             // tsbFactMediaRemove
             // 
             this.tsbFactMediaRemove.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbFactMediaRemove.Image = Resources.f_delete;
+            this.tsbFactMediaRemove.Image = Properties.Resources.f_delete;
             resources.ApplyResources(this.tsbFactMediaRemove, "tsbFactMediaRemove");
             this.tsbFactMediaRemove.Name = "tsbFactMediaRemove";
             this.tsbFactMediaRemove.Click += new EventHandler(this.tsbFactMediaRemove_Click);
@@ -1116,7 +1116,7 @@ namespace PELSAVIA.Editor
             // tsbFactImageUp
             // 
             this.tsbFactImageUp.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbFactImageUp.Image = Resources.f_up;
+            this.tsbFactImageUp.Image = Properties.Resources.f_up;
             resources.ApplyResources(this.tsbFactImageUp, "tsbFactImageUp");
             this.tsbFactImageUp.Margin = new Padding(12, 1, 0, 2);
             this.tsbFactImageUp.Name = "tsbFactImageUp";
@@ -1125,7 +1125,7 @@ namespace PELSAVIA.Editor
             // tsbFactImageDown
             // 
             this.tsbFactImageDown.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbFactImageDown.Image = Resources.f_down;
+            this.tsbFactImageDown.Image = Properties.Resources.f_down;
             resources.ApplyResources(this.tsbFactImageDown, "tsbFactImageDown");
             this.tsbFactImageDown.Name = "tsbFactImageDown";
             this.tsbFactImageDown.Click += new EventHandler(this.tsbFactImageDown_Click);
@@ -1133,7 +1133,7 @@ namespace PELSAVIA.Editor
             // tsbImageLinkToFact
             // 
             this.tsbImageLinkToFact.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbImageLinkToFact.Image = Resources.f_image_add;
+            this.tsbImageLinkToFact.Image = Properties.Resources.f_image_add;
             resources.ApplyResources(this.tsbImageLinkToFact, "tsbImageLinkToFact");
             this.tsbImageLinkToFact.Margin = new Padding(12, 1, 0, 2);
             this.tsbImageLinkToFact.Name = "tsbImageLinkToFact";
@@ -1142,7 +1142,7 @@ namespace PELSAVIA.Editor
             // tsbImageUnlinkFromFact
             // 
             this.tsbImageUnlinkFromFact.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbImageUnlinkFromFact.Image = Resources.f_image_remove;
+            this.tsbImageUnlinkFromFact.Image = Properties.Resources.f_image_remove;
             resources.ApplyResources(this.tsbImageUnlinkFromFact, "tsbImageUnlinkFromFact");
             this.tsbImageUnlinkFromFact.Name = "tsbImageUnlinkFromFact";
             this.tsbImageUnlinkFromFact.Click += new EventHandler(this.tsbImageUnlinkFromFact_Click);
@@ -1150,7 +1150,7 @@ namespace PELSAVIA.Editor
             // tsbImageSetProportionalWidth
             // 
             this.tsbImageSetProportionalWidth.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbImageSetProportionalWidth.Image = Resources.f_image_width;
+            this.tsbImageSetProportionalWidth.Image = Properties.Resources.f_image_width;
             resources.ApplyResources(this.tsbImageSetProportionalWidth, "tsbImageSetProportionalWidth");
             this.tsbImageSetProportionalWidth.Margin = new Padding(12, 1, 0, 2);
             this.tsbImageSetProportionalWidth.Name = "tsbImageSetProportionalWidth";
@@ -1159,7 +1159,7 @@ namespace PELSAVIA.Editor
             // tsbImageSetProportionalHeight
             // 
             this.tsbImageSetProportionalHeight.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbImageSetProportionalHeight.Image = Resources.f_image_height;
+            this.tsbImageSetProportionalHeight.Image = Properties.Resources.f_image_height;
             resources.ApplyResources(this.tsbImageSetProportionalHeight, "tsbImageSetProportionalHeight");
             this.tsbImageSetProportionalHeight.Name = "tsbImageSetProportionalHeight";
             this.tsbImageSetProportionalHeight.Click += new EventHandler(this.tsbImageSetProportionalHeight_Click);
@@ -1226,7 +1226,7 @@ namespace PELSAVIA.Editor
             // tsmMediaAdd
             // 
             this.tsmMediaAdd.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsmMediaAdd.Image = Resources.f_add;
+            this.tsmMediaAdd.Image = Properties.Resources.f_add;
             resources.ApplyResources(this.tsmMediaAdd, "tsmMediaAdd");
             this.tsmMediaAdd.Margin = new Padding(0, 23, 0, 2);
             this.tsmMediaAdd.Name = "tsmMediaAdd";
@@ -1235,7 +1235,7 @@ namespace PELSAVIA.Editor
             // tsmMediaRemove
             // 
             this.tsmMediaRemove.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsmMediaRemove.Image = Resources.f_delete;
+            this.tsmMediaRemove.Image = Properties.Resources.f_delete;
             resources.ApplyResources(this.tsmMediaRemove, "tsmMediaRemove");
             this.tsmMediaRemove.Name = "tsmMediaRemove";
             this.tsmMediaRemove.Click += new EventHandler(this.tsmMediaRemove_Click);
@@ -1243,7 +1243,7 @@ namespace PELSAVIA.Editor
             // tsmMediaEdit
             // 
             this.tsmMediaEdit.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsmMediaEdit.Image = Resources.f_edit;
+            this.tsmMediaEdit.Image = Properties.Resources.f_edit;
             resources.ApplyResources(this.tsmMediaEdit, "tsmMediaEdit");
             this.tsmMediaEdit.Margin = new Padding(0, 12, 0, 2);
             this.tsmMediaEdit.Name = "tsmMediaEdit";
@@ -1252,7 +1252,7 @@ namespace PELSAVIA.Editor
             // tsmMediaImport
             // 
             this.tsmMediaImport.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsmMediaImport.Image = Resources.f_import;
+            this.tsmMediaImport.Image = Properties.Resources.f_import;
             resources.ApplyResources(this.tsmMediaImport, "tsmMediaImport");
             this.tsmMediaImport.Name = "tsmMediaImport";
             this.tsmMediaImport.Click += new EventHandler(this.tsmMediaImport_Click);
@@ -1260,7 +1260,7 @@ namespace PELSAVIA.Editor
             // tsmMediaExport
             // 
             this.tsmMediaExport.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsmMediaExport.Image = Resources.f_export;
+            this.tsmMediaExport.Image = Properties.Resources.f_export;
             resources.ApplyResources(this.tsmMediaExport, "tsmMediaExport");
             this.tsmMediaExport.Name = "tsmMediaExport";
             this.tsmMediaExport.Click += new EventHandler(this.tsmMediaExport_Click);
@@ -1295,7 +1295,7 @@ namespace PELSAVIA.Editor
             // tsbRemoveCurrentFact
             // 
             this.tsbRemoveCurrentFact.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbRemoveCurrentFact.Image = Resources.f_delete;
+            this.tsbRemoveCurrentFact.Image = Properties.Resources.f_delete;
             resources.ApplyResources(this.tsbRemoveCurrentFact, "tsbRemoveCurrentFact");
             this.tsbRemoveCurrentFact.Name = "tsbRemoveCurrentFact";
             this.tsbRemoveCurrentFact.Click += new EventHandler(this.tsbRemoveCurrentFact_Click);
@@ -1303,7 +1303,7 @@ namespace PELSAVIA.Editor
             // tsbLocateCurrentFact
             // 
             this.tsbLocateCurrentFact.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbLocateCurrentFact.Image = Resources.f_locate;
+            this.tsbLocateCurrentFact.Image = Properties.Resources.f_locate;
             resources.ApplyResources(this.tsbLocateCurrentFact, "tsbLocateCurrentFact");
             this.tsbLocateCurrentFact.Name = "tsbLocateCurrentFact";
             this.tsbLocateCurrentFact.Click += new EventHandler(this.tsbLocateCurrentFact_Click);
@@ -1318,7 +1318,7 @@ namespace PELSAVIA.Editor
             // tsbFactComment
             // 
             this.tsbFactComment.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbFactComment.Image = Resources.f_comment;
+            this.tsbFactComment.Image = Properties.Resources.f_comment;
             resources.ApplyResources(this.tsbFactComment, "tsbFactComment");
             this.tsbFactComment.Name = "tsbFactComment";
             this.tsbFactComment.Click += new EventHandler(this.tsbFactComment_Click);
@@ -1327,7 +1327,7 @@ namespace PELSAVIA.Editor
             // 
             this.tsbInheritParentMedia.CheckOnClick = true;
             this.tsbInheritParentMedia.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbInheritParentMedia.Image = Resources.f_inherit_medias;
+            this.tsbInheritParentMedia.Image = Properties.Resources.f_inherit_medias;
             this.tsbInheritParentMedia.Name = "tsbInheritParentMedia";
             resources.ApplyResources(this.tsbInheritParentMedia, "tsbInheritParentMedia");
             this.tsbInheritParentMedia.Click += new EventHandler(this.tsbInheritParentMedia_Click);
@@ -1336,7 +1336,7 @@ namespace PELSAVIA.Editor
             // 
             this.tsbInheritParentText.CheckOnClick = true;
             this.tsbInheritParentText.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbInheritParentText.Image = Resources.f_inherit_texts;
+            this.tsbInheritParentText.Image = Properties.Resources.f_inherit_texts;
             resources.ApplyResources(this.tsbInheritParentText, "tsbInheritParentText");
             this.tsbInheritParentText.Name = "tsbInheritParentText";
             this.tsbInheritParentText.Click += new EventHandler(this.tsbInheritParentText_Click);
@@ -1345,7 +1345,7 @@ namespace PELSAVIA.Editor
             // 
             this.tsbInheritParentActions.CheckOnClick = true;
             this.tsbInheritParentActions.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbInheritParentActions.Image = Resources.f_inherit_actions;
+            this.tsbInheritParentActions.Image = Properties.Resources.f_inherit_actions;
             resources.ApplyResources(this.tsbInheritParentActions, "tsbInheritParentActions");
             this.tsbInheritParentActions.Name = "tsbInheritParentActions";
             this.tsbInheritParentActions.Click += new EventHandler(this.tsbInheritParentActions_Click);
@@ -1354,7 +1354,7 @@ namespace PELSAVIA.Editor
             // 
             this.tsbMediaExtractMerged.CheckOnClick = true;
             this.tsbMediaExtractMerged.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbMediaExtractMerged.Image = Resources.f_book;
+            this.tsbMediaExtractMerged.Image = Properties.Resources.f_book;
             resources.ApplyResources(this.tsbMediaExtractMerged, "tsbMediaExtractMerged");
             this.tsbMediaExtractMerged.Name = "tsbMediaExtractMerged";
             this.tsbMediaExtractMerged.Click += new EventHandler(this.tsbMediaExtractMerged_CheckedChanged);
@@ -1363,14 +1363,14 @@ namespace PELSAVIA.Editor
             // 
             this.tsbStateManagement.CheckOnClick = true;
             this.tsbStateManagement.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbStateManagement.Image = Resources.f_manage_internal_states;
+            this.tsbStateManagement.Image = Properties.Resources.f_manage_internal_states;
             this.tsbStateManagement.Name = "tsbStateManagement";
             resources.ApplyResources(this.tsbStateManagement, "tsbStateManagement");
             this.tsbStateManagement.Click += new EventHandler(this.tsbStateManagement_Click);
             // 
             // tlsRightPanelRetractable
             // 
-            this.tlsRightPanelRetractable.BackgroundImage = Resources.f_right_arrow_gray;
+            this.tlsRightPanelRetractable.BackgroundImage = Properties.Resources.f_right_arrow_gray;
             resources.ApplyResources(this.tlsRightPanelRetractable, "tlsRightPanelRetractable");
             this.tlsRightPanelRetractable.Name = "tlsRightPanelRetractable";
             this.tlsRightPanelRetractable.TabStop = false;
@@ -1509,7 +1509,7 @@ namespace PELSAVIA.Editor
             // tsbFactCreateFact
             // 
             this.tsbFactCreateFact.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbFactCreateFact.Image = Resources.f_add;
+            this.tsbFactCreateFact.Image = Properties.Resources.f_add;
             resources.ApplyResources(this.tsbFactCreateFact, "tsbFactCreateFact");
             this.tsbFactCreateFact.Margin = new Padding(32, 1, 0, 2);
             this.tsbFactCreateFact.Name = "tsbFactCreateFact";
@@ -1518,7 +1518,7 @@ namespace PELSAVIA.Editor
             // tsbFactRemoveFact
             // 
             this.tsbFactRemoveFact.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbFactRemoveFact.Image = Resources.f_delete;
+            this.tsbFactRemoveFact.Image = Properties.Resources.f_delete;
             resources.ApplyResources(this.tsbFactRemoveFact, "tsbFactRemoveFact");
             this.tsbFactRemoveFact.Name = "tsbFactRemoveFact";
             this.tsbFactRemoveFact.Click += new EventHandler(this.tsbRemoveCurrentFact_Click);
@@ -1589,7 +1589,7 @@ namespace PELSAVIA.Editor
             this.tsbMainPreferences.CheckOnClick = true;
             this.tsbMainPreferences.CheckState = CheckState.Checked;
             this.tsbMainPreferences.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbMainPreferences.Image = Resources.f_parameters;
+            this.tsbMainPreferences.Image = Properties.Resources.f_parameters;
             resources.ApplyResources(this.tsbMainPreferences, "tsbMainPreferences");
             this.tsbMainPreferences.Name = "tsbMainPreferences";
             this.tsbMainPreferences.Click += new EventHandler(this.tsbLeftPanel_Click);
@@ -1597,14 +1597,14 @@ namespace PELSAVIA.Editor
             // tsbMainStatistics
             // 
             this.tsbMainStatistics.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbMainStatistics.Image = Resources.f_statistics;
+            this.tsbMainStatistics.Image = Properties.Resources.f_statistics;
             resources.ApplyResources(this.tsbMainStatistics, "tsbMainStatistics");
             this.tsbMainStatistics.Name = "tsbMainStatistics";
             this.tsbMainStatistics.Click += new EventHandler(this.tsbLeftPanel_Click);
             // 
             // tlsLeftPanelRetractable
             // 
-            this.tlsLeftPanelRetractable.BackgroundImage = Resources.f_left_arrow_gray;
+            this.tlsLeftPanelRetractable.BackgroundImage = Properties.Resources.f_left_arrow_gray;
             resources.ApplyResources(this.tlsLeftPanelRetractable, "tlsLeftPanelRetractable");
             this.tlsLeftPanelRetractable.Name = "tlsLeftPanelRetractable";
             this.tlsLeftPanelRetractable.TabStop = false;
@@ -1638,7 +1638,7 @@ namespace PELSAVIA.Editor
             // 
             // tsbTrayQuit
             // 
-            this.tsbTrayQuit.Image = Resources.f_exit;
+            this.tsbTrayQuit.Image = Properties.Resources.f_exit;
             this.tsbTrayQuit.Name = "tsbTrayQuit";
             resources.ApplyResources(this.tsbTrayQuit, "tsbTrayQuit");
             // 
@@ -1713,21 +1713,21 @@ namespace PELSAVIA.Editor
             // tsbFileNew
             // 
             this.tsbFileNew.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbFileNew.Image = Resources.f_document_empty;
+            this.tsbFileNew.Image = Properties.Resources.f_document_empty;
             resources.ApplyResources(this.tsbFileNew, "tsbFileNew");
             this.tsbFileNew.Name = "tsbFileNew";
             // 
             // tsbFileOpen
             // 
             this.tsbFileOpen.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbFileOpen.Image = Resources.f_open;
+            this.tsbFileOpen.Image = Properties.Resources.f_open;
             resources.ApplyResources(this.tsbFileOpen, "tsbFileOpen");
             this.tsbFileOpen.Name = "tsbFileOpen";
             // 
             // tsbFileClose
             // 
             this.tsbFileClose.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbFileClose.Image = Resources.f_folder_closed;
+            this.tsbFileClose.Image = Properties.Resources.f_folder_closed;
             resources.ApplyResources(this.tsbFileClose, "tsbFileClose");
             this.tsbFileClose.Name = "tsbFileClose";
             // 
@@ -1736,20 +1736,20 @@ namespace PELSAVIA.Editor
             this.tsbFileSave.DisplayStyle = ToolStripItemDisplayStyle.Image;
             this.tsbFileSave.DropDownItems.AddRange(new ToolStripItem[] {
                 this.tsbSaveAs});
-            this.tsbFileSave.Image = Resources.f_save;
+            this.tsbFileSave.Image = Properties.Resources.f_save;
             resources.ApplyResources(this.tsbFileSave, "tsbFileSave");
             this.tsbFileSave.Name = "tsbFileSave";
             // 
             // tsbSaveAs
             // 
-            this.tsbSaveAs.Image = Resources.f_save_as;
+            this.tsbSaveAs.Image = Properties.Resources.f_save_as;
             this.tsbSaveAs.Name = "tsbSaveAs";
             resources.ApplyResources(this.tsbSaveAs, "tsbSaveAs");
             // 
             // tsbPrint
             // 
             this.tsbPrint.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbPrint.Image = Resources.f_printer;
+            this.tsbPrint.Image = Properties.Resources.f_printer;
             resources.ApplyResources(this.tsbPrint, "tsbPrint");
             this.tsbPrint.Margin = new Padding(5, 1, 12, 2);
             this.tsbPrint.Name = "tsbPrint";
@@ -1757,7 +1757,7 @@ namespace PELSAVIA.Editor
             // tsbStartFromBeginning
             // 
             this.tsbStartFromBeginning.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbStartFromBeginning.Image = Resources.f_media_play;
+            this.tsbStartFromBeginning.Image = Properties.Resources.f_media_play;
             resources.ApplyResources(this.tsbStartFromBeginning, "tsbStartFromBeginning");
             this.tsbStartFromBeginning.Name = "tsbStartFromBeginning";
             this.tsbStartFromBeginning.Click += new EventHandler(this.tsbStartFromBeginning_Click);
@@ -1766,14 +1766,14 @@ namespace PELSAVIA.Editor
             // 
             this.tsbRun.CheckOnClick = true;
             this.tsbRun.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbRun.Image = Resources.f_play;
+            this.tsbRun.Image = Properties.Resources.f_play;
             resources.ApplyResources(this.tsbRun, "tsbRun");
             this.tsbRun.Name = "tsbRun";
             // 
             // tsbResetFromBeginning
             // 
             this.tsbResetFromBeginning.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbResetFromBeginning.Image = Resources.f_media_beginning;
+            this.tsbResetFromBeginning.Image = Properties.Resources.f_media_beginning;
             resources.ApplyResources(this.tsbResetFromBeginning, "tsbResetFromBeginning");
             this.tsbResetFromBeginning.Name = "tsbResetFromBeginning";
             this.tsbResetFromBeginning.Click += new EventHandler(this.tsbResetFromBeginning_Click);
@@ -1783,7 +1783,7 @@ namespace PELSAVIA.Editor
             this.tsbImportExport.DisplayStyle = ToolStripItemDisplayStyle.Image;
             this.tsbImportExport.DropDownItems.AddRange(new ToolStripItem[] {
                 this.tsiHtmlBuildAndLaunch});
-            this.tsbImportExport.Image = Resources.f_exchange;
+            this.tsbImportExport.Image = Properties.Resources.f_exchange;
             resources.ApplyResources(this.tsbImportExport, "tsbImportExport");
             this.tsbImportExport.Margin = new Padding(12, 1, 0, 2);
             this.tsbImportExport.Name = "tsbImportExport";
@@ -1792,7 +1792,7 @@ namespace PELSAVIA.Editor
             // tsiHtmlBuildAndLaunch
             // 
             this.tsiHtmlBuildAndLaunch.AutoToolTip = true;
-            this.tsiHtmlBuildAndLaunch.Image = Resources.f_generate_html_launch;
+            this.tsiHtmlBuildAndLaunch.Image = Properties.Resources.f_generate_html_launch;
             this.tsiHtmlBuildAndLaunch.Name = "tsiHtmlBuildAndLaunch";
             resources.ApplyResources(this.tsiHtmlBuildAndLaunch, "tsiHtmlBuildAndLaunch");
             this.tsiHtmlBuildAndLaunch.Click += new EventHandler(this.tsiHtmlBuildAndLaunch_Click);
@@ -1800,7 +1800,7 @@ namespace PELSAVIA.Editor
             // tsbDonate
             // 
             this.tsbDonate.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbDonate.Image = Resources.f_donate;
+            this.tsbDonate.Image = Properties.Resources.f_donate;
             resources.ApplyResources(this.tsbDonate, "tsbDonate");
             this.tsbDonate.Margin = new Padding(5, 1, 12, 2);
             this.tsbDonate.Name = "tsbDonate";
@@ -1809,7 +1809,7 @@ namespace PELSAVIA.Editor
             // 
             this.tsbHelp.Alignment = ToolStripItemAlignment.Right;
             this.tsbHelp.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbHelp.Image = Resources.f_about;
+            this.tsbHelp.Image = Properties.Resources.f_about;
             resources.ApplyResources(this.tsbHelp, "tsbHelp");
             this.tsbHelp.Margin = new Padding(12, 1, 12, 2);
             this.tsbHelp.Name = "tsbHelp";
@@ -1818,7 +1818,7 @@ namespace PELSAVIA.Editor
             // 
             this.tsbToolOptions.Alignment = ToolStripItemAlignment.Right;
             this.tsbToolOptions.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbToolOptions.Image = Resources.f_settings;
+            this.tsbToolOptions.Image = Properties.Resources.f_settings;
             resources.ApplyResources(this.tsbToolOptions, "tsbToolOptions");
             this.tsbToolOptions.Name = "tsbToolOptions";
             this.tsbToolOptions.Click += new EventHandler(this.tsbToolOptions_Click);
@@ -1827,7 +1827,7 @@ namespace PELSAVIA.Editor
             // 
             this.tsbConfidentiality.Alignment = ToolStripItemAlignment.Right;
             this.tsbConfidentiality.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbConfidentiality.Image = Resources.f_confidentiality;
+            this.tsbConfidentiality.Image = Properties.Resources.f_confidentiality;
             resources.ApplyResources(this.tsbConfidentiality, "tsbConfidentiality");
             this.tsbConfidentiality.Name = "tsbConfidentiality";
             // 
@@ -1854,21 +1854,21 @@ namespace PELSAVIA.Editor
                 this.tlsViewRedaction,
                 this.tlsViewMedia,
                 this.tlsViewGraph});
-            this.tlsViews.Image = Resources.f_graph;
+            this.tlsViews.Image = Properties.Resources.f_graph;
             resources.ApplyResources(this.tlsViews, "tlsViews");
             this.tlsViews.Margin = new Padding(12, 1, 0, 2);
             this.tlsViews.Name = "tlsViews";
             // 
             // tlsViewGeneral
             // 
-            this.tlsViewGeneral.Image = Resources.f_window_split_hor;
+            this.tlsViewGeneral.Image = Properties.Resources.f_window_split_hor;
             this.tlsViewGeneral.Name = "tlsViewGeneral";
             resources.ApplyResources(this.tlsViewGeneral, "tlsViewGeneral");
             this.tlsViewGeneral.Tag = "general";
             // 
             // tlsViewRedaction
             // 
-            this.tlsViewRedaction.Image = Resources.f_pen;
+            this.tlsViewRedaction.Image = Properties.Resources.f_pen;
             this.tlsViewRedaction.Name = "tlsViewRedaction";
             resources.ApplyResources(this.tlsViewRedaction, "tlsViewRedaction");
             this.tlsViewRedaction.Tag = "redaction";
@@ -1881,7 +1881,7 @@ namespace PELSAVIA.Editor
             // 
             // tlsViewGraph
             // 
-            this.tlsViewGraph.Image = Resources.f_graph;
+            this.tlsViewGraph.Image = Properties.Resources.f_graph;
             this.tlsViewGraph.Name = "tlsViewGraph";
             resources.ApplyResources(this.tlsViewGraph, "tlsViewGraph");
             this.tlsViewGraph.Tag = "graph";

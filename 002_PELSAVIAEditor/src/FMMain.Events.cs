@@ -387,7 +387,7 @@ namespace PELSAVIA.Editor
 			}
 		}
 
-		private void m_application_OnControlInitialization(Control control)
+		private void m_application_OnControlInitialization(System.Windows.Forms.Control control)
 		{
 			// APPEARANCE ARBITRARY DEFAULTS:
 			if (control is DataGridView)

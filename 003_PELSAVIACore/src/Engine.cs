@@ -1,9 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.IO;
 using System.Linq;
 using System.Media;
+using System.Security.Cryptography;
+using System.Text;
 using Gnerx.AppFramework;
 using Gnerx.Tools.Collection.Graph;
 using Gnerx.Tools.Presentation;
@@ -24,6 +27,10 @@ namespace PELSAVIA.Core
     {
         private const string ModelPath = "pelsavia/data/model.txt";
         private const string SpokenKey = "Engine.Spoken";
+        private const string PasswordsPath = "pelsavia/data/passwords.txt";
+        private const string EditionPassword = "edition";
+        private const string ReadPassword = "read";
+        private const int MaxMergedImageSize = 4096;
 
         protected GameDB m_db;
         protected Dictionary<Media, GImage> m_mediaCache = new Dictionary<Media, GImage>();
@@ -223,6 +230,20 @@ namespace PELSAVIA.Core
             return node != null && node == CurrentFact;
         }
 
+        /// <summary>True for the current action, its conditions and its destination.</summary>
+        public bool IsPartOfCurrentAction(G2DGraphNode node)
+        {
+            Action action = CurrentAction;
+            return action != null && node != null && (node == action || node == action.DestinationFact || (node as Condition)?.Action == action);
+        }
+
+        /// <summary>True for the edges of the current action: from its fact, to its destination, to its conditions and from their facts.</summary>
+        public bool IsPartOfCurrentAction(G2DGraphEdge edge)
+        {
+            Action action = CurrentAction;
+            return action != null && edge != null && (edge.Source == action || edge.Destination == action || (edge.Destination as Condition)?.Action == action);
+        }
+
         /// <summary>Replaces the history (most recent first) as a savegame holds it.</summary>
         internal void SetHistory(Fact[] history)
         {
@@ -386,6 +407,116 @@ namespace PELSAVIA.Core
                 if (!Model.Medias.Any(m => m.Filename == name) && (m_db == null || !m_db.IsFile(GetMediaFilePathInDb(Model.GetMediaKind(name), name))))
                     return name;
             }
+        }
+
+        /// <summary>The file names of the medias of the kind.</summary>
+        public string[] ListMedia(string kind)
+        {
+            return Model.Medias.Where(m => Model.IsMediaOfKind(m, kind) && !string.IsNullOrEmpty(m.Filename)).Select(m => m.Filename).ToArray();
+        }
+
+        /// <summary>Writes the files of the medias of the kind into the folder under their file names.</summary>
+        public bool ExportMediasToDirectory(string directory, string kind)
+        {
+            if (m_db == null)
+                return false;
+            bool success = true;
+            foreach (Media media in Model.Medias.Where(m => Model.IsMediaOfKind(m, kind) && !string.IsNullOrEmpty(m.Filename)))
+                success &= m_db.ExportFile(GetMediaFilePathInDb(media), Path.Combine(directory, media.Filename));
+            return success;
+        }
+
+        /// <summary>
+        /// The fact's own and inherited image areas drawn in one scene of Game.SceneRatio on white,
+        /// sized so the sharpest image keeps its resolution; null when it shows no image.
+        /// </summary>
+        public GImage GetMergedImage(Fact fact)
+        {
+            var areas = new List<Fact_Media>();
+            Model.GetInheritedFactMediasOfFact(areas, fact, "Image");
+            var layers = areas.Select(fm => new { Area = fm.AreaRect, Image = GetImage(fm.Media) }).Where(l => l.Image != null && l.Area.Width > 0 && l.Area.Height > 0).ToArray();
+            if (layers.Length == 0)
+                return null;
+            double ratio = Model.Game?.SceneRatio > 0 ? Model.Game.SceneRatio : 1;
+            double width = Math.Min(MaxMergedImageSize, layers.Max(l => Math.Max(l.Image.Width / l.Area.Width, l.Image.Height * ratio / l.Area.Height)));
+            var bitmap = new Bitmap(Math.Max(1, (int)Math.Round(width)), Math.Max(1, (int)Math.Round(width / ratio)));
+            using (Graphics graphics = Graphics.FromImage(bitmap))
+            {
+                graphics.Clear(Color.White);
+                graphics.InterpolationMode = InterpolationMode.HighQualityBicubic;
+                foreach (var layer in layers)
+                {
+                    graphics.DrawImage(layer.Image.ToImage(), new RectangleF((float)(layer.Area.X * bitmap.Width), (float)(layer.Area.Y * bitmap.Height),
+                        (float)(layer.Area.Width * bitmap.Width), (float)(layer.Area.Height * bitmap.Height)));
+                }
+            }
+            return new GImage(bitmap);
+        }
+        #endregion
+
+        #region Passwords
+        /// <summary>Key of the config values kept encrypted; fixed for a user of a machine.</summary>
+        protected string ConfigCipherPassword => "PELSAVIA/" + Environment.MachineName + "/" + Environment.UserName;
+
+        public bool HasEditPassword => GetPassword(EditionPassword) != null;
+        public bool HasReadPassword => GetPassword(ReadPassword) != null;
+
+        /// <summary>Sets the password asked before the game is edited; empty removes it. Kept in the game file (salted hash) from the next save.</summary>
+        public bool SaveEditionPassword(string password)
+        {
+            return SetPassword(EditionPassword, password);
+        }
+
+        /// <summary>Sets the password asked before the game is read; empty removes it.</summary>
+        public bool SaveReadPassword(string password)
+        {
+            return SetPassword(ReadPassword, password);
+        }
+
+        /// <summary>True when the game has no edition password or this is it.</summary>
+        public bool CheckEditionPassword(string password)
+        {
+            return CheckPassword(EditionPassword, password);
+        }
+
+        public bool CheckReadPassword(string password)
+        {
+            return CheckPassword(ReadPassword, password);
+        }
+
+        /// <summary>The "kind salt hash" fields of the game's password of the kind, null when it has none.</summary>
+        private string[] GetPassword(string kind)
+        {
+            return (m_db?.GetFileText(PasswordsPath) ?? string.Empty).Split('\n').Select(l => l.Split(' ')).FirstOrDefault(f => f.Length == 3 && f[0] == kind);
+        }
+
+        private bool SetPassword(string kind, string password)
+        {
+            if (m_db == null)
+                return false;
+            List<string> lines = (m_db.GetFileText(PasswordsPath) ?? string.Empty).Split('\n').Where(l => l.Length > 0 && !l.StartsWith(kind + " ")).ToList();
+            if (!string.IsNullOrEmpty(password))
+            {
+                string salt = Guid.NewGuid().ToString("N");
+                lines.Add(kind + " " + salt + " " + Hash(salt, password));
+            }
+            if (lines.Count == 0)
+                m_db.Remove(PasswordsPath);
+            else
+                m_db.SetFileText(PasswordsPath, string.Join("\n", lines));
+            return true;
+        }
+
+        private bool CheckPassword(string kind, string password)
+        {
+            string[] fields = GetPassword(kind);
+            return fields == null || fields[2] == Hash(fields[1], password ?? string.Empty);
+        }
+
+        private static string Hash(string salt, string password)
+        {
+            using (SHA256 sha = SHA256.Create())
+                return Convert.ToBase64String(sha.ComputeHash(Encoding.UTF8.GetBytes(salt + password)));
         }
         #endregion
 

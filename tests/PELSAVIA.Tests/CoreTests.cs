@@ -84,7 +84,7 @@ namespace PELSAVIA.Tests
             Action action = model.CreateAction(start, door);
             Assert.True(model.IsAuthorized(action));
 
-            model.AddCondition(action, key);
+            model.AddCondition(action, key, true);
             model.AddCondition(action, door, false);
             Assert.False(model.IsAuthorized(action));
             key.Visited = true;
@@ -205,7 +205,7 @@ namespace PELSAVIA.Tests
             door.AreaRect = new GRectangle(0.5, 0, 0.5, 1);
             Action open = model.CreateAction(page, key);
             Action locked = model.CreateAction(chapter, key);
-            model.AddCondition(locked, key);
+            model.AddCondition(locked, key, true);
             model.SetActionFactMedia(open, door);
             model.SetActionFactMedia(locked, door);
             engine.SetCurrentFact(page);

@@ -1,5 +1,3 @@
-using PELSAVIA.Editor.Helpers;
-
 namespace PELSAVIA.Editor.Generation
 {
     /// <summary>

@@ -99,7 +99,7 @@ namespace PELSAVIA.Editor.Generation
                             // IGeneratorMod are ignored.
                             if (l_type.GetInterface(typeof(IGeneratorMod).Name) != null)
                             {
-                                IGeneratorMod l_mod = Activator.CreateInstance(l_type) as IGeneratorMod;
+                                IGeneratorMod l_mod = System.Activator.CreateInstance(l_type) as IGeneratorMod;
                                 if (l_mod != null)
                                 {
                                     GeneratorModInfo l_modInfo = new GeneratorModInfo(m_engine, l_mod, l_assembly);

@@ -31,6 +31,7 @@ namespace PELSAVIA.Core.Data
         public bool StateManagement { get; set; }
 
         public override G2DGraphNode ParentNode => ParentFact;
+        public override double ShapeSize => 24;
 
         /// <summary>The fact's own actions.</summary>
         public Action[] DestinationActions => ActionList.ToArray();

@@ -16,7 +16,7 @@ namespace PELSAVIA.Core.Data
     /// The game being played or edited: facts, actions, conditions, activators and medias, and
     /// the rules that read them. One instance lives as long as its engine and is reloaded in place.
     /// </summary>
-    public class Model : IG2DGraph
+    public partial class Model : IG2DGraph
     {
         private const string KindImage = "Image";
         private const string KindSound = "Sound";
@@ -218,10 +218,10 @@ namespace PELSAVIA.Core.Data
             return action;
         }
 
-        /// <summary>A condition requiring the fact to have been visited.</summary>
+        /// <summary>A condition requiring the fact not to have been visited; ToggleInitialyVisited turns it into one requiring the visit.</summary>
         public Condition AddCondition(Action action, Fact conditioningFact)
         {
-            return AddCondition(action, conditioningFact, true);
+            return AddCondition(action, conditioningFact, false);
         }
 
         /// <summary>A condition on the fact's visited state; null when either is missing.</summary>

@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
@@ -12,23 +13,36 @@ namespace PELSAVIA.Core.Presentation
 {
     /// <summary>
     /// Draws a fact's scene on a surface: the largest rectangle of Ratio that fits, with each
-    /// shape's image in its area. A click in an area proposes the actions attached to it.
+    /// shape's image in its area. A click in an area proposes the actions attached to it; in the
+    /// editor it also selects the area, and a drag moves it (or resizes it from its bottom-right corner).
     /// </summary>
     public class ImageControl
     {
+        private const int CornerSize = 8;
+        private const int DragThreshold = 3;
+        private const double MinSize = 0.01;
+
         private readonly GSurface m_surface;
         private BindingSource m_factMedias;
         private G2DSceneShape[] m_shapes = new G2DSceneShape[0];
         private double m_ratio = 1;
+        private Fact_Media m_dragged;
+        private GRectangle m_dragArea;
+        private Point m_dragStart;
+        private bool m_resizing;
+        private bool m_moved;
 
         public ImageControl(GSurface surface)
         {
             m_surface = surface;
             m_surface.OnPaint += Surface_OnPaint;
             m_surface.Control.MouseClick += Control_MouseClick;
+            m_surface.Control.MouseDown += Control_MouseDown;
+            m_surface.Control.MouseMove += Control_MouseMove;
+            m_surface.Control.MouseUp += (sender, e) => m_dragged = null;
         }
 
-        /// <summary>True in the editor: areas are outlined and a click selects one; false proposes authorized actions only.</summary>
+        /// <summary>True in the editor: areas are outlined, selected, moved and resized; false proposes authorized actions only.</summary>
         public bool IsEditable { get; set; } = true;
 
         /// <summary>Width divided by height of the scene.</summary>
@@ -73,6 +87,164 @@ namespace PELSAVIA.Core.Presentation
             m_surface.Invalidate();
         }
 
+        /// <summary>Sets the left of the current area, a fraction 0..1 of the scene.</summary>
+        public void SetX(double value)
+        {
+            Change(value, null, null, null);
+        }
+
+        public void SetY(double value)
+        {
+            Change(null, value, null, null);
+        }
+
+        public void SetWidth(double value)
+        {
+            Change(null, null, value, null);
+        }
+
+        public void SetHeight(double value)
+        {
+            Change(null, null, null, value);
+        }
+
+        /// <summary>Sets the current area's width so its media image keeps its aspect on the scene.</summary>
+        public void SetProportionalWidth()
+        {
+            GImage image = ImageOf(EditableCurrent);
+            if (image != null)
+                Change(null, null, EditableCurrent.AreaRect.Height * image.Width / image.Height / m_ratio, null);
+        }
+
+        public void SetProportionalHeight()
+        {
+            GImage image = ImageOf(EditableCurrent);
+            if (image != null)
+                Change(null, null, null, EditableCurrent.AreaRect.Width * m_ratio * image.Height / image.Width);
+        }
+
+        /// <summary>The selected area when it is the scene fact's own (an inherited one is not edited here), or null.</summary>
+        private Fact_Media EditableCurrent
+        {
+            get
+            {
+                var factMedia = m_factMedias?.Current as Fact_Media;
+                return factMedia != null && m_shapes.Any(s => s.Tag == factMedia && IsInherited(s)) ? null : factMedia;
+            }
+        }
+
+        private static bool IsInherited(G2DSceneShape shape)
+        {
+            Fact fact = (shape as FactMediaShape)?.Fact;
+            return fact != null && fact != (shape.Tag as Fact_Media)?.Fact;
+        }
+
+        private GImage ImageOf(Fact_Media factMedia)
+        {
+            return factMedia == null ? null : m_shapes.FirstOrDefault(s => s.Tag == factMedia && s.Image != null && s.Image.Height > 0 && s.Image.Width > 0)?.Image;
+        }
+
+        private void Change(double? x, double? y, double? width, double? height)
+        {
+            Fact_Media factMedia = EditableCurrent;
+            if (factMedia == null)
+                return;
+            GRectangle area = factMedia.AreaRect;
+            area.X = Clamp(x ?? area.X, 0, 1);
+            area.Y = Clamp(y ?? area.Y, 0, 1);
+            area.Width = Clamp(width ?? area.Width, 0, 1);
+            area.Height = Clamp(height ?? area.Height, 0, 1);
+            SetArea(factMedia, area);
+        }
+
+        /// <summary>Changes an area and tells the binding, whose list then shows the new values.</summary>
+        private void SetArea(Fact_Media factMedia, GRectangle area)
+        {
+            factMedia.AreaRect = area;
+            if (m_factMedias != null && m_factMedias.Current == factMedia)
+                m_factMedias.ResetCurrentItem();
+            m_surface.Invalidate();
+        }
+
+        private static double Clamp(double value, double min, double max)
+        {
+            return Math.Max(min, Math.Min(max, value));
+        }
+
+        /// <summary>A shape's area, read from its Fact_Media so that edits show at once.</summary>
+        private static GRectangle AreaOf(G2DSceneShape shape)
+        {
+            return (shape.Tag as Fact_Media)?.AreaRect ?? shape.Area;
+        }
+
+        private static GRectangle ToSurface(GRectangle area, GRectangle scene)
+        {
+            return new GRectangle(scene.X + area.X * scene.Width, scene.Y + area.Y * scene.Height, area.Width * scene.Width, area.Height * scene.Height);
+        }
+
+        /// <summary>The topmost area under a point of the surface, or null.</summary>
+        private G2DSceneShape ShapeAt(int x, int y, GRectangle scene)
+        {
+            GPoint point = GPoint.FromValues(x, y);
+            return Enumerable.Reverse(m_shapes).FirstOrDefault(s => s.Tag is Fact_Media && ToSurface(AreaOf(s), scene).Contains(point));
+        }
+
+        private static bool IsOnCorner(G2DSceneShape shape, int x, int y, GRectangle scene)
+        {
+            GRectangle rect = ToSurface(AreaOf(shape), scene);
+            return x >= rect.Right - CornerSize && y >= rect.Bottom - CornerSize;
+        }
+
+        /// <summary>In the editor, selects the area under the mouse and, when it is its fact's own, starts moving or resizing it.</summary>
+        private void Control_MouseDown(object sender, MouseEventArgs e)
+        {
+            m_moved = false;
+            m_dragged = null;
+            GRectangle scene = Scene;
+            G2DSceneShape shape = IsEditable && e.Button == MouseButtons.Left && scene.Width > 0 ? ShapeAt(e.X, e.Y, scene) : null;
+            if (shape == null)
+                return;
+            var factMedia = (Fact_Media)shape.Tag;
+            int index = m_factMedias?.IndexOf(factMedia) ?? -1;
+            if (index >= 0)
+                m_factMedias.Position = index;
+            if (IsInherited(shape))
+                return;
+            m_dragged = factMedia;
+            m_dragArea = factMedia.AreaRect;
+            m_dragStart = e.Location;
+            m_resizing = IsOnCorner(shape, e.X, e.Y, scene);
+        }
+
+        private void Control_MouseMove(object sender, MouseEventArgs e)
+        {
+            GRectangle scene = Scene;
+            if (!IsEditable || scene.Width <= 0)
+                return;
+            if (m_dragged == null)
+            {
+                G2DSceneShape shape = ShapeAt(e.X, e.Y, scene);
+                m_surface.Control.Cursor = shape != null && !IsInherited(shape) && IsOnCorner(shape, e.X, e.Y, scene) ? Cursors.SizeNWSE : Cursors.Default;
+                return;
+            }
+            if (!m_moved && Math.Abs(e.X - m_dragStart.X) < DragThreshold && Math.Abs(e.Y - m_dragStart.Y) < DragThreshold)
+                return;
+            m_moved = true;
+            double dx = (e.X - m_dragStart.X) / scene.Width, dy = (e.Y - m_dragStart.Y) / scene.Height;
+            GRectangle area = m_dragArea;
+            if (m_resizing)
+            {
+                area.Width = Clamp(area.Width + dx, MinSize, 1 - area.X);
+                area.Height = Clamp(area.Height + dy, MinSize, 1 - area.Y);
+            }
+            else
+            {
+                area.X = Clamp(area.X + dx, 0, 1 - area.Width);
+                area.Y = Clamp(area.Y + dy, 0, 1 - area.Height);
+            }
+            SetArea(m_dragged, area);
+        }
+
         private void FactMedias_ListChanged(object sender, ListChangedEventArgs e)
         {
             Refresh();
@@ -109,7 +281,7 @@ namespace PELSAVIA.Core.Presentation
             {
                 var factMedia = shape.Tag as Fact_Media;
                 int transparency = IsEditable && factMedia != null ? factMedia.EditTransparency : shape.Transparency;
-                var rect = new GRectangle(scene.X + shape.Area.X * scene.Width, scene.Y + shape.Area.Y * scene.Height, shape.Area.Width * scene.Width, shape.Area.Height * scene.Height);
+                GRectangle rect = ToSurface(AreaOf(shape), scene);
                 if (shape.Image != null && transparency < 100)
                     surface.DrawImage(shape.Image, rect, transparency);
                 if (IsEditable)
@@ -118,32 +290,24 @@ namespace PELSAVIA.Core.Presentation
         }
 
         /// <summary>
-        /// Finds the topmost area under the click: in the editor it is selected and its actions
-        /// proposed; otherwise the topmost area with authorized actions proposes them.
+        /// In the editor, a click (not a drag) on an area proposes all the scene fact's actions
+        /// attached to it, even none; otherwise the topmost area with authorized actions proposes them.
         /// </summary>
         private void Control_MouseClick(object sender, MouseEventArgs e)
         {
             GRectangle scene = Scene;
-            if (scene.Width <= 0)
+            if (scene.Width <= 0 || m_moved)
                 return;
-            GPoint point = GPoint.FromValues((e.X - scene.X) / scene.Width, (e.Y - scene.Y) / scene.Height);
+            GPoint point = GPoint.FromValues(e.X, e.Y);
             foreach (G2DSceneShape shape in Enumerable.Reverse(m_shapes))
             {
                 var factMedia = shape.Tag as Fact_Media;
-                if (factMedia == null || !shape.Area.Contains(point))
+                if (factMedia == null || !ToSurface(AreaOf(shape), scene).Contains(point))
                     continue;
                 Fact fact = (shape as FactMediaShape)?.Fact ?? factMedia.Fact;
                 Action[] actions = fact.InheritedDestinationActions.Where(a => a.FactMedia == factMedia && (IsEditable || a.IsAuthorized)).ToArray();
-                if (IsEditable)
-                {
-                    int index = m_factMedias?.IndexOf(factMedia) ?? -1;
-                    if (index >= 0)
-                        m_factMedias.Position = index;
-                }
-                else if (actions.Length == 0)
-                {
+                if (!IsEditable && actions.Length == 0)
                     continue;
-                }
                 OnProposedActions?.Invoke(actions);
                 return;
             }

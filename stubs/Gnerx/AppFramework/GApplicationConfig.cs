@@ -94,7 +94,7 @@ namespace Gnerx.AppFramework
         public bool IsLogsEnabled
         {
             get { return GetBool("Application.LogsEnabled", false); }
-            set { SetBool("Application.LogsEnabled", value); }
+            set { SetBool("Application.LogsEnabled", value); Gnerx.Tools.Log.GLog.Enabled = value; }
         }
 
         public bool IsConfidentialityAvailable

@@ -73,6 +73,7 @@ namespace Gnerx.AppFramework
         public void Initialize()
         {
             Config = new GApplicationConfig(m_parameters.MainForm.GetType().Assembly);
+            Gnerx.Tools.Log.GLog.Enabled = Config.IsLogsEnabled;
             Controler = OnCreateControler();
             Controler.Application = this;
             Controler.Initialize();
@@ -390,6 +391,20 @@ namespace Gnerx.AppFramework
                     item.ToolTipText = resources.GetString(field.Name + ".ToolTipText") ?? item.ToolTipText;
                 }
             }
+        }
+
+        /// <summary>Saves a PNG of the main window; the flag keeps the window's frame (unused by this stand-in).</summary>
+        public bool Screenshot(string fileName, bool withFrame)
+        {
+            Form form = m_parameters.MainForm;
+            System.Windows.Forms.Application.DoEvents();
+            using (var bitmap = new System.Drawing.Bitmap(form.Width, form.Height))
+            {
+                using (var graphics = System.Drawing.Graphics.FromImage(bitmap))
+                    graphics.CopyFromScreen(form.Location, System.Drawing.Point.Empty, form.Size);
+                bitmap.Save(fileName, System.Drawing.Imaging.ImageFormat.Png);
+            }
+            return true;
         }
 
         private static void OpenUrl(string url)

@@ -16,6 +16,12 @@ namespace Gnerx.Tools.Control.WinForm
         private Point m_startMouse;
         private Rectangle m_startBounds;
 
+        /// <summary>Every program opens one of these forms first, so the globalized property texts are set up before any PropertyGrid.</summary>
+        static FMNoTitleForm()
+        {
+            Gnerx.Tools.Globalization.GGlobalizedTypeDescriptionProvider.Register();
+        }
+
         public FMNoTitleForm()
         {
             FormBorderStyle = FormBorderStyle.None;

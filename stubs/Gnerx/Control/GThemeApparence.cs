@@ -1,12 +1,65 @@
 // Stand-in for the maker's Gnerx theme, written from how the two programs call it.
 using System.Drawing;
 using System.Windows.Forms;
+using Gnerx.Tools.Presentation.Display;
 
 namespace Gnerx.Tools.Control.WinForm
 {
     /// <summary>The plain look of the programs: white backgrounds and flat tool strips; fonts are left alone.</summary>
     public static class GThemeApparence
     {
+        /// <summary>The colour of frames and markers.</summary>
+        public static GColor Border => GColor.FromRgb(0, 112, 192);
+
+        /// <summary>The main colour of the theme.</summary>
+        public static GColor Normal => GColor.FromRgb(100, 149, 237);
+
+        /// <summary>
+        /// Paints a grid cell the flat way. A button cell is painted whole (background and text) and
+        /// true is returned; any other cell only gets its row separator, on top of what is already
+        /// drawn, and false is returned.
+        /// </summary>
+        public static bool DrawDataGridViewCell(DataGridView grid, Graphics graphics, Rectangle cellBounds, int row, int column)
+        {
+            if (!(grid.Columns[column] is DataGridViewButtonColumn))
+            {
+                DrawSeparator(grid, graphics, cellBounds);
+                return false;
+            }
+            DataGridViewCell cell = grid.Rows[row].Cells[column];
+            DataGridViewCellStyle style = cell.InheritedStyle;
+            FillCell(graphics, cellBounds, cell.Selected ? style.SelectionBackColor : style.BackColor);
+            TextRenderer.DrawText(graphics, cell.FormattedValue as string, style.Font, Rectangle.Inflate(cellBounds, -3, 0), cell.Selected ? style.SelectionForeColor : style.ForeColor,
+                TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis | TextFormatFlags.SingleLine);
+            DrawSeparator(grid, graphics, cellBounds);
+            return true;
+        }
+
+        /// <summary>Paints a whole cell: back (Transparent for the normal or selected colour) and the image centred.</summary>
+        public static bool DrawDataGridViewCell(DataGridView grid, Graphics graphics, Rectangle cellBounds, int row, int column, Color back, Image image)
+        {
+            DataGridViewCell cell = grid.Rows[row].Cells[column];
+            if (back == Color.Transparent)
+                back = cell.Selected ? cell.InheritedStyle.SelectionBackColor : cell.InheritedStyle.BackColor;
+            FillCell(graphics, cellBounds, back);
+            if (image != null)
+                graphics.DrawImage(image, cellBounds.X + (cellBounds.Width - image.Width) / 2, cellBounds.Y + (cellBounds.Height - image.Height) / 2, image.Width, image.Height);
+            DrawSeparator(grid, graphics, cellBounds);
+            return true;
+        }
+
+        private static void FillCell(Graphics graphics, Rectangle bounds, Color color)
+        {
+            using (var brush = new SolidBrush(color))
+                graphics.FillRectangle(brush, bounds);
+        }
+
+        private static void DrawSeparator(DataGridView grid, Graphics graphics, Rectangle bounds)
+        {
+            using (var pen = new Pen(grid.GridColor))
+                graphics.DrawLine(pen, bounds.Left, bounds.Bottom - 1, bounds.Right - 1, bounds.Bottom - 1);
+        }
+
         /// <summary>Themes a control and all its children; a ContextMenuStrip is themed the same way.</summary>
         public static void ApplyTo(System.Windows.Forms.Control control)
         {

@@ -17,6 +17,9 @@ namespace Gnerx.Tools.Collection.Graph
 
         /// <summary>The group that holds this node, or null.</summary>
         public virtual G2DGraphNode ParentNode => null;
+
+        /// <summary>Unzoomed width and height of the node's shape, centred on Position.</summary>
+        public virtual double ShapeSize => 12;
     }
 
     public class G2DGraphEdge : G2DGraphElement
