@@ -16,6 +16,12 @@ namespace PELSAVIA.Tests
             return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
         }
 
+        /// <summary>Calls a form's private handler as its event would.</summary>
+        internal static object Call(object owner, string name, params object[] arguments)
+        {
+            return owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(owner, arguments);
+        }
+
         [Fact]
         public void StartJoinsEngineAndImageControl()
         {
