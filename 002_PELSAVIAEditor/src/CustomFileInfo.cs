@@ -7,6 +7,7 @@ namespace PELSAVIA.Editor
         public class CustomFileInfo : INotifyPropertyChanged
         {
             private string m_name;
+            private string m_renamedFrom;
 
             public event PropertyChangedEventHandler PropertyChanged;
 
@@ -24,8 +25,10 @@ namespace PELSAVIA.Editor
                     // DB.
                     if (m_name != value)
                     {
+                        m_renamedFrom = m_name;
                         m_name = value;
                         NotifyPropertyChanged("Name");
+                        m_renamedFrom = null;
                     }
                 }
             }
@@ -47,9 +50,10 @@ namespace PELSAVIA.Editor
 
             /// <summary>
             /// Built on each read from Directory and Name. With Directory unset it becomes "/"
-            /// followed by the name.
+            /// followed by the name. While a new name is notified it is still the old path, so the
+            /// handler can rename the DB file from Path to Name.
             /// </summary>
-            public string Path { get { return Directory + "/" + Name; } }
+            public string Path { get { return Directory + "/" + (m_renamedFrom ?? Name); } }
         }
     }
 }

@@ -122,9 +122,9 @@ namespace PELSAVIA.Editor
 		
 		public GImageFormat ConfigMergedImageGenerationFormat {
 			get {
-				// The stored name is normalised before conversion; a missing config entry would
-				// make ToLowerInvariant throw outside the try block.
-				string formatName = Application.Config[Properties.Resources.ConfigMergedImageGenerationFormat].ToLowerInvariant().Trim();
+				// The stored name is normalised before conversion; a missing config entry is read
+				// as an empty name, which falls back to the default below.
+				string formatName = (Application.Config[Properties.Resources.ConfigMergedImageGenerationFormat] ?? string.Empty).ToLowerInvariant().Trim();
 				try{
 					// Any unknown or unconvertible format name falls back to the enum default
 					// rather than propagating an exception.

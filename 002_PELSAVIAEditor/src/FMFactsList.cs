@@ -63,7 +63,7 @@ namespace PELSAVIA.Editor
                 // every filter as the "no fact" row.
                 bdsFacts.DataSource = new FilterBindingList<Fact>(new List<Fact>(value));
                 // Ajouter un Fait représentant l'absence de Fait.
-                bdsFacts.Insert(0, null);
+                (bdsFacts.DataSource as FilterBindingList<Fact>).Insert(0, null);
             }
         }
 

@@ -29,6 +29,7 @@ public partial class FMMain : FMNoTitleForm
     /// </summary>
     void tsbFactCreateFact_Click(object sender , EventArgs e)
     {
+        UI_CurrentFact_StoreText();
         this.Engine.CreateFact();
 
         this.UI_FactsList_Rebuild();
@@ -97,6 +98,7 @@ public partial class FMMain : FMNoTitleForm
     {
         this.UI_CurrentFact_StoreText();
         this.Engine.CreateCurrentActionAndDestination();
+        this.UI_FactsList_Rebuild();
         this.UI_CurrentFact_ActionsList_Refresh();
         this.UI_Graph_Redraw(false);
         this.dgvFactActions.CurrentCell = this.dgvFactActions[this.dgcActionsDescription.Index, dgvFactActions.CurrentRow.Index];
@@ -468,7 +470,7 @@ public partial class FMMain : FMNoTitleForm
             Brush brush = this.Engine.Model.IsInheritedFactMedia(this.Engine.CurrentFact, fMedia) ? Brushes.LightGray : Brushes.White;
             e.Graphics.FillRectangle(brush, e.CellBounds);
 
-            StringFormat stringFormat = StringFormat.GenericDefault;
+            StringFormat stringFormat = new StringFormat();
             stringFormat.Alignment = StringAlignment.Center;
             stringFormat.LineAlignment = StringAlignment.Center;
 

@@ -245,6 +245,7 @@ namespace PELSAVIA.Editor
 
 		private void tsbInheritParentText_Click(object sender, EventArgs e)
 		{
+			UI_CurrentFact_StoreText();
 			Engine.SetCurrentFactInheritanceText(tsbInheritParentText.Checked);
 
 			int start = 0;

@@ -48,6 +48,7 @@ namespace PELSAVIA.Editor
 						options.PasswordEdition ) )
 					{
 						Engine.SaveEditionPassword( options.PasswordEdition );
+						options.PasswordEdition = Engine.HasEditPassword ? hidden : string.Empty;
 						Engine.SetStatus( Translations.PasswordChangeEdition );
 					}
 					else
@@ -62,6 +63,7 @@ namespace PELSAVIA.Editor
 					( Engine.HasReadPassword ? hidden : string.Empty ) )
 				{
 					Engine.SaveReadPassword( options.PasswordRead );
+					options.PasswordRead = Engine.HasReadPassword ? hidden : string.Empty;
 				}
 
 				Version version = new Version();

@@ -9,6 +9,7 @@ using System.Security.Cryptography;
 using System.Text;
 using Gnerx.AppFramework;
 using Gnerx.Tools.Collection.Graph;
+using Gnerx.Tools.Control.WinForm;
 using Gnerx.Tools.Presentation;
 using Gnerx.Tools.Presentation.Display;
 using Gnerx.Tools.Presentation.Display.Abstract;
@@ -38,6 +39,7 @@ namespace PELSAVIA.Core
         /// <summary>The facts passed through, the current one first.</summary>
         protected internal FactHistory m_lastFacts = new FactHistory();
         private DateTime m_currentFactSince = DateTime.Now;
+        private Fact m_timedFact;
         private SoundPlayer m_effectPlayer;
         private SoundPlayer m_musicPlayer;
         private Media m_music;
@@ -82,12 +84,31 @@ namespace PELSAVIA.Core
         {
             try
             {
-                return Load(GameDB.ReadZip(fileName));
+                GameDB db = GameDB.ReadZip(fileName);
+                return Unlock(db) && Load(db);
             }
             catch (Exception)
             {
                 return false;
             }
+        }
+
+        /// <summary>
+        /// Asks the read password of a protected game, and in the editor its edition password;
+        /// false when one is wrong or not given.
+        /// </summary>
+        private bool Unlock(GameDB db)
+        {
+            return Ask(db, ReadPassword, Properties.Resources.AskReadPassword)
+                && (Application?.Config.IsEditor != true || Ask(db, EditionPassword, Properties.Resources.AskEditionPassword));
+        }
+
+        private static bool Ask(GameDB db, string kind, string title)
+        {
+            if (GetPassword(db, kind) == null)
+                return true;
+            string password = FMInputPassword.Ask(title);
+            return password != null && CheckPassword(db, kind, password);
         }
 
         /// <summary>Writes the model into the DB and the DB as a zip to FileName.</summary>
@@ -156,7 +177,8 @@ namespace PELSAVIA.Core
             {
                 if (File.Exists(path))
                     path = Path.GetDirectoryName(Path.GetDirectoryName(Path.GetDirectoryName(Path.GetFullPath(path))));
-                return Load(GameDB.ReadDirectory(path));
+                GameDB db = GameDB.ReadDirectory(path);
+                return Unlock(db) && Load(db);
             }
             catch (Exception)
             {
@@ -196,6 +218,7 @@ namespace PELSAVIA.Core
             if (fact != CurrentFact)
                 m_lastFacts.Push(fact);
             m_currentFactSince = DateTime.Now;
+            m_timedFact = fact;
             SetCurrentFactFirstActionAsCurrentAction();
             SetCurrentFactFirstMediaAsCurrentMedia();
         }
@@ -293,6 +316,12 @@ namespace PELSAVIA.Core
         {
             if (!IsRunning || CurrentFact == null)
                 return false;
+            // A fact made current again through the history (going back) starts its delays afresh.
+            if (m_timedFact != CurrentFact)
+            {
+                m_timedFact = CurrentFact;
+                m_currentFactSince = DateTime.Now;
+            }
             double elapsed = (DateTime.Now - m_currentFactSince).TotalSeconds;
             Action action = GetCurrentFactAuthorizedActions().Where(a => a.AutoExecutionDelay > 0 && a.DestinationFact != null && a.AutoExecutionDelay <= elapsed)
                 .OrderBy(a => a.AutoExecutionDelay).FirstOrDefault();
@@ -321,13 +350,13 @@ namespace PELSAVIA.Core
             return GetCurrentFactActions().Where(a => Model.IsAuthorized(a)).ToArray();
         }
 
-        /// <summary>The current fact's inherited then own areas, numbered from 1.</summary>
+        /// <summary>The current fact's inherited then own areas, numbered from 0 as the editor's area grid shows them.</summary>
         public Fact_Media[] GetCurrentFactMedias()
         {
             var factMedias = new List<Fact_Media>();
             Model.GetInheritedFactMediasOfFact(factMedias, CurrentFact, null);
             for (int i = 0; i < factMedias.Count; i++)
-                factMedias[i].InheritedNumber = i + 1;
+                factMedias[i].InheritedNumber = i;
             return factMedias.ToArray();
         }
 
@@ -458,8 +487,8 @@ namespace PELSAVIA.Core
         /// <summary>Key of the config values kept encrypted; fixed for a user of a machine.</summary>
         protected string ConfigCipherPassword => "PELSAVIA/" + Environment.MachineName + "/" + Environment.UserName;
 
-        public bool HasEditPassword => GetPassword(EditionPassword) != null;
-        public bool HasReadPassword => GetPassword(ReadPassword) != null;
+        public bool HasEditPassword => GetPassword(m_db, EditionPassword) != null;
+        public bool HasReadPassword => GetPassword(m_db, ReadPassword) != null;
 
         /// <summary>Sets the password asked before the game is edited; empty removes it. Kept in the game file (salted hash) from the next save.</summary>
         public bool SaveEditionPassword(string password)
@@ -476,18 +505,18 @@ namespace PELSAVIA.Core
         /// <summary>True when the game has no edition password or this is it.</summary>
         public bool CheckEditionPassword(string password)
         {
-            return CheckPassword(EditionPassword, password);
+            return CheckPassword(m_db, EditionPassword, password);
         }
 
         public bool CheckReadPassword(string password)
         {
-            return CheckPassword(ReadPassword, password);
+            return CheckPassword(m_db, ReadPassword, password);
         }
 
         /// <summary>The "kind salt hash" fields of the game's password of the kind, null when it has none.</summary>
-        private string[] GetPassword(string kind)
+        private static string[] GetPassword(GameDB db, string kind)
         {
-            return (m_db?.GetFileText(PasswordsPath) ?? string.Empty).Split('\n').Select(l => l.Split(' ')).FirstOrDefault(f => f.Length == 3 && f[0] == kind);
+            return (db?.GetFileText(PasswordsPath) ?? string.Empty).Split('\n').Select(l => l.Split(' ')).FirstOrDefault(f => f.Length == 3 && f[0] == kind);
         }
 
         private bool SetPassword(string kind, string password)
@@ -507,9 +536,9 @@ namespace PELSAVIA.Core
             return true;
         }
 
-        private bool CheckPassword(string kind, string password)
+        private static bool CheckPassword(GameDB db, string kind, string password)
         {
-            string[] fields = GetPassword(kind);
+            string[] fields = GetPassword(db, kind);
             return fields == null || fields[2] == Hash(fields[1], password ?? string.Empty);
         }
 

@@ -1,13 +1,17 @@
 using System.ComponentModel;
 using System.Globalization;
+using Gnerx.Tools.Globalization;
 
 namespace PELSAVIA.Core
 {
     /// <summary>
     /// The program settings shown in the options dialog; the programs derive their own options from it.
+    /// Its texts are in the Core's resources, so both programs show them translated.
     /// </summary>
     public class ToolOptions
     {
+        private const string Table = "PELSAVIA.Core.Properties.Resources";
+
         public ToolOptions(CultureInfo[] languages)
         {
             Languages = languages ?? new CultureInfo[0];
@@ -16,27 +20,33 @@ namespace PELSAVIA.Core
         /// <summary>The languages offered for Language.</summary>
         internal CultureInfo[] Languages { get; }
 
-        [Category("Application")]
+        [GGlobalizedProperty(DisplayName = "OptionsShowSplashScreen", Description = "OptionsShowSplashScreenDescription", Table = Table)]
+        [GGlobalizedCategory("OptionsCategoryGeneralTool", Table = Table)]
         public bool ShowSplashScreen { get; set; }
 
-        [Category("Application")]
+        [GGlobalizedProperty(DisplayName = "OptionsLogsEnabledLabel", Description = "OptionsLogsEnabledDescription", Table = Table)]
+        [GGlobalizedCategory("OptionsCategoryGeneralTool", Table = Table)]
         public bool LogsEnabled { get; set; }
 
-        /// <summary>Read the texts aloud.</summary>
-        [Category("Application")]
+        [GGlobalizedProperty(DisplayName = "OptionsSpokenLabel", Description = "OptionsSpokenDescription", Table = Table)]
+        [GGlobalizedCategory("OptionsCategoryGeneralTool", Table = Table)]
         public bool Spoken { get; set; }
 
-        [Category("Application")]
+        [GGlobalizedProperty(DisplayName = "OptionsLanguageLabel", Description = "OptionsLanguageDescription", Table = Table)]
+        [GGlobalizedCategory("OptionsCategoryGeneralTool", Table = Table)]
         [TypeConverter(typeof(LanguageConverter))]
         public CultureInfo Language { get; set; }
 
-        [Category("Confidentiality")]
+        [GGlobalizedProperty(DisplayName = "OptionsConfidentialityLabel", Description = "OptionsConfidentialityDescription", Table = Table)]
+        [GGlobalizedCategory("OptionsCategoryConfidentiality", Table = Table)]
         public bool Confidentiality { get; set; }
 
-        [Category("Confidentiality")]
+        [GGlobalizedProperty(DisplayName = "OptionsConfidentialityAvailableLabel", Description = "OptionsConfidentialityAvailableDescription", Table = Table)]
+        [GGlobalizedCategory("OptionsCategoryConfidentiality", Table = Table)]
         public bool ConfidentialityAvailable { get; set; }
 
-        [Category("Confidentiality")]
+        [GGlobalizedProperty(DisplayName = "OptionsPasswordConfidentialityLabel", Description = "OptionsPasswordConfidentialityDescription", Table = Table)]
+        [GGlobalizedCategory("OptionsCategoryConfidentiality", Table = Table)]
         [PasswordPropertyText(true)]
         public string PasswordConfidentiality { get; set; }
     }

@@ -158,6 +158,7 @@ namespace PELSAVIA.Tests
             Assert.True(engine.SaveAs(fileName));
 
             var copy = new CoreEngine();
+            EditorOptionsTests.AnswerPasswords("open sesame");
             Assert.True(copy.Open(fileName));
             Assert.True(copy.HasEditPassword && copy.HasReadPassword);
             Assert.True(copy.CheckReadPassword("open sesame"));

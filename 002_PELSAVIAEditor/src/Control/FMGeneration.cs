@@ -84,13 +84,16 @@ namespace PELSAVIA.Editor.Control
             // The data source is bound last, after PositionChanged is hooked, so a position change
             // caused by the binding itself also refreshes the custom files.
             bdsAvailableGenerators.DataSource = m_engine.Generator.GeneratorModInfos;
+            bdsAvailableGenerators.Position = 0;
+            bdsAvailableGeneratorFiles.DataMember = "CustomFileInfos";
         }
 
         private void bdsAvailableGenerators_PositionChanged(object sender, EventArgs e)
         {
             // Whenever the current generator changes, its custom file list is reloaded. The files
             // grid is bound through DataMember "CustomFileInfos" on this binding source.
-            m_engine.Generator.RefreshCustomFiles(bdsAvailableGenerators.Current as GeneratorModInfo);
+            if (bdsAvailableGenerators.Position >= 0)
+                m_engine.Generator.RefreshCustomFiles(bdsAvailableGenerators.Current as GeneratorModInfo);
         }
 
         private void btnRebuild_Click(object sender, EventArgs e)
@@ -332,6 +335,8 @@ namespace PELSAVIA.Editor.Control
 
         private void dgvGenerations_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
+            if (e.ColumnIndex == selectedDataGridViewCheckBoxColumn1.Index)
+                dgvGenerations.CommitEdit(DataGridViewDataErrorContexts.Commit);
             // Header clicks (row -1) and clicks on the data columns are ignored, so the progress
             // subscription below is only made for real action clicks.
             if (e.RowIndex < 0 || (e.ColumnIndex != dgcGenerateLocaly.Index && e.ColumnIndex != dgcLaunchLocaly.Index && e.ColumnIndex != dgcPublish.Index && e.ColumnIndex != dgcLaunchOnline.Index && e.ColumnIndex != dgcClearLocaly.Index && e.ColumnIndex != dgcOpenLocaly.Index && e.ColumnIndex != dgcImport.Index))
@@ -435,7 +440,15 @@ namespace PELSAVIA.Editor.Control
                 // Process.Start returns null when no new process is started, for example when an
                 // already running program takes the file. The edited file is then not re-imported
                 // and the temp file is left in place.
-                Process l_process = Process.Start(l_tempFileName);
+                Process l_process = null;
+                try
+                {
+                    l_process = Process.Start(l_tempFileName);
+                }
+                catch (Exception l_exception)
+                {
+                    FMMessageBox.Show(l_exception.Message);
+                }
                 if (l_process != null)
                 {
                     // This blocks the UI until the external editor exits. Only then is the file
@@ -805,7 +818,6 @@ namespace PELSAVIA.Editor.Control
             // bdsAvailableGenerators
             // 
             bdsAvailableGenerators.DataSource = typeof(GeneratorModInfo);
-            bdsAvailableGenerators.Sort = "Name";
             // 
             // tlsMenu
             // 

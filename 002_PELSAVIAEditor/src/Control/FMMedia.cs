@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Gnerx.Tools.Control.WinForm;
 using Gnerx.Tools.Files;
@@ -259,10 +260,13 @@ namespace PELSAVIA.Editor.Control
                 return;
             }
 
-            // Delete first, then blank the thumbnail keyed by the current media's filename;
-            // SetCurrentThumbnail returns early if the engine no longer has a current media.
+            // Delete first, then shrink the list and drop the deleted file name's thumbnail, so a
+            // media later given that name shows its own.
+            string fileName = this.m_engine.CurrentMedia.Filename;
             this.m_engine.DeleteCurrentMedia();
-            this.SetCurrentThumbnail(null);
+            this.lsvMedias.VirtualListSize = this.m_engine.Model.Medias.Length;
+            if (!this.m_engine.Model.Medias.Any(m => m.Filename == fileName))
+                this.imlMedias.Images.RemoveByKey(fileName);
 
             this.UdpateDetailImage();
 
@@ -336,6 +340,12 @@ namespace PELSAVIA.Editor.Control
 
         private void UpdateCurrentThumbnail()
         {
+            // A sound keeps its icon; only an image's thumbnail is made again.
+            if (!this.m_engine.Model.IsMediaImage(this.m_engine.CurrentMedia))
+            {
+                return;
+            }
+
             var image = this.m_engine.GetThumbnailImage(
                     this.m_engine.CurrentMedia,
                     this.lsvMedias.LargeImageList.ImageSize.Width,

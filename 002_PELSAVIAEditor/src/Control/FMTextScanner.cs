@@ -445,7 +445,7 @@ namespace PELSAVIA.Editor.Control
 			}
 
 			// Handles the final run, which no colour change follows.
-			if (m_cachedTextBox.TextLength - 1 != pointerIndex)
+			if (m_cachedTextBox.TextLength != pointerIndex)
 			{
 				m_cachedTextBox.Select(pointerIndex, m_cachedTextBox.TextLength - pointerIndex);
 

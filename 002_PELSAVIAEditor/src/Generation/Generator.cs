@@ -556,7 +556,15 @@ namespace PELSAVIA.Editor.Generation
                 return false;
             if (!Directory.Exists(directory))
                 return false;
-            Process.Start(directory);
+            try
+            {
+                Process.Start(directory);
+            }
+            catch (Exception e)
+            {
+                FMMessageBox.Show(e.Message);
+                return false;
+            }
             return true;
         }
         /// <summary>

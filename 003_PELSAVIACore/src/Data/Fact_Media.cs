@@ -34,7 +34,7 @@ namespace PELSAVIA.Core.Data
             set { m_editTransparency = value; OnPropertyChanged(nameof(EditTransparency)); }
         }
 
-        /// <summary>Number of the area in the current fact's list (own and inherited), from 1.</summary>
+        /// <summary>Number of the area in the current fact's list (own and inherited), from 0.</summary>
         public int InheritedNumber { get; internal set; } = -1;
 
         public string Label => Media?.Label ?? string.Empty;

@@ -86,7 +86,7 @@ namespace PELSAVIA.Core.Data
         /// <summary>
         /// Sets the description of the action from source to destination, created when missing;
         /// null when a fact is missing. A condition "label=True,other=False" (facts by label)
-        /// replaces the action's conditions; any other non-empty text is its printed prefix.
+        /// replaces the action's conditions; any other non-blank text, trimmed, is its printed prefix.
         /// </summary>
         private Action SetAction(Fact source, Fact destination, string text, string condition)
         {
@@ -103,7 +103,7 @@ namespace PELSAVIA.Core.Data
                 Fact fact = parts.Length == 2 ? GetFactByLabel(parts[0].Trim()) : null;
                 if (fact == null || !bool.TryParse(parts[1].Trim(), out bool visited))
                 {
-                    action.PrintedPrefix = condition;
+                    action.PrintedPrefix = condition.Trim();
                     return action;
                 }
                 conditions.Add(new KeyValuePair<Fact, bool>(fact, visited));

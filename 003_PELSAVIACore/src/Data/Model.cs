@@ -190,12 +190,14 @@ namespace PELSAVIA.Core.Data
         #endregion
 
         #region Creation
-        /// <summary>A new fact with the default label and text of the current UI culture.</summary>
+        /// <summary>A new fact with the default label and text of the current UI culture, placed below the others.</summary>
         public Fact CreateFact()
         {
             if (Game == null)
                 return null;
+            GPoint position = GPoint.FromValues(0, m_facts.Count == 0 ? 0 : m_facts.Max(f => f.Y) + 80);
             Fact fact = AddFact(0);
+            fact.Position = position;
             fact.Label = Resources.DefaultTextFactLabel + " " + fact.Id.ToString(CultureInfo.InvariantCulture);
             fact.DirectRtfText = Resources.DefaultTextFactDescription;
             return fact;
@@ -378,7 +380,7 @@ namespace PELSAVIA.Core.Data
             {
                 foreach (string text in texts)
                 {
-                    if (box.TextLength > 0 && !box.Text.EndsWith("\n"))
+                    if (box.TextLength > 0)
                         box.AppendText("\n");
                     start = box.TextLength;
                     box.Select(start, 0);
@@ -386,6 +388,12 @@ namespace PELSAVIA.Core.Data
                         box.SelectedRtf = text;
                     else
                         box.SelectedText = text;
+                    // Mono reads a text's closing \par as a line break that its RTF writer then drops.
+                    if (box.Text.EndsWith("\n"))
+                    {
+                        box.Select(box.TextLength - 1, 1);
+                        box.SelectedText = string.Empty;
+                    }
                 }
                 return box.Rtf;
             }

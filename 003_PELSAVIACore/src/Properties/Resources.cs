@@ -21,5 +21,7 @@ namespace PELSAVIA.Core.Properties
         public static string DefaultTextFactDescription => ResourceManager.GetString(nameof(DefaultTextFactDescription), Culture);
         public static string DefaultTextActionDescription => ResourceManager.GetString(nameof(DefaultTextActionDescription), Culture);
         public static string DefaultTextNoFactLabel => ResourceManager.GetString(nameof(DefaultTextNoFactLabel), Culture);
+        public static string AskReadPassword => ResourceManager.GetString(nameof(AskReadPassword), Culture);
+        public static string AskEditionPassword => ResourceManager.GetString(nameof(AskEditionPassword), Culture);
     }
 }

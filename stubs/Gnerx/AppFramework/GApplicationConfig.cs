@@ -130,7 +130,7 @@ namespace Gnerx.AppFramework
             }
         }
 
-        /// <summary>English, then each culture whose resources are shipped in a folder beside the program.</summary>
+        /// <summary>English, then each culture the program itself is translated into (its resources in a folder beside it).</summary>
         public CultureInfo[] AvailableLanguages
         {
             get
@@ -139,7 +139,7 @@ namespace Gnerx.AppFramework
                 foreach (string directory in Directory.GetDirectories(ApplicationDirectory))
                 {
                     string name = Path.GetFileName(directory);
-                    if (name.Length == 2 && name != "en" && Directory.GetFiles(directory, "*.resources.dll").Length > 0)
+                    if (name.Length == 2 && name != "en" && File.Exists(Path.Combine(directory, Product + ".resources.dll")))
                     {
                         try
                         {

@@ -33,6 +33,7 @@ namespace Gnerx.AppFramework
 
         private readonly GApplicationParameters m_parameters;
         private readonly List<Shortcut> m_shortcuts = new List<Shortcut>();
+        private readonly Dictionary<ToolStripItem, string> m_shortcutTexts = new Dictionary<ToolStripItem, string>();
         private FormWindowState m_windowStateBeforeFullScreen;
 
         public GApplicationWinform(GApplicationParameters parameters)
@@ -74,6 +75,9 @@ namespace Gnerx.AppFramework
         {
             Config = new GApplicationConfig(m_parameters.MainForm.GetType().Assembly);
             Gnerx.Tools.Log.GLog.Enabled = Config.IsLogsEnabled;
+            // The texts the program sets from its resources below are read in the configured language.
+            string formLanguage = CultureInfo.CurrentUICulture.Name;
+            Thread.CurrentThread.CurrentUICulture = CultureInfo.DefaultThreadCurrentUICulture = Config.Language;
             Controler = OnCreateControler();
             Controler.Application = this;
             Controler.Initialize();
@@ -81,7 +85,7 @@ namespace Gnerx.AppFramework
             Controler.OnProgress += Controler_OnProgress;
             OnApplyConfig?.Invoke();
             InitializeControls(m_parameters.MainForm);
-            if (Config.Language.Name != CultureInfo.CurrentUICulture.Name)
+            if (Config.Language.Name != formLanguage)
                 SetLanguage(Config.Language);
 
             Wire(m_parameters.BtnFileNew, FileNew);
@@ -98,13 +102,22 @@ namespace Gnerx.AppFramework
             Wire(m_parameters.BtnAbout, () => FMAbout.Show(Config));
             Wire(m_parameters.BtnDonate, () => OpenUrl(Config.DonationUrl));
             Wire(m_parameters.BtnTrayFileQuit, () => m_parameters.MainForm.Close());
+            if (m_parameters.TbxEnterConfidentialityPassword != null)
+                m_parameters.TbxEnterConfidentialityPassword.KeyDown += TrayPassword_KeyDown;
             SetConfidentialityModeAvailable(Config.IsConfidentialityAvailable);
 
             Form form = m_parameters.MainForm;
             form.KeyDown += MainForm_KeyDown;
             form.FormClosing += MainForm_FormClosing;
+            form.Resize += (sender, e) =>
+            {
+                if (form.WindowState == FormWindowState.Minimized && Config.IsConfidentialityEnabled && m_parameters.TrayControl != null)
+                    form.Hide();
+            };
             form.Shown += (sender, e) =>
             {
+                if (Config.IsConfidentialityEnabled)
+                    SetConfidentiality(true);
                 string[] arguments = Environment.GetCommandLineArgs();
                 if (arguments.Length > 1 && System.IO.File.Exists(arguments[1]))
                     FileOpen(arguments[1]);
@@ -144,8 +157,12 @@ namespace Gnerx.AppFramework
         {
             Keys keys = (Keys)keyCode | (control ? Keys.Control : 0) | (alt ? Keys.Alt : 0) | (shift ? Keys.Shift : 0);
             m_shortcuts.Add(new Shortcut { Item = item, ActionCode = actionCode, Keys = keys, AppHandled = appHandled });
-            if (item != null)
-                item.ToolTipText = (String.IsNullOrEmpty(item.ToolTipText) ? item.Text : item.ToolTipText) + " (" + new KeysConverter().ConvertToInvariantString(keys) + ")";
+            if (item == null)
+                return;
+            string text = " (" + new KeysConverter().ConvertToInvariantString(keys) + ")";
+            m_shortcutTexts.TryGetValue(item, out string previous);
+            m_shortcutTexts[item] = previous + text;
+            item.ToolTipText = (String.IsNullOrEmpty(item.ToolTipText) ? item.Text : item.ToolTipText) + text;
         }
 
         private void MainForm_KeyDown(object sender, KeyEventArgs e)
@@ -350,6 +367,29 @@ namespace Gnerx.AppFramework
             SetConfidentiality(enabled);
         }
 
+        /// <summary>
+        /// Return in the tray's password box: the confidentiality password (any text when none is kept)
+        /// leaves the mode and brings the window back; a wrong one is refused.
+        /// </summary>
+        private void TrayPassword_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode != Keys.Enter)
+                return;
+            ToolStripTextBox box = m_parameters.TbxEnterConfidentialityPassword;
+            bool unlocked = Config.CheckConfidentialityPassword(box.Text);
+            box.Text = string.Empty;
+            e.Handled = e.SuppressKeyPress = true;
+            if (!unlocked)
+                return;
+            box.Owner?.Hide();
+            SetConfidentiality(false);
+            Form form = m_parameters.MainForm;
+            form.Show();
+            if (form.WindowState == FormWindowState.Minimized)
+                form.WindowState = FormWindowState.Normal;
+            form.Activate();
+        }
+
         private void SetConfidentiality(bool enabled)
         {
             Config.IsConfidentialityEnabled = enabled;
@@ -372,36 +412,53 @@ namespace Gnerx.AppFramework
             OnLanguageChange?.Invoke();
         }
 
-        private static void Translate(System.Windows.Forms.Control root)
+        /// <summary>
+        /// Sets the texts and tooltips the form's resources give in the current language (empty ones,
+        /// content, are left); a shortcut's keys follow its item's tooltip.
+        /// </summary>
+        private void Translate(System.Windows.Forms.Control root)
         {
             if (root == null || root.GetType().Assembly.GetManifestResourceInfo(root.GetType().FullName + ".resources") == null)
                 return;
             var resources = new ComponentResourceManager(root.GetType());
-            root.Text = resources.GetString("$this.Text") ?? root.Text;
+            Func<string, string, string> text = (key, current) => resources.GetString(key) is string value && value.Length > 0 ? value : current;
+            root.Text = text("$this.Text", root.Text);
             foreach (var field in root.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic))
             {
                 object component = field.GetValue(root);
                 if (component is System.Windows.Forms.Control control)
                 {
-                    control.Text = resources.GetString(field.Name + ".Text") ?? control.Text;
+                    control.Text = text(field.Name + ".Text", control.Text);
                 }
                 else if (component is ToolStripItem item)
                 {
-                    item.Text = resources.GetString(field.Name + ".Text") ?? item.Text;
-                    item.ToolTipText = resources.GetString(field.Name + ".ToolTipText") ?? item.ToolTipText;
+                    item.Text = text(field.Name + ".Text", item.Text);
+                    string tip = text(field.Name + ".ToolTipText", null);
+                    if (m_shortcutTexts.TryGetValue(item, out string keys))
+                        item.ToolTipText = (tip ?? item.Text) + keys;
+                    else if (tip != null)
+                        item.ToolTipText = tip;
+                }
+                else if (component is NotifyIcon tray)
+                {
+                    tray.Text = text(field.Name + ".Text", tray.Text);
                 }
             }
         }
 
-        /// <summary>Saves a PNG of the main window; the flag keeps the window's frame (unused by this stand-in).</summary>
+        /// <summary>Saves a PNG of the main window as the screen shows it (a part off the screen stays blank); the flag keeps the window's frame (unused by this stand-in).</summary>
         public bool Screenshot(string fileName, bool withFrame)
         {
             Form form = m_parameters.MainForm;
             System.Windows.Forms.Application.DoEvents();
+            System.Drawing.Rectangle shown = System.Drawing.Rectangle.Intersect(form.Bounds, Screen.FromControl(form).Bounds);
             using (var bitmap = new System.Drawing.Bitmap(form.Width, form.Height))
             {
                 using (var graphics = System.Drawing.Graphics.FromImage(bitmap))
-                    graphics.CopyFromScreen(form.Location, System.Drawing.Point.Empty, form.Size);
+                {
+                    if (!shown.IsEmpty)
+                        graphics.CopyFromScreen(shown.Location, new System.Drawing.Point(shown.X - form.Left, shown.Y - form.Top), shown.Size);
+                }
                 bitmap.Save(fileName, System.Drawing.Imaging.ImageFormat.Png);
             }
             return true;

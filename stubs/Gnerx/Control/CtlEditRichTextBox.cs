@@ -42,7 +42,21 @@ namespace Gnerx.Tools.Control.WinForm
             set
             {
                 m_protectedLength = 0;
-                base.Rtf = value;
+                // Mono loses the formatting of a text set before the box has its window.
+                if (!IsHandleCreated)
+                    CreateHandle();
+                SetRtf(this, value);
+            }
+        }
+
+        /// <summary>Sets the RTF without the line break Mono adds for its closing \par, so a text does not grow at each load.</summary>
+        private static void SetRtf(RichTextBox box, string rtf)
+        {
+            box.Rtf = rtf;
+            if (box.Text.EndsWith("\n"))
+            {
+                box.Select(box.TextLength - 1, 1);
+                box.SelectedText = string.Empty;
             }
         }
 
@@ -53,8 +67,9 @@ namespace Gnerx.Tools.Control.WinForm
             {
                 if (m_protectedLength == 0)
                     return base.Rtf;
-                using (var box = new RichTextBox { Rtf = base.Rtf })
+                using (var box = new RichTextBox())
                 {
+                    SetRtf(box, base.Rtf);
                     box.SelectAll();
                     box.SelectionProtected = false;
                     box.Select(0, m_protectedLength);
@@ -72,8 +87,11 @@ namespace Gnerx.Tools.Control.WinForm
             SelectionProtected = false;
             // The line break closing the prefix is left uncoloured: Mono would colour the next character too.
             int greyed = m_protectedLength > 0 && Text[m_protectedLength - 1] == '\n' ? m_protectedLength - 1 : m_protectedLength;
-            Select(0, greyed);
-            SelectionColor = Color.Gray;
+            if (greyed > 0)
+            {
+                Select(0, greyed);
+                SelectionColor = Color.Gray;
+            }
             Select(0, m_protectedLength);
             SelectionProtected = true;
             Select(m_protectedLength, 0);

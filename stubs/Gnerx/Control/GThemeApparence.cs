@@ -1,5 +1,6 @@
 // Stand-in for the maker's Gnerx theme, written from how the two programs call it.
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 using Gnerx.Tools.Presentation.Display;
 
@@ -8,6 +9,8 @@ namespace Gnerx.Tools.Control.WinForm
     /// <summary>The plain look of the programs: white backgrounds and flat tool strips; fonts are left alone.</summary>
     public static class GThemeApparence
     {
+        private static readonly FieldInfo s_explicitSize = typeof(ToolStripItem).GetField("explicit_size", BindingFlags.Instance | BindingFlags.NonPublic);
+
         /// <summary>The colour of frames and markers.</summary>
         public static GColor Border => GColor.FromRgb(0, 112, 192);
 
@@ -16,23 +19,25 @@ namespace Gnerx.Tools.Control.WinForm
 
         /// <summary>
         /// Paints a grid cell the flat way. A button cell is painted whole (background and text) and
-        /// true is returned; any other cell only gets its row separator, on top of what is already
-        /// drawn, and false is returned.
+        /// true is returned; any other cell gets its row separator on top of what is already drawn,
+        /// and false is returned. A selected cell is painted whole too: Mono draws its text in the
+        /// selection colour on the normal background, where it cannot be read.
         /// </summary>
         public static bool DrawDataGridViewCell(DataGridView grid, Graphics graphics, Rectangle cellBounds, int row, int column)
         {
-            if (!(grid.Columns[column] is DataGridViewButtonColumn))
+            DataGridViewCell cell = grid.Rows[row].Cells[column];
+            bool button = grid.Columns[column] is DataGridViewButtonColumn;
+            if (!button && !cell.Selected)
             {
                 DrawSeparator(grid, graphics, cellBounds);
                 return false;
             }
-            DataGridViewCell cell = grid.Rows[row].Cells[column];
             DataGridViewCellStyle style = cell.InheritedStyle;
             FillCell(graphics, cellBounds, cell.Selected ? style.SelectionBackColor : style.BackColor);
             TextRenderer.DrawText(graphics, cell.FormattedValue as string, style.Font, Rectangle.Inflate(cellBounds, -3, 0), cell.Selected ? style.SelectionForeColor : style.ForeColor,
                 TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis | TextFormatFlags.SingleLine);
             DrawSeparator(grid, graphics, cellBounds);
-            return true;
+            return button;
         }
 
         /// <summary>Paints a whole cell: back (Transparent for the normal or selected colour) and the image centred.</summary>
@@ -74,7 +79,11 @@ namespace Gnerx.Tools.Control.WinForm
                 {
                     if (item is ToolStripDropDownItem dropDownItem && dropDownItem.HasDropDownItems)
                         ApplyTo(dropDownItem.DropDown);
+                    // Mono sizes a tool strip text box to its text: its designed width becomes its minimum.
+                    if (item is ToolStripTextBox textBox && s_explicitSize?.GetValue(textBox) is Size size)
+                        textBox.TextBox.MinimumSize = new Size(size.Width, 0);
                 }
+                toolStrip.PerformLayout();
             }
             else if (control.BackColor == SystemColors.Control)
                 control.BackColor = Color.White;

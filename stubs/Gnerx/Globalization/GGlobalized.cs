@@ -16,15 +16,17 @@ namespace Gnerx.Tools.Globalization
         public string Table { get; set; }
     }
 
-    /// <summary>The category of a property, as a key of the resource table Table.</summary>
+    /// <summary>The category of a property, as a key of the resource table Table; translated again at each language.</summary>
     [AttributeUsage(AttributeTargets.Property)]
     public class GGlobalizedCategoryAttribute : CategoryAttribute
     {
         public GGlobalizedCategoryAttribute(string categoryKey)
             : base(categoryKey)
         {
+            Key = categoryKey;
         }
 
+        internal string Key { get; }
         public string Table { get; set; }
 
         protected override string GetLocalizedString(string value)
@@ -141,6 +143,7 @@ namespace Gnerx.Tools.Globalization
 
             public override string DisplayName => m_attribute.DisplayName == null ? m_property.DisplayName : Translate(m_attribute.Table, m_attribute.DisplayName);
             public override string Description => m_attribute.Description == null ? m_property.Description : Translate(m_attribute.Table, m_attribute.Description);
+            public override string Category => Attributes[typeof(GGlobalizedCategoryAttribute)] is GGlobalizedCategoryAttribute category ? Translate(category.Table, category.Key) : m_property.Category;
             public override Type ComponentType => m_property.ComponentType;
             public override bool IsReadOnly => m_property.IsReadOnly;
             public override Type PropertyType => m_property.PropertyType;

@@ -23,6 +23,7 @@ namespace Gnerx.Tools.Collection.Graph
         private readonly IG2DGraph m_graph;
         private readonly List<G2DGraphNode> m_order = new List<G2DGraphNode>();
         private readonly Dictionary<G2DGraphNode, GRectangle> m_rects = new Dictionary<G2DGraphNode, GRectangle>();
+        private int m_groupCount;
         private G2DGraphSurfaceMode m_mode;
         private double m_zoom;
         private GPoint m_pan;
@@ -42,6 +43,7 @@ namespace Gnerx.Tools.Collection.Graph
             surface.Control.MouseDown += Control_MouseDown;
             surface.Control.MouseMove += Control_MouseMove;
             surface.Control.MouseUp += Control_MouseUp;
+            surface.Control.MouseLeave += Control_MouseLeave;
         }
 
         public event HandlerG2DGraphNode OnNodeSelected;
@@ -60,7 +62,7 @@ namespace Gnerx.Tools.Collection.Graph
         public G2DGraphSelection Selecteds { get; }
         public List<SelectedStruct> Copieds { get; } = new List<SelectedStruct>();
 
-        /// <summary>The topmost node under the mouse, a group counting inside; kept when the mouse leaves.</summary>
+        /// <summary>The topmost node under the mouse, a group counting inside; kept when the mouse leaves for the context menu.</summary>
         public G2DGraphElement UnderMouse { get; private set; }
 
         /// <summary>Label fonts, which follow the zoom.</summary>
@@ -215,7 +217,7 @@ namespace Gnerx.Tools.Collection.Graph
             return ToScreen(m_rects[node]);
         }
 
-        /// <summary>Unzoomed rectangles of the displayed nodes, and their drawing order: groups (outer first), then the others.</summary>
+        /// <summary>Unzoomed rectangles of the displayed nodes, and their drawing order: the m_groupCount groups (outer first), then the others.</summary>
         private void Measure()
         {
             m_rects.Clear();
@@ -227,6 +229,7 @@ namespace Gnerx.Tools.Collection.Graph
             foreach (G2DGraphNode node in nodes)
                 Measure(node, children);
             m_order.AddRange(nodes.Where(n => children.Contains(n)).OrderBy(Depth));
+            m_groupCount = m_order.Count;
             m_order.AddRange(nodes.Where(n => !children.Contains(n)));
         }
 
@@ -301,6 +304,9 @@ namespace Gnerx.Tools.Collection.Graph
             Measure();
             surface.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
             View.StartDraw(this);
+            // Groups are drawn under the edges, so links to the nodes inside them show.
+            foreach (G2DGraphNode node in m_order.Take(m_groupCount))
+                View.DrawNodeShape(this, node, ScreenRect(node));
             foreach (G2DGraphEdge edge in m_graph.Edges)
             {
                 if (edge.Source == null || edge.Destination == null || !m_rects.ContainsKey(edge.Source) || !m_rects.ContainsKey(edge.Destination))
@@ -308,7 +314,7 @@ namespace Gnerx.Tools.Collection.Graph
                 GRectangle source = ScreenRect(edge.Source), destination = ScreenRect(edge.Destination);
                 View.DrawEdge(this, edge, Clip(source, destination.Middle), Clip(destination, source.Middle), false);
             }
-            foreach (G2DGraphNode node in m_order)
+            foreach (G2DGraphNode node in m_order.Skip(m_groupCount))
                 View.DrawNodeShape(this, node, ScreenRect(node));
             foreach (G2DGraphNode node in m_order)
                 View.DrawNodeText(this, node, ScreenRect(node));
@@ -397,6 +403,14 @@ namespace Gnerx.Tools.Collection.Graph
                 Selecteds.SetUnique(m_downNode);
             }
             m_drag = DragKind.None;
+            Redraw();
+        }
+
+        private void Control_MouseLeave(object sender, EventArgs e)
+        {
+            if (Surface.Control.ContextMenuStrip?.Visible == true)
+                return;
+            UnderMouse = null;
             Redraw();
         }
 
