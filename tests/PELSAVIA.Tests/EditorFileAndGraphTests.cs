@@ -88,21 +88,6 @@ namespace PELSAVIA.Tests
             return (string)typeof(FMMain).Assembly.GetType("PELSAVIA.Editor.Resources.Translations").GetProperty(name, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
         }
 
-        /// <summary>Runs the call while answering Yes to the confirmation it shows.</summary>
-        private static void Confirmed(System.Action call)
-        {
-            using (var timer = new Timer { Interval = 200 })
-            {
-                timer.Tick += (sender, e) =>
-                {
-                    foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
-                        dialog.DialogResult = DialogResult.Yes;
-                };
-                timer.Start();
-                call();
-            }
-        }
-
         /// <summary>
         /// New makes a temporary game with its start fact; once named, Save stores the text being
         /// typed; Close empties the UI; Open shows the saved game again.

@@ -61,21 +61,6 @@ namespace PELSAVIA.Tests
             return engine;
         }
 
-        /// <summary>Runs the call while answering Yes to the confirmation it shows.</summary>
-        private static void Confirmed(System.Action call)
-        {
-            using (var timer = new Timer { Interval = 200 })
-            {
-                timer.Tick += (sender, e) =>
-                {
-                    foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
-                        dialog.DialogResult = DialogResult.Yes;
-                };
-                timer.Start();
-                call();
-            }
-        }
-
         private static void Mouse(Control control, string name, int x, int y)
         {
             typeof(Control).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });

@@ -11,7 +11,6 @@ using Xunit;
 using static PELSAVIA.Tests.PlayerTests;
 using Action = PELSAVIA.Core.Data.Action;
 using CoreResources = PELSAVIA.Core.Properties.Resources;
-using Timer = System.Windows.Forms.Timer;
 
 namespace PELSAVIA.Tests
 {
@@ -23,21 +22,6 @@ namespace PELSAVIA.Tests
             form.Show();
             Call(Field<GApplicationWinform>(form, "m_application"), "FileNew");
             return (Engine)Field<GApplicationWinform>(form, "m_application").Controler;
-        }
-
-        /// <summary>Runs the call while the modal dialogs of type T it opens are answered.</summary>
-        private static void Answering<T>(System.Action<T> answer, System.Action call) where T : Form
-        {
-            using (var timer = new Timer { Interval = 200 })
-            {
-                timer.Tick += (sender, e) =>
-                {
-                    foreach (T dialog in Application.OpenForms.OfType<T>().Where(f => f.Modal).ToArray())
-                        answer(dialog);
-                };
-                timer.Start();
-                call();
-            }
         }
 
         private static void Choose(FMFactsList chooser, Fact fact)
@@ -167,7 +151,7 @@ namespace PELSAVIA.Tests
                 ClickCell(form, "dgvFactActions", "dgcActionFactMedia", 1);
                 Assert.Equal(new object[] { "If you saw the forest", 3, area }, new object[] { rest.PrintedPrefix, rest.AutoExecutionDelay, rest.FactMedia });
 
-                Answering<Form>(d => d.DialogResult = DialogResult.Yes, () => Call(form, "tsbRemoveFactAction_Click", null, EventArgs.Empty));
+                Confirmed(() => Call(form, "tsbRemoveFactAction_Click", null, EventArgs.Empty));
                 Assert.Equal(new[] { enter }, start.DestinationActions);
                 ClickCell(form, "dgvFactActions", "dgcFactActionGo", 0);
                 Assert.Same(forest, engine.CurrentFact);
@@ -294,7 +278,7 @@ namespace PELSAVIA.Tests
                 engine.NavigateThroughAction(engine.Model.CreateAction(start, hall));
                 engine.NavigateThroughAction(engine.Model.CreateAction(hall, room));
                 engine.SetCurrentFact(hall);
-                Answering<Form>(d => d.DialogResult = DialogResult.Yes, () => Call(form, "tsbRemoveCurrentFact_Click", null, EventArgs.Empty));
+                Confirmed(() => Call(form, "tsbRemoveCurrentFact_Click", null, EventArgs.Empty));
                 Assert.DoesNotContain(hall, engine.Model.Facts);
                 Assert.Same(room, engine.CurrentFact);
                 Call(form, "tsbNavigateBack_Click", null, EventArgs.Empty);

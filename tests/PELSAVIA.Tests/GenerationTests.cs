@@ -185,17 +185,10 @@ namespace PELSAVIA.Tests
                 engine.ConfigHTMLPublishLogin = string.Empty;
                 Assert.DoesNotContain("127.0.0.1", engine.Application.Config["Publish.URI"]);
                 using (var dialog = new FMGeneration(engine))
-                using (var confirm = new Timer { Interval = 200 })
                 {
                     Xml(engine).Selected = true;
                     Call(dialog, "btnRebuild_Click", null, EventArgs.Empty);
-                    confirm.Tick += (sender, e) =>
-                    {
-                        foreach (FMConnection connection in Application.OpenForms.OfType<FMConnection>().ToArray())
-                            connection.DialogResult = DialogResult.OK;
-                    };
-                    confirm.Start();
-                    Call(dialog, "btnPublish_Click", null, EventArgs.Empty);
+                    Answering<FMConnection>(connection => connection.DialogResult = DialogResult.OK, () => Call(dialog, "btnPublish_Click", null, EventArgs.Empty));
                 }
                 Assert.Equal(FtpUri, engine.ConfigHTMLPublishURI);
                 string local = engine.Generator.GetMainFilePath(engine.GameGenerationDirectory, Xml(engine).GeneratorMod).Replace('\\', '/');

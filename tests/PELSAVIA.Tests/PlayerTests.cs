@@ -41,6 +41,27 @@ namespace PELSAVIA.Tests
             return owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(owner, arguments);
         }
 
+        /// <summary>Runs the call while the modal dialogs of type T it opens are answered.</summary>
+        internal static void Answering<T>(System.Action<T> answer, System.Action call) where T : Form
+        {
+            using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (T dialog in Application.OpenForms.OfType<T>().Where(f => f.Modal).ToArray())
+                        answer(dialog);
+                };
+                timer.Start();
+                call();
+            }
+        }
+
+        /// <summary>Runs the call while answering Yes to the confirmation it shows.</summary>
+        internal static void Confirmed(System.Action call)
+        {
+            Answering<Form>(dialog => dialog.DialogResult = DialogResult.Yes, call);
+        }
+
         /// <summary>
         /// Hall → Corridor (and a door area on the hall to the Room); Corridor → Cellar only once
         /// the Room was visited; Cellar → End by autoplay after one second.
