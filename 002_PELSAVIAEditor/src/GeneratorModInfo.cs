@@ -47,8 +47,8 @@ namespace PELSAVIA.Editor
 
 			void m_customFiles_OnItemChanged(object sender, int index, CustomFileInfo item, string propertyName)
 			{
-				// Only name changes reach the DB; the rename uses item.Path, which already
-				// includes the new name.
+				// Only name changes reach the DB; item.Path is still the old path while the new
+				// name is notified, so the file there takes item.Name.
 				if (propertyName == "Name")
 					m_engine.DB.Rename(item.Path, item.Name);
 			}

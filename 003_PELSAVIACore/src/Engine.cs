@@ -502,17 +502,6 @@ namespace PELSAVIA.Core
             return SetPassword(ReadPassword, password);
         }
 
-        /// <summary>True when the game has no edition password or this is it.</summary>
-        public bool CheckEditionPassword(string password)
-        {
-            return CheckPassword(m_db, EditionPassword, password);
-        }
-
-        public bool CheckReadPassword(string password)
-        {
-            return CheckPassword(m_db, ReadPassword, password);
-        }
-
         /// <summary>The "kind salt hash" fields of the game's password of the kind, null when it has none.</summary>
         private static string[] GetPassword(GameDB db, string kind)
         {

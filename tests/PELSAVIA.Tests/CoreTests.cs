@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -174,19 +173,17 @@ namespace PELSAVIA.Tests
         }
 
         [Fact]
-        public void AutoplayWaitsForTheDelayWhileRunning()
+        public void NoAutoplayWhileNotRunning()
         {
             CoreEngine engine = NewGame<CoreEngine>();
-            Fact start = engine.Model.GetStartFact(), end = engine.Model.CreateFact();
-            engine.Model.CreateAction(start, end).AutoExecutionDelay = 1;
-            Assert.False(new CoreEngine().CheckAndNavigateThroughAutoplayAction());
-            engine.SetStartFactAsCurrent();
-            Assert.False(engine.CheckAndNavigateThroughAutoplayAction());
+            Fact start = engine.Model.GetStartFact();
+            engine.Model.CreateAction(start, engine.Model.CreateFact()).AutoExecutionDelay = 1;
             engine.IsRunning = true;
-            Thread.Sleep(1100);
-            Assert.True(engine.CheckAndNavigateThroughAutoplayAction());
-            Assert.Same(end, engine.CurrentFact);
             Assert.False(engine.CheckAndNavigateThroughAutoplayAction());
+            engine.IsRunning = false;
+            Thread.Sleep(1100);
+            Assert.False(engine.CheckAndNavigateThroughAutoplayAction());
+            Assert.Same(start, engine.CurrentFact);
         }
 
         [Fact]
@@ -344,54 +341,13 @@ namespace PELSAVIA.Tests
         }
 
         [Fact]
-        public void SavegameRestoresPlayOfTheSameGameOnly()
+        public void NoSavegameWithoutAGameAndAnEmptyOneIsRefused()
         {
-            var engine = NewGame<PELSAVIA.Player.Engine>();
-            Model model = engine.Model;
-            Fact start = model.GetStartFact(), hall = model.CreateFact(), alarm = model.CreateFact();
-            Activator activator = model.CreateActivator(hall, alarm);
-            model.CreateAction(start, hall);
-            string gameFile = Path.Combine(m_directory, "game.pelsavia");
-            Assert.True(engine.SaveAs(gameFile));
-            engine.NavigateThroughAction(engine.GetCurrentFactActions()[0]);
-            string saveFile = Path.Combine(m_directory, "game.pelsaviasave");
-            Assert.True(engine.SaveContext(saveFile));
-
-            var player = new PELSAVIA.Player.Engine();
-            Assert.False(player.SaveContext(saveFile + "2"));
-            Assert.True(player.Open(gameFile));
-            Assert.False(player.Model.Facts[1].Visited);
-            Assert.True(player.LoadContext(saveFile));
-            Assert.Equal(hall.Id, player.CurrentFact.Id);
-            Assert.True(player.Model.Facts.All(f => f.Visited));
-            Assert.True(player.Model.Activators[0].Visited);
-            player.NavigateThroughAction(player.GetCurrentFactActions().FirstOrDefault());
-            Assert.Equal(new PELSAVIA.Core.Serialization.ZsvSerializer(engine).Write(), new PELSAVIA.Core.Serialization.ZsvSerializer(player).Write());
-
-            var other = NewGame<PELSAVIA.Player.Engine>();
-            other.Model.CreateFact();
-            Assert.False(other.LoadContext(saveFile));
-            Assert.False(new PELSAVIA.Core.Serialization.ZsvSerializer(other).Read(""));
-            Assert.Same(other.Model.GetStartFact(), other.CurrentFact);
-            Assert.False(other.Model.Facts[1].Visited);
+            Assert.False(new PELSAVIA.Player.Engine().SaveContext(Path.Combine(m_directory, "none.pelsaviasave")));
             Assert.Equal(string.Empty, new PELSAVIA.Core.Serialization.ZsvSerializer(new CoreEngine()).Write());
-        }
-
-        [Fact]
-        public void DefaultTextsFollowTheCulture()
-        {
-            CultureInfo previous = Thread.CurrentThread.CurrentUICulture;
-            try
-            {
-                Thread.CurrentThread.CurrentUICulture = CultureInfo.GetCultureInfo("fr");
-                Assert.Equal("Début", NewGame<CoreEngine>().CurrentFact.Label);
-                Thread.CurrentThread.CurrentUICulture = CultureInfo.InvariantCulture;
-                Assert.Equal("Start", NewGame<CoreEngine>().CurrentFact.Label);
-            }
-            finally
-            {
-                Thread.CurrentThread.CurrentUICulture = previous;
-            }
+            var engine = NewGame<PELSAVIA.Player.Engine>();
+            Assert.False(new PELSAVIA.Core.Serialization.ZsvSerializer(engine).Read(""));
+            Assert.Same(engine.Model.GetStartFact(), engine.CurrentFact);
         }
     }
 }

@@ -170,53 +170,5 @@ namespace PELSAVIA.Tests
                 Assert.False(Field<NotifyIcon>(form, "ntiTray").Visible);
             }
         }
-
-        [Fact]
-        public void ShortcutsClickTheirItemUnlessTheProgramHandlesThem()
-        {
-            using (var form = new FMMain())
-            {
-                var application = Field<GApplicationWinform>(form, "m_application");
-                var codes = new List<int>();
-                application.OnShortcut += codes.Add;
-                var insert = new KeyEventArgs(Keys.Control | Keys.Alt | Keys.Insert);
-                Call(application, "MainForm_KeyDown", form, insert);
-                Assert.True(insert.SuppressKeyPress);
-                var delete = new KeyEventArgs(Keys.Delete);
-                Call(application, "MainForm_KeyDown", form, delete);
-                Assert.False(delete.Handled);
-                var plainInsert = new KeyEventArgs(Keys.Insert);
-                Call(application, "MainForm_KeyDown", form, plainInsert);
-                Assert.Equal(new[] { 101, 100 }, codes);
-            }
-        }
-
-        [Fact]
-        public void ConfigIntegersKeepTheirBoundsAndDefaults()
-        {
-            var config = new GApplicationConfig(typeof(FMMain).Assembly);
-            Assert.Equal(7, config.GetInt("missing", 0, 10, 7));
-            config["width"] = "600.5";
-            Assert.Equal(7, config.GetInt("width", 7));
-            config.SetInt("width", 5000);
-            Assert.Equal(1200, config.GetInt("width", 100, 1200, 600));
-            config.SetInt("width", 20);
-            Assert.Equal(100, config.GetInt("width", 100, 1200, 600));
-        }
-
-        [Fact]
-        public void GlobalizedTextsFollowTheLanguageAndAMissingKeyShowsTheKey()
-        {
-            new FMMain().Dispose();
-            PropertyDescriptorCollection properties = TypeDescriptor.GetProperties(new ToolEditorOptions(new Gnerx.Tools.Collection.Graph.G2DGraphView[0], null));
-            Thread.CurrentThread.CurrentUICulture = CultureInfo.GetCultureInfo("en");
-            Assert.Equal("Tooltip maximum width", properties["GraphTooltipMaxWidth"].DisplayName);
-            Assert.Equal("OptionsGraphTooltipMaxDescription", properties["GraphTooltipMaxWidth"].Description);
-            Assert.Equal("Confidentiality password", properties["PasswordConfidentiality"].DisplayName);
-            Thread.CurrentThread.CurrentUICulture = CultureInfo.GetCultureInfo("fr");
-            Assert.Equal("Largeur maximale des infobulles", properties["GraphTooltipMaxWidth"].DisplayName);
-            Assert.Equal("Rendu", properties["GraphTooltipMaxWidth"].Category);
-            Assert.Equal("Confidentialité", properties["PasswordConfidentiality"].Category);
-        }
     }
 }

@@ -149,11 +149,8 @@ namespace PELSAVIA.Tests
         {
             CoreEngine engine = NewGame();
             Assert.False(engine.HasEditPassword || engine.HasReadPassword);
-            Assert.True(engine.CheckEditionPassword("anything"));
             engine.SaveEditionPassword("secret");
             engine.SaveReadPassword("open sesame");
-            Assert.True(engine.CheckEditionPassword("secret"));
-            Assert.False(engine.CheckEditionPassword("Secret"));
             string fileName = Path.Combine(m_directory, "locked.pelsavia");
             Assert.True(engine.SaveAs(fileName));
 
@@ -161,8 +158,6 @@ namespace PELSAVIA.Tests
             EditorOptionsTests.AnswerPasswords("open sesame");
             Assert.True(copy.Open(fileName));
             Assert.True(copy.HasEditPassword && copy.HasReadPassword);
-            Assert.True(copy.CheckReadPassword("open sesame"));
-            Assert.False(copy.CheckReadPassword(null));
             copy.SaveEditionPassword(string.Empty);
             Assert.False(copy.HasEditPassword);
             Assert.True(copy.HasReadPassword);

@@ -84,6 +84,9 @@ namespace PELSAVIA.Editor.Control
             // The data source is bound last, after PositionChanged is hooked, so a position change
             // caused by the binding itself also refreshes the custom files.
             bdsAvailableGenerators.DataSource = m_engine.Generator.GeneratorModInfos;
+            // Sorted once the list is bound: Mono's BindingSource refuses a sort on the designer's
+            // typed list and does not carry it over to a later one.
+            bdsAvailableGenerators.Sort = "Name";
             bdsAvailableGenerators.Position = 0;
             bdsAvailableGeneratorFiles.DataMember = "CustomFileInfos";
         }
@@ -440,15 +443,7 @@ namespace PELSAVIA.Editor.Control
                 // Process.Start returns null when no new process is started, for example when an
                 // already running program takes the file. The edited file is then not re-imported
                 // and the temp file is left in place.
-                Process l_process = null;
-                try
-                {
-                    l_process = Process.Start(l_tempFileName);
-                }
-                catch (Exception l_exception)
-                {
-                    FMMessageBox.Show(l_exception.Message);
-                }
+                Process l_process = Process.Start(l_tempFileName);
                 if (l_process != null)
                 {
                     // This blocks the UI until the external editor exits. Only then is the file

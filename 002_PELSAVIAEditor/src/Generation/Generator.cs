@@ -556,15 +556,7 @@ namespace PELSAVIA.Editor.Generation
                 return false;
             if (!Directory.Exists(directory))
                 return false;
-            try
-            {
-                Process.Start(directory);
-            }
-            catch (Exception e)
-            {
-                FMMessageBox.Show(e.Message);
-                return false;
-            }
+            Process.Start(directory);
             return true;
         }
         /// <summary>

@@ -57,6 +57,18 @@ namespace Gnerx.Tools.Collection
             Hook(item, true);
         }
 
+        protected override bool SupportsSortingCore => true;
+
+        /// <summary>Sorts the items in place on the property, without the item events.</summary>
+        protected override void ApplySortCore(PropertyDescriptor property, ListSortDirection direction)
+        {
+            List<T> items = new List<T>(Items);
+            items.Sort((x, y) => Comparer<object>.Default.Compare(property.GetValue(x), property.GetValue(y)) * (direction == ListSortDirection.Ascending ? 1 : -1));
+            for (int i = 0; i < items.Count; i++)
+                Items[i] = items[i];
+            OnListChanged(new ListChangedEventArgs(ListChangedType.Reset, -1));
+        }
+
         private void Hook(T item, bool on)
         {
             if (item is INotifyPropertyChanged notifier)
