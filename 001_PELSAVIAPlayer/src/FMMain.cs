@@ -85,6 +85,7 @@ namespace PELSAVIA.Player
             m_application.OnApplyConfig += new HandlerEvent(m_application_OnApplyConfig);
             m_application.OnStop += new HandlerEvent(m_application_OnStop);
             m_application.OnFileOpen += new HandlerEvent(m_application_OnFileOpen);
+            m_application.OnFileClose += new HandlerEvent(m_application_OnFileClose);
             m_application.OnFileLoadContext += new HandlerEvent(m_application_OnFileLoadContext);
             m_application.OnToggleFullScreen += new HandlerEvent(m_application_OnFullScreen);
             m_application.OnRun += new HandlerEvent(m_application_OnRun);
@@ -178,6 +179,12 @@ namespace PELSAVIA.Player
         {
             llbFactActions.Font = this.Engine.Model.DefaultFont;
             m_imageControl.Ratio = this.Engine.Model.Game.SceneRatio;
+            m_imageControl.Refresh();
+        }
+
+        private void m_application_OnFileClose()
+        {
+            UI_CurrentFact_Properties_Refresh();
             m_imageControl.Refresh();
         }
 

@@ -318,11 +318,16 @@ namespace PELSAVIA.Editor
 			}
 		}
 
+		/// <summary>The image panel's height while docked Top; Mono does not give it back after a view docked it Fill.</summary>
+		private int m_factImageHeight;
+
 		private void m_groupViews_OnSelectedChanged(ToolStripItem previousItem, ToolStripItem newItem)
 		{
 			// The player configuration keeps its fixed layout and ignores view switching.
 			if (m_application.Config.IsPlayer)
 				return;
+			if (this.pnlFactImage.Dock == DockStyle.Top)
+				m_factImageHeight = this.pnlFactImage.Height;
 
 			if (newItem == tlsViewGraph)
 			{
@@ -346,6 +351,7 @@ namespace PELSAVIA.Editor
 				this.tlsFactActions.Dock = DockStyle.Top;
 				this.pnlFactImage.Visible = true;
 				this.pnlFactImage.Dock = DockStyle.Top;
+				this.pnlFactImage.Height = m_factImageHeight;
 				this.pnlFactActions.Visible = true;
 				this.pnlFactActions.Dock = DockStyle.Bottom;
 			}

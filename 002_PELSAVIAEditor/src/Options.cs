@@ -85,6 +85,15 @@ namespace PELSAVIA.Editor
 			set;
 		}
 
+		[System.ComponentModel.PasswordPropertyText(true)]
+		[GGlobalizedProperty(DisplayName = "OptionsPasswordConfidentialityLabel", Description = "OptionsPasswordConfidentialityDescription", Table = "PELSAVIA.Editor.Resources.Translations")]
+		[GGlobalizedCategory("OptionsCategoryConfidentiality", Table = "PELSAVIA.Core.Properties.Resources")]
+		public string PasswordConfidentiality
+		{
+			get;
+			set;
+		}
+
 		[GGlobalizedProperty(DisplayName = "OptionsOnlineConsultationURLLabel", Description = "OptionsOnlineConsultationURLDescription", Table = "PELSAVIA.Editor.Resources.Translations")]
 		[GGlobalizedCategory("OptionsCategoryConsultation", Table = "PELSAVIA.Editor.Resources.Translations")]
 		public string OnlineConsultationURL
@@ -121,7 +130,7 @@ namespace PELSAVIA.Editor
 			set;
 		}
 
-		[GGlobalizedProperty(DisplayName = "OptionsGraphTooltipMaxWidthLabel", Description = "OptionsGraphTooltipMaxDescription", Table = "PELSAVIA.Editor.Resources.Translations")]
+		[GGlobalizedProperty(DisplayName = "OptionsGraphTooltipMaxWidthLabel", Description = "OptionsGraphTooltipMaxWidthDescription", Table = "PELSAVIA.Editor.Resources.Translations")]
 		[GGlobalizedCategory("OptionsCategoryRendering", Table = "PELSAVIA.Editor.Resources.Translations")]
 		public double GraphTooltipMaxWidth
 		{

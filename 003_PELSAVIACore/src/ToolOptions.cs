@@ -44,10 +44,5 @@ namespace PELSAVIA.Core
         [GGlobalizedProperty(DisplayName = "OptionsConfidentialityAvailableLabel", Description = "OptionsConfidentialityAvailableDescription", Table = Table)]
         [GGlobalizedCategory("OptionsCategoryConfidentiality", Table = Table)]
         public bool ConfidentialityAvailable { get; set; }
-
-        [GGlobalizedProperty(DisplayName = "OptionsPasswordConfidentialityLabel", Description = "OptionsPasswordConfidentialityDescription", Table = Table)]
-        [GGlobalizedCategory("OptionsCategoryConfidentiality", Table = Table)]
-        [PasswordPropertyText(true)]
-        public string PasswordConfidentiality { get; set; }
     }
 }

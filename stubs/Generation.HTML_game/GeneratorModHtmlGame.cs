@@ -40,7 +40,7 @@ namespace PELSAVIA.Editor.Pluggin.Generation.HTML_game
             "}}\n";
 
         private readonly List<int> m_initiallyVisited = new List<int>();
-        private string m_startPage;
+        private int m_startNumber;
 
         public string Name => "HTML game";
         public string Id => "HTML_game";
@@ -68,7 +68,7 @@ namespace PELSAVIA.Editor.Pluggin.Generation.HTML_game
         public bool GenerateStart(GenerationGameStruct gameStruct)
         {
             m_initiallyVisited.Clear();
-            m_startPage = null;
+            m_startNumber = -1;
             return true;
         }
 
@@ -97,11 +97,15 @@ namespace PELSAVIA.Editor.Pluggin.Generation.HTML_game
             return true;
         }
 
-        /// <summary>Writes the fact's page. The start is the fact given by StartFactId, else the first one.</summary>
+        /// <summary>
+        /// Writes the fact's page. The start is the fact given by StartFactId; with -1 (the start
+        /// fact carries its own number), the lowest-numbered fact whose label begins with its own
+        /// number and '_'.
+        /// </summary>
         public bool GenerateFactEnd(GenerationGameStruct gameStruct, GenerationFactStruct factStruct)
         {
-            if (m_startPage == null || factStruct.Id == gameStruct.StartFactId)
-                m_startPage = PageName(factStruct.Number);
+            if (factStruct.Id == gameStruct.StartFactId || gameStruct.StartFactId == -1 && (factStruct.Label ?? string.Empty).StartsWith(factStruct.Number + "_") && (m_startNumber < 0 || factStruct.Number < m_startNumber))
+                m_startNumber = factStruct.Number;
             if (factStruct.InitialyVisited)
                 m_initiallyVisited.Add(factStruct.Number);
             StringBuilder page = Head(gameStruct, "enter(" + factStruct.Number + ")");
@@ -137,8 +141,8 @@ namespace PELSAVIA.Editor.Pluggin.Generation.HTML_game
             File.WriteAllText(Path.Combine(gameStruct.FinalDirectory, "game.js"), string.Format(Script, string.Join(", ", m_initiallyVisited)));
             StringBuilder index = Head(gameStruct, string.Empty);
             index.Append("<h1>" + Encode(gameStruct.Title) + "</h1>\n<p>" + Encode(gameStruct.Author) + "</p>\n");
-            if (m_startPage != null)
-                index.Append("<p><a href=\"" + m_startPage + "\" onclick=\"restart()\">Start</a></p>\n");
+            if (m_startNumber >= 0)
+                index.Append("<p><a href=\"" + PageName(m_startNumber) + "\" onclick=\"restart()\">Start</a></p>\n");
             index.Append("</body>\n</html>\n");
             File.WriteAllText(gameStruct.MainFilePath, index.ToString());
             return true;

@@ -99,6 +99,11 @@ namespace PELSAVIA.Tests
                     }
                 }
                 Assert.Contains("onload=\"enter(" + number(hall) + ")\"", pages[page(hall)]);
+
+                // A start fact carrying its own number is the start beside an unnumbered fact given 0.
+                hall.Label = "1_hall";
+                Assert.True(engine.Generator.Generate("HTML_game"));
+                Assert.Contains("<a href=\"chapter1.html\" onclick=\"restart()\">Start</a>", File.ReadAllText(Path.Combine(folder, "index.html")));
             }
         }
 

@@ -141,6 +141,9 @@ namespace PELSAVIA.Tests
                 Assert.Equal("Hall", engine.CurrentFact.Label);
                 Follow(form, "Go north");
                 Assert.Equal(new[] { "Enter the room" }, Links(form));
+
+                Call(application, "FileClose");
+                Assert.Empty(Links(form));
             }
         }
 
