@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Media;
 using System.Security.Cryptography;
+using System.Speech.Synthesis;
 using System.Text;
 using Gnerx.AppFramework;
 using Gnerx.Tools.Collection.Graph;
@@ -43,6 +44,7 @@ namespace PELSAVIA.Core
         private SoundPlayer m_effectPlayer;
         private SoundPlayer m_musicPlayer;
         private Media m_music;
+        private SpeechSynthesizer m_speaker = new SpeechSynthesizer();
 
         public Engine()
         {
@@ -553,6 +555,7 @@ namespace PELSAVIA.Core
         /// <summary>
         /// Plays the current fact's first own sound as an effect and its first inherited sound as a
         /// looped music, kept playing when it does not change.
+        /// When spoken, reads its text aloud, what was being read cancelled with the effect.
         /// </summary>
         public void PlayCurrentFact()
         {
@@ -567,6 +570,8 @@ namespace PELSAVIA.Core
                 m_music = music;
             }
             m_effectPlayer = Play(sounds.FirstOrDefault(fm => fm.Fact == fact)?.Media, false);
+            if (ConfigSpoken)
+                m_speaker.SpeakAsync(Model.PlainText(Model.GetInheritedFactRtfText(fact)));
         }
 
         /// <summary>Plays a sound media as an effect, replacing the effect playing.</summary>
@@ -576,9 +581,11 @@ namespace PELSAVIA.Core
             m_effectPlayer = Play(media, false);
         }
 
+        /// <summary>Stops the effect and the reading aloud.</summary>
         public void StopPlayingSoundEffects()
         {
             Stop(ref m_effectPlayer);
+            m_speaker.SpeakAsyncCancelAll();
         }
 
         public void StopPlayingMusics()

@@ -193,6 +193,27 @@ namespace PELSAVIA.Tests
         }
 
         [Fact]
+        public void SpokenHandsTheNewPagesTextToTheSpeechDevice()
+        {
+            TextWriter output = Console.Out;
+            var spoken = new StringWriter();
+            using (var form = new FMMain())
+            {
+                var application = Field<GApplicationWinform>(form, "m_application");
+                var engine = (PELSAVIA.Player.Engine)application.Controler;
+                application.FileOpen(SaveGame());
+                engine.GetCurrentFactActions()[0].DestinationFact.DirectRtfText = "A long corridor";
+                Console.SetOut(spoken);
+                engine.ConfigSpoken = true;
+                Follow(form, "Go north");
+                engine.ConfigSpoken = false;
+                Follow(form, "Enter the room");
+                Console.SetOut(output);
+                Assert.Equal("Speaking: A long corridor", spoken.ToString().Trim());
+            }
+        }
+
+        [Fact]
         public void FullScreenHidesTheBarsAndPanelSizesAreKept()
         {
             using (var form = new FMMain())
