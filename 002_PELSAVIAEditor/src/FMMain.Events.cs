@@ -351,6 +351,8 @@ namespace PELSAVIA.Editor
 				this.tlsFactActions.Dock = DockStyle.Top;
 				this.pnlFactImage.Visible = true;
 				this.pnlFactImage.Dock = DockStyle.Top;
+				// Mono first hands the panel its filled size back; the height is set after it.
+				Application.DoEvents();
 				this.pnlFactImage.Height = m_factImageHeight;
 				this.pnlFactActions.Visible = true;
 				this.pnlFactActions.Dock = DockStyle.Bottom;

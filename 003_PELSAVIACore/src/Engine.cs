@@ -269,7 +269,7 @@ namespace PELSAVIA.Core
             return action != null && edge != null && (edge.Source == action || edge.Destination == action || (edge.Destination as Condition)?.Action == action);
         }
 
-        /// <summary>Replaces the history (most recent first) as a savegame holds it.</summary>
+        /// <summary>Replaces the history (most recent first) as a savegame holds it, and plays the current fact.</summary>
         internal void SetHistory(Fact[] history)
         {
             m_lastFacts.Clear();
@@ -278,6 +278,7 @@ namespace PELSAVIA.Core
             m_currentFactSince = DateTime.Now;
             SetCurrentFactFirstActionAsCurrentAction();
             SetCurrentFactFirstMediaAsCurrentMedia();
+            PlayCurrentFact();
         }
 
         private void Enter(Fact fact)
