@@ -91,6 +91,7 @@ namespace PELSAVIA.Tests
                 });
                 Call(form, "tsbToolOptions_Click", Field<ToolStripButton>(form, "tsbToolOptions"), EventArgs.Empty);
                 Assert.Equal("Nouveau jeu", Field<ToolStripButton>(form, "tsbFileNew").Text);
+                Assert.Equal("Libellé", Field<DataGridViewColumn>(form, "dgcFactLabel").HeaderText);
                 Assert.Equal("Créer un fait (Ctrl+Alt+Insert)", Field<ToolStripButton>(form, "tsbCreateFact").ToolTipText);
                 Assert.True(File.Exists(Path.Combine(m_directory, "PELSAVIAEditor", "config.txt")));
             }

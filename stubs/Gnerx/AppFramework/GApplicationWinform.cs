@@ -84,6 +84,8 @@ namespace Gnerx.AppFramework
             Controler.OnStatus += status => { if (m_parameters.LblStatus != null) m_parameters.LblStatus.Text = status; };
             Controler.OnProgress += Controler_OnProgress;
             OnApplyConfig?.Invoke();
+            if (Config.ShowSplashScreen)
+                ShowSplashScreen();
             InitializeControls(m_parameters.MainForm);
             if (Config.Language.Name != formLanguage)
                 SetLanguage(Config.Language);
@@ -122,6 +124,20 @@ namespace Gnerx.AppFramework
                 if (arguments.Length > 1 && System.IO.File.Exists(arguments[1]))
                     FileOpen(arguments[1]);
             };
+        }
+
+        /// <summary>A borderless window with the logo and the product, shown a moment before the main window.</summary>
+        private void ShowSplashScreen()
+        {
+            using (var splash = new Form { FormBorderStyle = FormBorderStyle.None, StartPosition = FormStartPosition.CenterScreen, Size = new System.Drawing.Size(400, 260), BackColor = System.Drawing.Color.White, ShowInTaskbar = false })
+            using (var timer = new System.Windows.Forms.Timer { Interval = 1500 })
+            {
+                splash.Controls.Add(new PictureBox { Image = Config.Logo, SizeMode = PictureBoxSizeMode.Zoom, Dock = DockStyle.Fill });
+                splash.Controls.Add(new Label { Text = Config.Product, Dock = DockStyle.Bottom, Height = 50, TextAlign = System.Drawing.ContentAlignment.MiddleCenter, Font = new System.Drawing.Font(splash.Font.FontFamily, 14, System.Drawing.FontStyle.Bold) });
+                timer.Tick += (sender, e) => splash.Close();
+                timer.Start();
+                splash.ShowDialog();
+            }
         }
 
         private void InitializeControls(System.Windows.Forms.Control parent)
@@ -227,7 +243,8 @@ namespace Gnerx.AppFramework
             }
         }
 
-        /// <summary>Opens the given file, or the one chosen in a dialog; a program without a run button plays it at once.</summary>
+        /// <summary>Opens the given file, or the one chosen in a dialog; a program without a run button plays it at once;
+        /// a failed open, which closed the open game, is told as a close.</summary>
         public bool FileOpen(string fileName)
         {
             if (!FileQuestionSave())
@@ -250,6 +267,8 @@ namespace Gnerx.AppFramework
                 if (m_parameters.BtnFileRun == null)
                     SetRunning(true);
             }
+            else
+                OnFileClose?.Invoke();
             return success;
         }
 
@@ -321,7 +340,7 @@ namespace Gnerx.AppFramework
         private void SetRunning(bool running)
         {
             if (m_parameters.BtnFileRun is ToolStripButton button)
-                button.Checked = running;
+                button.Checked = running && Controler.IsOpen;
             if (running == Controler.IsRunning || (running && !Controler.IsOpen))
                 return;
             Controler.IsRunning = running;
@@ -413,8 +432,8 @@ namespace Gnerx.AppFramework
         }
 
         /// <summary>
-        /// Sets the texts and tooltips the form's resources give in the current language (empty ones,
-        /// content, are left); a shortcut's keys follow its item's tooltip.
+        /// Sets the texts, tooltips and column headers the form's resources give in the current language (empty ones,
+        /// content, are left); a shortcut's keys follow its item's tooltip; a property grid reads its categories again.
         /// </summary>
         private void Translate(System.Windows.Forms.Control root)
         {
@@ -429,6 +448,7 @@ namespace Gnerx.AppFramework
                 if (component is System.Windows.Forms.Control control)
                 {
                     control.Text = text(field.Name + ".Text", control.Text);
+                    (control as PropertyGrid)?.Refresh();
                 }
                 else if (component is ToolStripItem item)
                 {
@@ -442,6 +462,11 @@ namespace Gnerx.AppFramework
                 else if (component is NotifyIcon tray)
                 {
                     tray.Text = text(field.Name + ".Text", tray.Text);
+                }
+                else if (component is DataGridViewColumn column)
+                {
+                    column.HeaderText = text(field.Name + ".HeaderText", column.HeaderText);
+                    column.DataGridView?.Invalidate();
                 }
             }
         }
@@ -466,13 +491,7 @@ namespace Gnerx.AppFramework
 
         private static void OpenUrl(string url)
         {
-            try
-            {
-                Process.Start(url);
-            }
-            catch (Exception)
-            {
-            }
+            Process.Start(url);
         }
     }
 }

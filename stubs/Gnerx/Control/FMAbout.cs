@@ -23,16 +23,7 @@ namespace Gnerx.Tools.Control.WinForm
                 if (String.IsNullOrEmpty(url))
                     continue;
                 var link = new LinkLabel { Text = url, AutoSize = true };
-                link.LinkClicked += (s, e) =>
-                {
-                    try
-                    {
-                        Process.Start(url);
-                    }
-                    catch (Exception)
-                    {
-                    }
-                };
+                link.LinkClicked += (s, e) => Process.Start(url);
                 info.Controls.Add(link);
             }
             header.Controls.Add(info);

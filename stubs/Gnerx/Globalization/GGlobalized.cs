@@ -36,8 +36,8 @@ namespace Gnerx.Tools.Globalization
     }
 
     /// <summary>
-    /// Gives the properties carrying a GGlobalizedPropertyAttribute their translated name and
-    /// description wherever TypeDescriptor is asked (PropertyGrid), the objects staying themselves.
+    /// Gives the properties carrying a GGlobalizedPropertyAttribute or a GGlobalizedCategoryAttribute their translated name,
+    /// description and category wherever TypeDescriptor is asked (PropertyGrid), the objects staying themselves.
     /// </summary>
     internal class GGlobalizedTypeDescriptionProvider : TypeDescriptionProvider
     {
@@ -94,7 +94,7 @@ namespace Gnerx.Tools.Globalization
             lock (s_globalized)
             {
                 if (!s_globalized.TryGetValue(objectType, out globalized))
-                    s_globalized[objectType] = globalized = objectType.GetProperties().Any(p => p.IsDefined(typeof(GGlobalizedPropertyAttribute), true));
+                    s_globalized[objectType] = globalized = objectType.GetProperties().Any(p => p.IsDefined(typeof(GGlobalizedPropertyAttribute), true) || p.IsDefined(typeof(GGlobalizedCategoryAttribute), true));
             }
             return globalized ? new Descriptor(descriptor) : descriptor;
         }
@@ -122,7 +122,7 @@ namespace Gnerx.Tools.Globalization
                 for (int i = 0; i < wrapped.Length; i++)
                 {
                     var attribute = properties[i].Attributes[typeof(GGlobalizedPropertyAttribute)] as GGlobalizedPropertyAttribute;
-                    wrapped[i] = attribute == null ? properties[i] : new GlobalizedProperty(properties[i], attribute);
+                    wrapped[i] = attribute == null && properties[i].Attributes[typeof(GGlobalizedCategoryAttribute)] == null ? properties[i] : new GlobalizedProperty(properties[i], attribute ?? new GGlobalizedPropertyAttribute());
                 }
                 return new PropertyDescriptorCollection(wrapped, true);
             }
