@@ -41,6 +41,7 @@ namespace PELSAVIA.Player
 
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FMMain));
             this.tlsMenu = new System.Windows.Forms.ToolStrip();
             this.tsbFileLoadSavegame = new System.Windows.Forms.ToolStripButton();
@@ -66,7 +67,7 @@ namespace PELSAVIA.Player
             this.tsbHelp = new System.Windows.Forms.ToolStripButton();
             this.tsbToolOptions = new System.Windows.Forms.ToolStripButton();
             this.tsbConfidentiality = new System.Windows.Forms.ToolStripButton();
-            this.timAutoAction = new System.Windows.Forms.Timer();
+            this.timAutoAction = new System.Windows.Forms.Timer(this.components);
             this.tsbDonate = new System.Windows.Forms.ToolStripButton();
             this.tlsMenu.SuspendLayout();
             this.stsStatus.SuspendLayout();

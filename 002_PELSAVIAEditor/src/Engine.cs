@@ -29,9 +29,8 @@ namespace PELSAVIA.Editor
 		
 		public double ConfigGraphTooltipMaxWidth {
 			get {return Application.Config.GetInt(Properties.Resources.ConfigGraphTooltipMaxWidth, 600);}
-			// Stored as the double's text form, while the getter reads it back with GetInt, so a
-			// fractional value written here is not read back as written.
-			set {Application.Config[Properties.Resources.ConfigGraphTooltipMaxWidth] = value.ToString();}
+			// Stored as a whole number of pixels, the form the getter reads back.
+			set {Application.Config.SetInt(Properties.Resources.ConfigGraphTooltipMaxWidth, (int)value);}
 		}
 		
 		public int ConfigGraphLabelTextLineBreak {
@@ -183,10 +182,9 @@ namespace PELSAVIA.Editor
 				
 				// Result is the configured application directory followed by the generation path
 				// with any leading "./" removed, e.g. "./Generations" and game "story" give
-				// ApplicationDirectory + "Generations/story" (with the platform separator). The
-				// application directory string is expected to end with a separator, since none is
-				// inserted here.
-				return Application.Config.ApplicationDirectory + directory;
+				// ApplicationDirectory + "Generations/story" (with the platform separator). An
+				// absolute generation path is taken as it is.
+				return System.IO.Path.Combine(Application.Config.ApplicationDirectory, directory);
 			}
 		}
 		
@@ -335,13 +333,12 @@ namespace PELSAVIA.Editor
 					// any stale cached content for this media.
 					m_mediaCache.Remove(resultMedia);
 					
-					// The media is returned even if the save fails; only the local success flag
-					// records that failure.
+					// A failed save gives no media, so the caller reports the failure.
 					isMediaImportSuccess &= SaveInternal();
 				}
 			}
 			
-			return resultMedia;
+			return isMediaImportSuccess ? resultMedia : null;
 		}
 		
 		// Vérifie si une image existe dans le répertoire, si ce n'est pas le cas exporte le fichier du répertoire toutes medias.
@@ -590,11 +587,10 @@ namespace PELSAVIA.Editor
 				action.DestinationFact =destinationFact;
 			
 			// Déplace le noeud à 1 unité à partie du milieu des deux liens
-			if(destinationFact!=null) {
+			if(action!=null && destinationFact!=null) {
 				GPoint destinationPosition;
 				// Places the new page by mirroring the source page through the action point, e.g.
-				// page at (100,100) and action at (150,120) put the destination at (200,140). The
-				// action is dereferenced even though it is null-checked above.
+				// page at (100,100) and action at (150,120) put the destination at (200,140).
 				destinationPosition.X = action.X + (action.X - CurrentFact.X);
 				destinationPosition.Y = action.Y + (action.Y - CurrentFact.Y);
 				destinationFact.Position = destinationPosition;

@@ -184,6 +184,7 @@ public partial class FMMain : FMNoTitleForm
         this.Engine.SetCurrentFactText(this.rtbFactDescription.UnprotectedRtf);
         FMGeneration fmGeneration = new FMGeneration(this.Engine);
         fmGeneration.ShowDialog();
+        fmGeneration.Dispose();
 
         this.UI_Full_Refresh();
         this.UI_Graph_Redraw(true, true);
@@ -574,10 +575,12 @@ public partial class FMMain : FMNoTitleForm
                 P.WaitForExit();
                 this.Engine.ImportMediaInternal(this.Engine.CurrentMedia, fileName);
                 GFileHelper.RemoveFile(fileName);
+                P.Dispose();
             }
         }
-        catch
+        catch(Exception exception)
         {
+            FMMessageBox.Show(exception.Message);
         }
 
         UI_MediasList_Refresh();

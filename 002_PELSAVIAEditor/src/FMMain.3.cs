@@ -363,7 +363,7 @@ namespace PELSAVIA.Editor
 
 					// The inner disc shows whether the condition requires that fact to be visited.
 					brush = MainGraphStyle.UnvisitedColor.ToBrush();
-					if (value.LegacyCondition.RequiredFactVisited)
+					if (value.LegacyCondition != null && value.LegacyCondition.RequiredFactVisited)
 						brush = MainGraphStyle.VisitedColor.ToBrush();
 
 					e.Graphics.FillEllipse(brush, rec);

@@ -60,10 +60,11 @@ namespace PELSAVIA.Editor
                 // yet.
                 CustomFileInfos.RaiseListChangedEvents = false;
                 item.Name = "newfile.txt";
+                // A name the DB already holds is followed by a number: "newfile1.txt", ...
+                for (int i = 1; m_engine.DB.IsFile(m_engine.Generator.GetCustomFilesDBDirectory(GeneratorMod) + "/" + item.Name); i++)
+                    item.Name = "newfile" + i + ".txt";
                 CustomFileInfos.RaiseListChangedEvents = true;
-                // With a directory "gen/custom" this yields "gen/custom/newfile.txt". A second
-                // added item gets the same name and path, so no file is created for it and its
-                // Directory stays unset.
+                // With a directory "gen/custom" this yields "gen/custom/newfile.txt".
                 string path = m_engine.Generator.GetCustomFilesDBDirectory(GeneratorMod) + "/" + item.Name;
                 if (!m_engine.DB.IsFile(path))
 				{

@@ -49,6 +49,9 @@ namespace PELSAVIA.Tests
                     Assert.True(File.Exists("016_" + name + ".png") && File.Exists("Conditions_wished_not_provided_" + name + ".png"), name);
                 using (var picture = new Bitmap("009_2_FR.png"))
                     Assert.Equal(form.Size, picture.Size);
+                // The condition examples show the graph alone.
+                using (var picture = new Bitmap("Conditions_and_FR.png"))
+                    Assert.Equal(Field<Control>(form, "pnlGraph").ClientSize, picture.Size);
                 Assert.Equal(language, application.Config.Language.Name);
 
                 // Last picture: the fight needs the sword, not found yet.

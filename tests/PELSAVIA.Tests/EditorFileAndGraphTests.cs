@@ -315,6 +315,7 @@ namespace PELSAVIA.Tests
                 Assert.Same(group, engine.CurrentFact);
                 Assert.Equal(GPoint.FromValues(start.X + 130, start.Y + 20), inside.Position);
 
+                inside.Label = string.Empty;
                 Paint(graph);
                 string statistics = Field<Label>(form, "lblLeftPanelPropertiesStatistics").Text;
                 Assert.Contains("3 " + Translation("StatisticFacts"), statistics);
@@ -322,7 +323,8 @@ namespace PELSAVIA.Tests
                 Assert.Contains("2 " + Translation("StatisticErrors"), statistics);
                 Assert.Contains("1 " + Translation("StatisticUnreachableFacts"), statistics);
                 Assert.Contains("1 " + Translation("StatisticNoDestination"), statistics);
-                Assert.Contains("1 " + Translation("StatisticWarnings"), statistics);
+                Assert.Contains("2 " + Translation("StatisticWarnings"), statistics);
+                Assert.Contains("1 " + Translation("StatisticWarningsForEmptyFacts"), statistics);
                 engine.Close();
             }
         }

@@ -156,6 +156,12 @@ namespace PELSAVIA.Tests
                 ClickCell(form, "dgvFactActions", "dgcFactActionGo", 0);
                 Assert.Same(forest, engine.CurrentFact);
                 Assert.True(forest.Visited);
+
+                // A page the model no longer holds gets no action, yet its new destination is made.
+                engine.Model.Delete(forest);
+                int facts = engine.Model.Facts.Length;
+                engine.CreateCurrentActionAndDestination();
+                Assert.Equal(facts + 1, engine.Model.Facts.Length);
             }
         }
 

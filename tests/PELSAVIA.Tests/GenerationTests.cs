@@ -80,12 +80,24 @@ namespace PELSAVIA.Tests
             {
                 Engine engine = NewGame(form);
                 Dictionary<string, byte[]> files = engine.DB.List("pelsavia/medias/image").ToDictionary(f => f, f => engine.DB.GetFileBytes("pelsavia/medias/image/" + f));
+                // An absolute generation directory is taken as it is.
+                engine.ConfigLocalGenerationDirectory = Path.Combine(m_directory, "generations");
+                TextBox logs;
                 using (var dialog = new FMGeneration(engine))
                 {
+                    logs = Field<TextBox>(dialog, "tbxGenerationLogs");
                     Xml(engine).Selected = true;
                     Call(dialog, "btnRebuild_Click", null, EventArgs.Empty);
                 }
                 string folder = engine.Generator.GetFinalDirectory(engine.GameGenerationDirectory, Xml(engine).GeneratorMod);
+                Assert.StartsWith(Path.Combine(m_directory, "generations", engine.GameFileName), folder);
+                // A closed dialog no longer logs the engine's statuses; a cancelled folder choice imports nothing.
+                var statuses = new List<string>();
+                engine.OnStatus += statuses.Add;
+                Answering<Form>(d => d.DialogResult = DialogResult.Cancel, () => Assert.False(engine.Generator.Import(Xml(engine))));
+                Assert.Empty(statuses);
+                engine.SetStatus("closed");
+                Assert.DoesNotContain("closed", logs.Text);
                 string model = File.ReadAllText(Path.Combine(folder, "pelsavia", "data", "model.txt"));
                 Assert.Contains("3_lake", model);
                 Assert.Single(files);
@@ -158,7 +170,10 @@ namespace PELSAVIA.Tests
                     mods.Position = mods.IndexOf(Xml(engine));
                     var files = Field<BindingSource>(dialog, "bdsAvailableGeneratorFiles");
                     Call(dialog, "btnAddModCustomFile_Click", null, EventArgs.Empty);
-                    Assert.Equal(new[] { "newfile.txt" }, engine.DB.List(directory));
+                    Call(dialog, "btnAddModCustomFile_Click", null, EventArgs.Empty);
+                    Assert.Equal(new[] { "newfile.txt", "newfile1.txt" }, engine.DB.List(directory));
+                    Call(dialog, "btnDelModCustomFile_Click", null, EventArgs.Empty);
+                    Assert.Single(engine.DB.List(directory));
 
                     ((CustomFileInfo)files.Current).Name = "rules.txt";
                     Assert.Equal(new[] { "rules.txt" }, engine.DB.List(directory));
@@ -188,7 +203,10 @@ namespace PELSAVIA.Tests
                 {
                     Xml(engine).Selected = true;
                     Call(dialog, "btnRebuild_Click", null, EventArgs.Empty);
+                    bool enabledWhileUploading = false;
+                    Field<TextBox>(dialog, "tbxGenerationLogs").TextChanged += (sender, e) => enabledWhileUploading |= dialog.Enabled;
                     Answering<FMConnection>(connection => connection.DialogResult = DialogResult.OK, () => Call(dialog, "btnPublish_Click", null, EventArgs.Empty));
+                    Assert.False(enabledWhileUploading);
                 }
                 Assert.Equal(FtpUri, engine.ConfigHTMLPublishURI);
                 string local = engine.Generator.GetMainFilePath(engine.GameGenerationDirectory, Xml(engine).GeneratorMod).Replace('\\', '/');

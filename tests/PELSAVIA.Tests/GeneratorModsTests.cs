@@ -9,6 +9,7 @@ using PELSAVIA.Core.Data;
 using PELSAVIA.Editor;
 using PELSAVIA.Editor.Control;
 using PELSAVIA.Editor.Generation;
+using PELSAVIA.Editor.Pluggin.Interface.Generation;
 using Xunit;
 using static PELSAVIA.Tests.PlayerTests;
 using Action = PELSAVIA.Core.Data.Action;
@@ -139,6 +140,7 @@ namespace PELSAVIA.Tests
                 var engine = (Engine)Field<GApplicationWinform>(form, "m_application").Controler;
                 Call(Field<GApplicationWinform>(form, "m_application"), "FileNew");
                 Fact[] created = engine.Model.Facts;
+                bool enabledWhileBuilding = false;
                 // The scanner is modal: a timer works it as the user does (load, build the tree, OK).
                 using (var timer = new Timer { Interval = 50 })
                 {
@@ -149,6 +151,7 @@ namespace PELSAVIA.Tests
                             return;
                         timer.Stop();
                         Call(scanner, "SetText", book);
+                        Field<Label>(scanner, "lblStatus").TextChanged += (s, a) => enabledWhileBuilding |= scanner.Enabled;
                         Call(scanner, "btnBuild_Click", null, EventArgs.Empty);
                         scanner.DialogResult = DialogResult.OK;
                     };
@@ -157,6 +160,31 @@ namespace PELSAVIA.Tests
                 }
                 Assert.Equal(printed, Graph(engine.Model.Facts.Except(created)));
                 Assert.Equal("0", engine.Model.GetStartFact().Label);
+                Assert.False(enabledWhileBuilding);
+            }
+        }
+
+        /// <summary>A text ending on a one-character run, or on a choice's chapter reference, keeps its last chapter and choice.</summary>
+        [Fact]
+        public void TheScannerKeepsTheChoiceThatEndsTheText()
+        {
+            using (var scanner = new FMTextScanner
+            {
+                ExpressionChapterHeaders = @"(?<ChapterId>(?:^|\n)\s*\d+[ \t]*(?:\n|$))",
+                ExpressionActions = @"(?<ActionTextStart>\n*[^\n]*?)(?<GotoExpressions>)(?<ChapterRef>\d+)(?<ActionTextEnd>\.?)",
+                ExpressionGoTos = "[ ,;:-]*go to[ ]*",
+                ExpressionConditionPrefixes = "If you want to "
+            })
+            {
+                scanner.Show();
+                foreach (string end in new[] { "2.", "12" })
+                {
+                    Call(scanner, "SetText", "1\nA hall.\nGo north, go to " + end);
+                    Call(scanner, "btnBuild_Click", null, EventArgs.Empty);
+                    GenerationFactStruct hall = scanner.FactStructs.Last();
+                    Assert.Equal(1, hall.Number);
+                    Assert.Equal(int.Parse(end.TrimEnd('.')), hall.ActionStructs.Single().DestinationFactNumber);
+                }
             }
         }
     }

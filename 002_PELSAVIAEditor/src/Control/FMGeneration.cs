@@ -149,7 +149,10 @@ namespace PELSAVIA.Editor.Control
 
         private void btnPublish_Click(object sender, EventArgs e)
         {
+            // Disabled as a build is: the upload's progress calls Application.DoEvents.
+            Enabled = false;
             Publish(null);
+            Enabled = true;
         }
 
         private void Publish(GeneratorModInfo modInfo)
@@ -364,7 +367,9 @@ namespace PELSAVIA.Editor.Control
             }
             else if (e.ColumnIndex == dgcPublish.Index)
             {
+                Enabled = false;
                 Publish(l_modInfo);
+                Enabled = true;
             }
             else if (e.ColumnIndex == dgcLaunchOnline.Index)
             {
@@ -451,6 +456,7 @@ namespace PELSAVIA.Editor.Control
                     l_process.WaitForExit();
                     m_engine.DB.ImportFile(l_customFileInfo.Path, l_tempFileName);
                     Gnerx.Tools.Files.GFileHelper.RemoveFile(l_tempFileName);
+                    l_process.Dispose();
                 }
             }
         }
@@ -621,6 +627,8 @@ namespace PELSAVIA.Editor.Control
             if (disposing && components != null)
             {
                 components.Dispose();
+                dlgInputBox.Dispose();
+                m_engine.OnStatus -= new HandlerStatus(Engine_OnStatus);
             }
             base.Dispose(disposing);
         }

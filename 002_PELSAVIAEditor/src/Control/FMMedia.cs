@@ -244,9 +244,12 @@ namespace PELSAVIA.Editor.Control
 
             this.m_engine.AddMedia(path);
 
-            // Grows the virtual list to include the new media before starting the rename on the
-            // selected item.
+            // Grows the virtual list to include the new media, the current one, and selects it
+            // before starting the rename on the selected item.
             this.lsvMedias.VirtualListSize = this.m_engine.Model.Medias.Length;
+            int index = Array.IndexOf(this.m_engine.Model.Medias, this.m_engine.CurrentMedia);
+            this.lsvMedias.SelectedIndices.Clear();
+            if (index >= 0) this.lsvMedias.SelectedIndices.Add(index);
 
             this.UdpateDetailImage();
 
@@ -331,9 +334,13 @@ namespace PELSAVIA.Editor.Control
 
                     // Clean
                     GFileHelper.RemoveFile(path);
+                    process.Dispose();
                 }
             }
-            catch { }
+            catch (Exception exception)
+            {
+                FMMessageBox.Show(exception.Message);
+            }
 
             this.Refresh();
         }

@@ -140,6 +140,7 @@ namespace PELSAVIA.Editor.Control
 			Graphics g = Graphics.FromImage(b);
 			g.Clear(color);
 			g.DrawRectangle(Pens.Black, 0, 0, b.Width - 1, b.Height - 1);
+			g.Dispose();
 
 			button.Image = b;
 		}
@@ -159,8 +160,9 @@ namespace PELSAVIA.Editor.Control
 			{
 				this.SetText(File.ReadAllText(ofdOpen.FileName));
 			}
-			catch
+			catch (Exception exception)
 			{
+				FMMessageBox.Show(exception.Message);
 			}
 		}
 
@@ -230,7 +232,10 @@ namespace PELSAVIA.Editor.Control
 
 				return true;
 			}
-			catch { }
+			catch (Exception exception)
+			{
+				FMMessageBox.Show(exception.Message);
+			}
 
 			return false;
 		}
@@ -317,7 +322,10 @@ namespace PELSAVIA.Editor.Control
 					}
 				}
 			}
-			catch { }
+			catch (Exception exception)
+			{
+				FMMessageBox.Show(exception.Message);
+			}
 		}
 
 		/// <summary>
@@ -388,6 +396,17 @@ namespace PELSAVIA.Editor.Control
 						else
 						{
 							currentActionStruct.DestinationFactLabel = currentText;
+						}
+
+						// A choice with no closing run ends on its reference.
+						if (currentColor != m_colorAction)
+						{
+							currentFactStruct.ActionStructs.Add(currentActionStruct);
+
+							currentActionStruct = new GenerationActionStruct()
+							{
+								DestinationFactNumber = -1
+							};
 						}
 					}
 					else if (previous == m_colorChapterText)
@@ -460,6 +479,24 @@ namespace PELSAVIA.Editor.Control
 					currentActionStruct.Description += m_cachedTextBox.SelectedText;
 					currentFactStruct.ActionStructs.Add(currentActionStruct);
 				}
+				else if (previous == m_colorChapterReference || previous == m_colorCondition)
+				{
+					// A final choice may end on its chapter reference or its condition.
+					int number = -1;
+					if (previous == m_colorCondition)
+					{
+						currentActionStruct.BookConditionPrefix += m_cachedTextBox.SelectedText;
+					}
+					else if (int.TryParse(m_cachedTextBox.SelectedText, out number))
+					{
+						currentActionStruct.DestinationFactNumber = number;
+					}
+					else
+					{
+						currentActionStruct.DestinationFactLabel = m_cachedTextBox.SelectedText;
+					}
+					currentFactStruct.ActionStructs.Add(currentActionStruct);
+				}
 
 				FactStructs.Add(currentFactStruct);
 			}
@@ -529,7 +566,11 @@ namespace PELSAVIA.Editor.Control
 
 		private void btnBuild_Click(object sender, EventArgs e)
 		{
+			// The form is disabled while the build runs: Build calls Application.DoEvents, so a
+			// click could otherwise start another build or a scan, or close the form, inside it.
+			Enabled = false;
 			this.Build();
+			Enabled = true;
 			this.DisplayFactStructs();
 		}
 
@@ -585,6 +626,7 @@ namespace PELSAVIA.Editor.Control
 			if (disposing && (components != null))
 			{
 				components.Dispose();
+				m_cachedTextBox.Dispose();
 			}
 			base.Dispose(disposing);
 		}

@@ -263,7 +263,7 @@ namespace PELSAVIA.Editor.Generation
             // The file name is the step id, an underscore and the upper-cased current language
             // name, e.g. "009_1" under "fr" gives "009_1_FR.png", so each language writes its own
             // set and ids never collide across passes.
-            m_engine.Application.Screenshot(id + "_" + m_engine.Application.Config.Language.Name.ToUpperInvariant() + ".png", false);
+            m_engine.Application.Screenshot(id + "_" + m_engine.Application.Config.Language.Name.ToUpperInvariant() + ".png", graphOnly);
         }
         private void Screenshot(string id, bool fit, bool center)
         {

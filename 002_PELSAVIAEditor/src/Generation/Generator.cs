@@ -126,6 +126,7 @@ namespace PELSAVIA.Editor.Generation
                     catch (Exception e)
                     {
                         GLog.Log("Generator.RefreshPlugginList", "Error", e.Message, GLogLevel.Error);
+                        m_loadFailedPluggins.Add(l_plugginFile);
                     }
                 }
             }
@@ -592,8 +593,7 @@ namespace PELSAVIA.Editor.Generation
         /// <returns>True, if success.</returns>
         public bool ClearLocalDirectorySelected()
         {
-            // Nothing selected counts as success without asking. The method returns true even when
-            // a removal failed.
+            // Nothing selected counts as success without asking.
             if (GeneratorModInfos.SelectedModInfos.Length == 0)
                 return true;
             if (FMMessageBox.Show(Translations.QuestionClearSelectedGenerations + Translations.QuestionEnd, Translations.LabelRemoveDirectoryConfirmation, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) != DialogResult.Yes)
@@ -604,7 +604,7 @@ namespace PELSAVIA.Editor.Generation
             // The shared generation directory is removed only once no mod subfolder remains in it.
             if (Directory.Exists(m_engine.GameGenerationDirectory) && Directory.GetDirectories(m_engine.GameGenerationDirectory).Length == 0)
                 l_success &= GFileHelper.RemoveDirectory(m_engine.GameGenerationDirectory, true);
-            return true;
+            return l_success;
         }
         /// <summary>
         /// Launch the game of a mod.
@@ -701,7 +701,7 @@ namespace PELSAVIA.Editor.Generation
             if (modInfo == null)
                 return false;
             // Yes writes resource text over existing database files, No creates only missing files
-            // and leaves existing text, Cancel does nothing.
+            // with their resource text and leaves existing text, Cancel does nothing.
             DialogResult l_result = FMMessageBox.Show(Translations.OverrideExistingFiles, Translations.OverrideExistingFiles, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button3);
             if (l_result == DialogResult.Cancel)
                 return false;
@@ -713,7 +713,7 @@ namespace PELSAVIA.Editor.Generation
             {
                 string l_text = GAssemblyHelper.GetTextResource(modInfo.Assembly, "Templates", l_fileName);
                 if (!m_engine.DB.IsFile(l_dbDirectory + "/" + l_fileName))
-                    l_success &= m_engine.DB.CreateFile(l_dbDirectory + "/" + l_fileName);
+                    l_success &= m_engine.DB.CreateFile(l_dbDirectory + "/" + l_fileName) && m_engine.DB.SetFileText(l_dbDirectory + "/" + l_fileName, l_text);
                 if (l_result == DialogResult.Yes)
                     l_success &= m_engine.DB.SetFileText(l_dbDirectory + "/" + l_fileName, l_text);
             }
@@ -765,23 +765,27 @@ namespace PELSAVIA.Editor.Generation
             // file of their extension.
             if (modInfo.Id == "XML")
             {
-                FolderBrowserDialog l_openFileDialog = new FolderBrowserDialog();
-                l_openFileDialog.SelectedPath = m_engine.Application.Config.ApplicationDirectory;
-                l_openFileDialog.ShowDialog();
-                l_fileName = l_openFileDialog.SelectedPath;
+                using (FolderBrowserDialog l_openFileDialog = new FolderBrowserDialog())
+                {
+                    l_openFileDialog.SelectedPath = m_engine.Application.Config.ApplicationDirectory;
+                    if (l_openFileDialog.ShowDialog() != DialogResult.OK)
+                        return false;
+                    l_fileName = l_openFileDialog.SelectedPath;
+                }
                 if (!Directory.Exists(l_fileName))
                     return false;
             }
             else
             {
-                OpenFileDialog l_openFileDialog = new OpenFileDialog();
-                l_openFileDialog.DefaultExt = "." + l_extension;
-                l_openFileDialog.Filter = "*." + l_extension + "|*." + l_extension;
-                if (l_openFileDialog.ShowDialog() != DialogResult.OK)
-                    return false;
-                Thread.Sleep(100);
-                l_fileName = l_openFileDialog.FileName;
-                l_openFileDialog.Dispose();
+                using (OpenFileDialog l_openFileDialog = new OpenFileDialog())
+                {
+                    l_openFileDialog.DefaultExt = "." + l_extension;
+                    l_openFileDialog.Filter = "*." + l_extension + "|*." + l_extension;
+                    if (l_openFileDialog.ShowDialog() != DialogResult.OK)
+                        return false;
+                    Thread.Sleep(100);
+                    l_fileName = l_openFileDialog.FileName;
+                }
                 if (!File.Exists(l_fileName))
                     return false;
             }

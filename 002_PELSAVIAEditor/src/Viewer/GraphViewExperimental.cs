@@ -145,6 +145,8 @@ namespace PELSAVIA.Editor.Viewer
 				bool isImpasse = m_engine.Model.IsImpasse(fact);
 				bool isGroup = m_engine.Model.IsGroup(fact);
 
+				if (isFactTextEmpty || isFactLabelEmpty) m_statistics.EmptyFacts++;
+
 				if (isFactTextEmpty)
 				{
 					spotColor = MainGraphStyle.TextEmptyColor;

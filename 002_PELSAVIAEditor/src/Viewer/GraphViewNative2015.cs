@@ -127,7 +127,10 @@ namespace PELSAVIA.Editor.Viewer
 
                 // Label-empty is checked after text-empty, so its colour wins when both are empty.
                 // A comment, unreachable or impasse colour set below overrides either, but the
-                // dashed style stays.
+                // dashed style stays. A fact counts once as empty.
+                if(isTextEmpty || isLabelEmpty)
+                    ++ m_statistics.EmptyFacts;
+
                 if(isTextEmpty)
                 {
                     warningColor = MainGraphStyle.TextEmptyColor;

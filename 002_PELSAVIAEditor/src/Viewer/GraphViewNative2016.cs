@@ -110,7 +110,9 @@ namespace PELSAVIA.Editor.Viewer
                 // The checks that follow each overwrite iconColor, so the last true one sets the
                 // highlight colour. The precedence from lowest to highest is empty text, empty
                 // label, impasse, unreachable, comment. The dotted style comes only from the
-                // emptiness checks.
+                // emptiness checks, and a fact counts once as empty.
+                if (emptyText || emptyLabel) m_statistics.EmptyFacts++;
+
                 if (emptyText)
                 {
                     iconColor = MainGraphStyle.TextEmptyColor;

@@ -471,22 +471,35 @@ namespace Gnerx.AppFramework
             }
         }
 
-        /// <summary>Saves a PNG of the main window as the screen shows it (a part off the screen stays blank); the flag keeps the window's frame (unused by this stand-in).</summary>
-        public bool Screenshot(string fileName, bool withFrame)
+        /// <summary>Saves a PNG of the main window as the screen shows it (a part off the screen stays blank); with graphOnly, of the graph control's surface alone.</summary>
+        public bool Screenshot(string fileName, bool graphOnly)
         {
             Form form = m_parameters.MainForm;
             System.Windows.Forms.Application.DoEvents();
-            System.Drawing.Rectangle shown = System.Drawing.Rectangle.Intersect(form.Bounds, Screen.FromControl(form).Bounds);
-            using (var bitmap = new System.Drawing.Bitmap(form.Width, form.Height))
+            System.Windows.Forms.Control graph = graphOnly ? Graph(form) : null;
+            System.Drawing.Rectangle bounds = graph == null ? form.Bounds : graph.RectangleToScreen(graph.ClientRectangle);
+            System.Drawing.Rectangle shown = System.Drawing.Rectangle.Intersect(bounds, Screen.FromControl(form).Bounds);
+            using (var bitmap = new System.Drawing.Bitmap(bounds.Width, bounds.Height))
             {
                 using (var graphics = System.Drawing.Graphics.FromImage(bitmap))
                 {
                     if (!shown.IsEmpty)
-                        graphics.CopyFromScreen(shown.Location, new System.Drawing.Point(shown.X - form.Left, shown.Y - form.Top), shown.Size);
+                        graphics.CopyFromScreen(shown.Location, new System.Drawing.Point(shown.X - bounds.X, shown.Y - bounds.Y), shown.Size);
                 }
                 bitmap.Save(fileName, System.Drawing.Imaging.ImageFormat.Png);
             }
             return true;
+        }
+
+        /// <summary>The shown surface a graph control draws on (it marks it as a diagram), or null.</summary>
+        private static System.Windows.Forms.Control Graph(System.Windows.Forms.Control control)
+        {
+            if (control.AccessibleRole == AccessibleRole.Diagram && control.Visible)
+                return control;
+            foreach (System.Windows.Forms.Control child in control.Controls)
+                if (Graph(child) is System.Windows.Forms.Control graph)
+                    return graph;
+            return null;
         }
 
         private static void OpenUrl(string url)

@@ -35,6 +35,7 @@ namespace Gnerx.Tools.Collection.Graph
         public G2DGraphControl(GSurface surface, IG2DGraph graph)
         {
             Surface = surface;
+            surface.Control.AccessibleRole = AccessibleRole.Diagram;
             m_graph = graph;
             Selecteds = new G2DGraphSelection(surface);
             InvariantFont = NewFont(8, FontStyle.Regular);
