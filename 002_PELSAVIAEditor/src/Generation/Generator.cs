@@ -712,9 +712,10 @@ namespace PELSAVIA.Editor.Generation
             foreach (string l_fileName in GAssemblyHelper.ListResourcesFromDirectory(modInfo.Assembly, "Templates"))
             {
                 string l_text = GAssemblyHelper.GetTextResource(modInfo.Assembly, "Templates", l_fileName);
-                if (!m_engine.DB.IsFile(l_dbDirectory + "/" + l_fileName))
-                    l_success &= m_engine.DB.CreateFile(l_dbDirectory + "/" + l_fileName) && m_engine.DB.SetFileText(l_dbDirectory + "/" + l_fileName, l_text);
-                if (l_result == DialogResult.Yes)
+                bool l_missing = !m_engine.DB.IsFile(l_dbDirectory + "/" + l_fileName);
+                if (l_missing)
+                    l_success &= m_engine.DB.CreateFile(l_dbDirectory + "/" + l_fileName);
+                if (l_result == DialogResult.Yes || l_missing)
                     l_success &= m_engine.DB.SetFileText(l_dbDirectory + "/" + l_fileName, l_text);
             }
             RefreshCustomFiles(modInfo);
