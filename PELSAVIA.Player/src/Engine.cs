@@ -14,14 +14,14 @@ namespace PELSAVIA.Player
         protected override bool LoadContextInternal(string fileName)
         {
             // A new serializer per call, bound to this engine, which the read fills in.
-            ZsvSerializer serializer = new ZsvSerializer(this);
+            SavegameSerializer serializer = new SavegameSerializer(this);
             string content = File.ReadAllText(fileName, Encoding.UTF8);
             return serializer.Read(content);
         }
 
         protected override bool SaveContextInternal(string fileName)
         {
-            ZsvSerializer serializer = new ZsvSerializer(this);
+            SavegameSerializer serializer = new SavegameSerializer(this);
             bool ret = true;
             string content = serializer.Write();
             // An empty serialization counts as failure and leaves any existing save file

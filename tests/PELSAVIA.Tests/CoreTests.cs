@@ -344,9 +344,9 @@ namespace PELSAVIA.Tests
         public void NoSavegameWithoutAGameAndAnEmptyOneIsRefused()
         {
             Assert.False(new PELSAVIA.Player.Engine().SaveContext(Path.Combine(m_directory, "none.pelsaviasave")));
-            Assert.Equal(string.Empty, new PELSAVIA.Core.Serialization.ZsvSerializer(new CoreEngine()).Write());
+            Assert.Equal(string.Empty, new PELSAVIA.Core.Serialization.SavegameSerializer(new CoreEngine()).Write());
             var engine = NewGame<PELSAVIA.Player.Engine>();
-            Assert.False(new PELSAVIA.Core.Serialization.ZsvSerializer(engine).Read(""));
+            Assert.False(new PELSAVIA.Core.Serialization.SavegameSerializer(engine).Read(""));
             Assert.Same(engine.Model.GetStartFact(), engine.CurrentFact);
         }
     }

@@ -11,12 +11,12 @@ namespace PELSAVIA.Core.Serialization
     /// The play state of the open game as text: the game's id, the history (current fact first),
     /// and the ids of the visited facts and activators, one "key value value..." line each.
     /// </summary>
-    public class ZsvSerializer
+    public class SavegameSerializer
     {
         private const string Header = "pelsavia-savegame 1";
         private readonly Engine m_engine;
 
-        public ZsvSerializer(Engine engine)
+        public SavegameSerializer(Engine engine)
         {
             m_engine = engine;
         }
