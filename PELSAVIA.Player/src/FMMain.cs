@@ -194,14 +194,14 @@ namespace PELSAVIA.Player
         }
 
         /// <summary>
-        /// Gathers the current fact's shapes along with those it inherits; prog and progMax only
-        /// satisfy the by-ref signature here.
+        /// Gathers the current fact's shapes along with those it inherits; frameCounter and
+        /// shapeCounter only satisfy the by-ref signature here.
         /// </summary>
         private G2DSceneShape[] m_imageControl_OnGet2DSceneShapes()
         {
             var shapes = new List<G2DSceneShape>();
-            int prog = 1, progMax = 1;
-            this.Engine.GetInheritedShapesOfFact(shapes, this.Engine.CurrentFact, m_imageControl.FactMedias.List as Fact_Media[], ref prog, ref progMax);
+            int frameCounter = 1, shapeCounter = 1;
+            this.Engine.GetInheritedShapesOfFact(shapes, this.Engine.CurrentFact, m_imageControl.FactMedias.List as Fact_Media[], ref frameCounter, ref shapeCounter);
             return shapes.ToArray();
         }
 
@@ -293,8 +293,8 @@ namespace PELSAVIA.Player
         private void UI_CurrentFact_Properties_Refresh()
         {
             bdsFactMedias.DataSource = this.Engine.GetCurrentFactMedias();
-            int color = 0;
-            rtbFactDescription.Rtf = this.Engine.GetCurrentFactText(ref color);
+            int start = 0;
+            rtbFactDescription.Rtf = this.Engine.GetCurrentFactText(ref start);
             m_actions.Clear();
             llbFactActions.Links.Clear();
             llbFactActions.ResetText();

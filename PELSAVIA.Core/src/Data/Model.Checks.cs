@@ -161,7 +161,7 @@ namespace PELSAVIA.Core.Data
             if (string.IsNullOrEmpty(lowerCaseText))
                 return null;
             Func<string, bool> matches = text => text != null && text.ToLowerInvariant().Contains(lowerCaseText);
-            return (G2DGraphNode)m_facts.FirstOrDefault(f => matches(f.Label))
+            return m_facts.FirstOrDefault(f => matches(f.Label))
                 ?? (G2DGraphNode)m_facts.FirstOrDefault(f => matches(PlainText(f.DirectRtfText)) || matches(f.Comment))
                 ?? Actions.FirstOrDefault(a => matches(a.Description));
         }
