@@ -280,37 +280,37 @@ public partial class FMMain : FMNoTitleForm
         if(this.Engine.Model.Game == null)
             return;
 
-        GameEditorOptions toolDBGameOptions = new GameEditorOptions();
+        GameEditorOptions gameEditorOptions = new GameEditorOptions();
         const string StringHidden = "<Hidden>";
-        toolDBGameOptions.Version = this.Engine.Model.Game.Version.ToString();
-        toolDBGameOptions.SceneRatio = this.Engine.Model.Game.SceneRatio;
-        toolDBGameOptions.GoToChapter = this.Engine.Model.Game.GoToChapterText;
-        toolDBGameOptions.DefaultActionPrefix = this.Engine.Model.Game.DefaultActionPrintedPrefix;
-        toolDBGameOptions.Author = this.Engine.Model.Game.Author;
-        toolDBGameOptions.PasswordEdition = this.Engine.HasEditPassword ? StringHidden : string.Empty;
-        toolDBGameOptions.PasswordRead = this.Engine.HasReadPassword ? StringHidden : string.Empty;
-        toolDBGameOptions.Title = this.Engine.Model.Game.Title;
-        toolDBGameOptions.Language = this.Engine.Model.Game.Language;
-        toolDBGameOptions.DefaultFont = this.Engine.Model.DefaultFont;
+        gameEditorOptions.Version = this.Engine.Model.Game.Version.ToString();
+        gameEditorOptions.SceneRatio = this.Engine.Model.Game.SceneRatio;
+        gameEditorOptions.GoToChapter = this.Engine.Model.Game.GoToChapterText;
+        gameEditorOptions.DefaultActionPrefix = this.Engine.Model.Game.DefaultActionPrintedPrefix;
+        gameEditorOptions.Author = this.Engine.Model.Game.Author;
+        gameEditorOptions.PasswordEdition = this.Engine.HasEditPassword ? StringHidden : string.Empty;
+        gameEditorOptions.PasswordRead = this.Engine.HasReadPassword ? StringHidden : string.Empty;
+        gameEditorOptions.Title = this.Engine.Model.Game.Title;
+        gameEditorOptions.Language = this.Engine.Model.Game.Language;
+        gameEditorOptions.DefaultFont = this.Engine.Model.DefaultFont;
         
-        if(FMOptions.Show((sender as ToolStripItem).Text.TrimEnd('.'), toolDBGameOptions))
+        if(FMOptions.Show((sender as ToolStripItem).Text.TrimEnd('.'), gameEditorOptions))
         {
-            this.Engine.Model.Game.Author = toolDBGameOptions.Author;
-            this.Engine.Model.Game.Title = toolDBGameOptions.Title;
-            this.Engine.Model.Game.GoToChapterText = toolDBGameOptions.GoToChapter;
-            this.Engine.Model.Game.DefaultActionPrintedPrefix = toolDBGameOptions.DefaultActionPrefix;
-            this.Engine.Model.Game.Language = toolDBGameOptions.Language;
-            this.Engine.Model.Game.SceneRatio = toolDBGameOptions.SceneRatio;
-            this.Engine.Model.DefaultFont = toolDBGameOptions.DefaultFont;
+            this.Engine.Model.Game.Author = gameEditorOptions.Author;
+            this.Engine.Model.Game.Title = gameEditorOptions.Title;
+            this.Engine.Model.Game.GoToChapterText = gameEditorOptions.GoToChapter;
+            this.Engine.Model.Game.DefaultActionPrintedPrefix = gameEditorOptions.DefaultActionPrefix;
+            this.Engine.Model.Game.Language = gameEditorOptions.Language;
+            this.Engine.Model.Game.SceneRatio = gameEditorOptions.SceneRatio;
+            this.Engine.Model.DefaultFont = gameEditorOptions.DefaultFont;
 
             // The edition password changes only when the field differs from the placeholder and
             // the confirmation dialog agrees; otherwise the old password stays and only a status
             // message is set.
-            if(toolDBGameOptions.PasswordEdition != (this.Engine.HasEditPassword ? StringHidden : string.Empty))
+            if(gameEditorOptions.PasswordEdition != (this.Engine.HasEditPassword ? StringHidden : string.Empty))
             {
-                if(FMPasswordChange.ShowAndConfirm(Translations.PasswordConfirmationEdition, StringHidden, toolDBGameOptions.PasswordEdition))
+                if(FMPasswordChange.ShowAndConfirm(Translations.PasswordConfirmationEdition, StringHidden, gameEditorOptions.PasswordEdition))
                 {
-                    this.Engine.SaveEditionPassword(toolDBGameOptions.PasswordEdition);
+                    this.Engine.SaveEditionPassword(gameEditorOptions.PasswordEdition);
                     this.Engine.SetStatus(Translations.PasswordChangeEdition);
                 }
                 else
@@ -321,14 +321,14 @@ public partial class FMMain : FMNoTitleForm
 
             // Unlike the edition password, the read password is saved without a confirmation step
             // as soon as the field differs from the placeholder.
-            if(toolDBGameOptions.PasswordRead != (this.Engine.HasReadPassword ? StringHidden : string.Empty))
-                this.Engine.SaveReadPassword(toolDBGameOptions.PasswordRead);
+            if(gameEditorOptions.PasswordRead != (this.Engine.HasReadPassword ? StringHidden : string.Empty))
+                this.Engine.SaveReadPassword(gameEditorOptions.PasswordRead);
 
-            Version version = new Version();
+            Version version;
 
             // A version string that does not parse, such as "1.x", is ignored and the story keeps
             // its previous version; "2.1" is stored as major 2, minor 1.
-            if(Version.TryParse(toolDBGameOptions.Version, out version))
+            if(Version.TryParse(gameEditorOptions.Version, out version))
                 this.Engine.Model.Game.Version = version;
 
             UI_MediasList_Refresh();
@@ -417,7 +417,7 @@ public partial class FMMain : FMNoTitleForm
     /// <summary>
     /// Cet évenement est déclenché lorsque la cellule d’un média a été peinte
     /// </summary>
-    private void dgvMedia_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)
+    private void dgvFactMedia_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)
     {
         DataGridView gridVue = sender as DataGridView;
         DataGridViewColumn column = gridVue.Columns[e.ColumnIndex];
@@ -504,7 +504,7 @@ public partial class FMMain : FMNoTitleForm
         }
     }
 
-    private void dgvMedia_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
+    private void dgvFactMedia_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
     {
         DataGridView gridVue = sender as DataGridView;
         DataGridViewColumn column = gridVue.Columns[e.ColumnIndex];
@@ -648,7 +648,7 @@ public partial class FMMain : FMNoTitleForm
     {
         // Skipped while the user is typing a shape value, so the text boxes being edited are not
         // overwritten.
-        if (!this.m_ImageShapeSizeEdition)
+        if (!this.m_imageShapeSizeEdition)
         {
             // Handlers are detached while the boxes are filled, so setting the text does not feed
             // the values back as edits, then attached again.
@@ -711,7 +711,7 @@ public partial class FMMain : FMNoTitleForm
             return;
 
         DataGridViewRow row = gridView.Rows[e.RowIndex];
-        PELSAVIA.Core.Data.Action data = gridView.Rows[e.RowIndex].DataBoundItem as PELSAVIA.Core.Data.Action;
+        Action data = row.DataBoundItem as Action;
 
         if(column == this.dgcFactActionGo)
         {

@@ -31,12 +31,12 @@ namespace PELSAVIA.Editor
 			double.TryParse(tb.Text, out double value);
 			// This flag is true only while the four setters below run, and it is cleared right
 			// after them.
-			m_ImageShapeSizeEdition = true;
+			m_imageShapeSizeEdition = true;
 			if (sender == tbxImageShapeX) m_imageControl.SetX( value / 100);
 			if (sender == tbxImageShapeY) m_imageControl.SetY( value / 100);
 			if (sender == tbxImageShapeW) m_imageControl.SetWidth( value / 100);
 			if (sender == tbxImageShapeH) m_imageControl.SetHeight( value / 100);
-			m_ImageShapeSizeEdition = false;
+			m_imageShapeSizeEdition = false;
 		}
 
 		#endregion
@@ -530,7 +530,6 @@ namespace PELSAVIA.Editor
 			bdsFactActions.Select(Engine.CurrentAction);
 			foreach (DataGridViewRow row in dgvFactActions.Rows)
 			{
-				var style = new DataGridViewCellStyle();
 				var action = row.DataBoundItem as Action;
 
 				// Inherited actions are read-only in the grid.

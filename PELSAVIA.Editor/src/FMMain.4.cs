@@ -66,7 +66,7 @@ namespace PELSAVIA.Editor
 					options.PasswordRead = Engine.HasReadPassword ? hidden : string.Empty;
 				}
 
-				Version version = new Version();
+				Version version;
 				// An unparsable version string leaves the game's version unchanged.
 				if ( Version.TryParse( options.Version, out version ) )
 				{

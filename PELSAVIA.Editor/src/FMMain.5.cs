@@ -1032,9 +1032,9 @@ namespace PELSAVIA.Editor
             this.dgvFactMedia.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             this.dgvFactMedia.StandardTab = true;
             this.dgvFactMedia.CellContentClick += new DataGridViewCellEventHandler(this.dgvFactMedia_CellContentClick);
-            this.dgvFactMedia.CellDoubleClick += new DataGridViewCellEventHandler(this.dgvMedia_CellDoubleClick);
+            this.dgvFactMedia.CellDoubleClick += new DataGridViewCellEventHandler(this.dgvFactMedia_CellDoubleClick);
             this.dgvFactMedia.CellFormatting += new DataGridViewCellFormattingEventHandler(this.dgvFactMedia_CellFormatting);
-            this.dgvFactMedia.CellPainting += new DataGridViewCellPaintingEventHandler(this.dgvMedia_CellPainting);
+            this.dgvFactMedia.CellPainting += new DataGridViewCellPaintingEventHandler(this.dgvFactMedia_CellPainting);
             // 
             // labelDataGridViewTextBoxColumn1
             // 

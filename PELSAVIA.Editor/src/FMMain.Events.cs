@@ -19,7 +19,7 @@ namespace PELSAVIA.Editor
 
 	partial class FMMain
 	{
-		private void m_graphSurface_OnNodeTargeted(G2DGraphNode targetedNode, GPoint position, ref bool graphRefreshNeeded)
+		private void m_graphControl_OnNodeTargeted(G2DGraphNode targetedNode, GPoint position, ref bool graphRefreshNeeded)
 		{
 			// Pending edits in the text box are stored before the graph changes the current fact,
 			// otherwise they would be lost or written to the wrong fact.
@@ -236,11 +236,11 @@ namespace PELSAVIA.Editor
 				if (struc.Node is Fact)
 				{
 					Fact originFact = struc.Node as Fact;
-					Fact fieldFact = data[originFact] as Fact;
+					Fact factCopy = data[originFact] as Fact;
 					// A parent that was not copied is looked up to itself, so the copy stays under
 					// the original parent.
 					Fact parentFact = data.Get(originFact.ParentFact, originFact.ParentFact) as Fact;
-					this.Engine.Model.PlaceFact(fieldFact, parentFact);
+					this.Engine.Model.PlaceFact(factCopy, parentFact);
 				}
 			}
 			// Actions are copied after all facts, so their source and destination can resolve to
@@ -258,7 +258,7 @@ namespace PELSAVIA.Editor
 					{
 						// dictionnary stores copied Action for caching
 						data.Add(action, actionCopy);
-						(actionCopy as G2DGraphNode).Position = position2;
+						actionCopy.Position = position2;
 						actionCopy.Description = action.Description;
 						actionCopy.PrintedPrefix = action.PrintedPrefix;
 					}
@@ -286,7 +286,7 @@ namespace PELSAVIA.Editor
 			}
 		}
 
-		private void m_graphSurface_OnNodeSelected(Gnerx.Tools.Collection.Graph.G2DGraphNode node, Gnerx.Tools.Geometry.GPoint point, ref bool refreshNeeded)
+		private void m_graphControl_OnNodeSelected(G2DGraphNode node, GPoint point, ref bool refreshNeeded)
 		{
 			this.UI_CurrentFact_StoreText();
 
@@ -400,16 +400,16 @@ namespace PELSAVIA.Editor
 			// APPEARANCE ARBITRARY DEFAULTS:
 			if (control is DataGridView)
 			{
-				(control as DataGridView).ColumnHeadersBorderStyle = DataGridViewHeaderBorderStyle.None;
-				(control as DataGridView).AllowUserToAddRows = false;
-				(control as DataGridView).AllowUserToOrderColumns = false;
-				(control as DataGridView).AllowUserToResizeRows = false;
-				(control as DataGridView).EditMode = DataGridViewEditMode.EditOnEnter;
-				(control as DataGridView).RowHeadersVisible = false;
-				(control as DataGridView).MultiSelect = false;
-				(control as DataGridView).SelectionMode = DataGridViewSelectionMode.FullRowSelect;
-				(control as DataGridView).CurrentCellDirtyStateChanged += new EventHandler(l_dataGridView_CurrentCellDirtyStateChanged);
 				DataGridView grid = control as DataGridView;
+				grid.ColumnHeadersBorderStyle = DataGridViewHeaderBorderStyle.None;
+				grid.AllowUserToAddRows = false;
+				grid.AllowUserToOrderColumns = false;
+				grid.AllowUserToResizeRows = false;
+				grid.EditMode = DataGridViewEditMode.EditOnEnter;
+				grid.RowHeadersVisible = false;
+				grid.MultiSelect = false;
+				grid.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
+				grid.CurrentCellDirtyStateChanged += new EventHandler(l_dataGridView_CurrentCellDirtyStateChanged);
 				grid.RowTemplate.Height = 20;
 				grid.CellBorderStyle = DataGridViewCellBorderStyle.None;
 				grid.StandardTab = true;

@@ -27,7 +27,7 @@ namespace PELSAVIA.Editor
 		private GApplicationWinform m_application;
 		private GToolDropDownItemGroup m_groupViews;
 		private G2DGraphControl m_graphControl;
-		private bool m_ImageShapeSizeEdition;
+		private bool m_imageShapeSizeEdition;
 		private IContainer components;
 
 		private Engine Engine
@@ -64,62 +64,62 @@ namespace PELSAVIA.Editor
 			#region Gérer l'application
 			
 			// Instantiate an operative application
-			GApplicationParameters zGApplicationParameters = default(GApplicationParameters);
-			zGApplicationParameters.BtnAbout = this.tsbHelp;
-			zGApplicationParameters.BtnChangeConfidentialityPassword = null;
-			zGApplicationParameters.BtnChangeEditionPassword = null;
-			zGApplicationParameters.BtnChangeReadPassword = null;
-			zGApplicationParameters.BtnConfidentiality = this.tsbConfidentiality;
-			zGApplicationParameters.BtnFileClose = this.tsbFileClose;
-			zGApplicationParameters.BtnFileExport = null;
-			zGApplicationParameters.BtnFileImport = null;
-			zGApplicationParameters.BtnFileNew = this.tsbFileNew;
-			zGApplicationParameters.BtnFileOpen = this.tsbFileOpen;
-			zGApplicationParameters.BtnFilePrint = this.tsbPrint;
-			zGApplicationParameters.BtnFileRun = this.tsbRun;
-			zGApplicationParameters.BtnFileSave = this.tsbFileSave;
-			zGApplicationParameters.BtnFileSaveAs = this.tsbSaveAs;
-			zGApplicationParameters.BtnTrayFileQuit = this.tsbTrayQuit;
-			zGApplicationParameters.BtnDonate = this.tsbDonate;
-			zGApplicationParameters.CbbLanguages = null;
-			zGApplicationParameters.CreateFileAssociation = true;
-			zGApplicationParameters.LblStatus = this.lblStatus;
-			zGApplicationParameters.MainControl = this.pnlMain;
-			zGApplicationParameters.MainForm = this;
-			zGApplicationParameters.TbpProgress = this.tsbProgress;
-			zGApplicationParameters.TbxEnterConfidentialityPassword = this.tbxTrayEnter;
-			zGApplicationParameters.TrayControl = this.ntiTray;
-			m_application = new GApplicationWinform(zGApplicationParameters);
+			GApplicationParameters parameters = default(GApplicationParameters);
+			parameters.BtnAbout = this.tsbHelp;
+			parameters.BtnChangeConfidentialityPassword = null;
+			parameters.BtnChangeEditionPassword = null;
+			parameters.BtnChangeReadPassword = null;
+			parameters.BtnConfidentiality = this.tsbConfidentiality;
+			parameters.BtnFileClose = this.tsbFileClose;
+			parameters.BtnFileExport = null;
+			parameters.BtnFileImport = null;
+			parameters.BtnFileNew = this.tsbFileNew;
+			parameters.BtnFileOpen = this.tsbFileOpen;
+			parameters.BtnFilePrint = this.tsbPrint;
+			parameters.BtnFileRun = this.tsbRun;
+			parameters.BtnFileSave = this.tsbFileSave;
+			parameters.BtnFileSaveAs = this.tsbSaveAs;
+			parameters.BtnTrayFileQuit = this.tsbTrayQuit;
+			parameters.BtnDonate = this.tsbDonate;
+			parameters.CbbLanguages = null;
+			parameters.CreateFileAssociation = true;
+			parameters.LblStatus = this.lblStatus;
+			parameters.MainControl = this.pnlMain;
+			parameters.MainForm = this;
+			parameters.TbpProgress = this.tsbProgress;
+			parameters.TbxEnterConfidentialityPassword = this.tbxTrayEnter;
+			parameters.TrayControl = this.ntiTray;
+			m_application = new GApplicationWinform(parameters);
 			
 			// Remove (Del)
-			m_application.AddShortcut(this.tsbRemove, 100, false, false, false, (int)Keys.Delete, true);
+			m_application.AddShortcut(this.tsbRemove, PELSAVIAApplicationAction.RemoveCurrent, false, false, false, (int)Keys.Delete, true);
 			
 			// New fact (Ins)
-			m_application.AddShortcut(this.tsbCreateFact, 101, true, true, false, (int)Keys.Insert, false);
+			m_application.AddShortcut(this.tsbCreateFact, PELSAVIAApplicationAction.AddFact, true, true, false, (int)Keys.Insert, false);
 			
 			//	Copy (Ctrl-C)
-			m_application.AddShortcut(this.tsbCopy, 107, true, false, false, (int)Keys.C, true);
+			m_application.AddShortcut(this.tsbCopy, PELSAVIAApplicationAction.Copy, true, false, false, (int)Keys.C, true);
 
 			//	Paste (Ctrl-V)
-			m_application.AddShortcut(this.tsbPaste, 108, true, false, false, (int)Keys.V, true);
+			m_application.AddShortcut(this.tsbPaste, PELSAVIAApplicationAction.Paste, true, false, false, (int)Keys.V, true);
 
 			// Locate current fact (Ctrl+L)
-			m_application.AddShortcut(this.tsbLocateCurrentFact, 102, true, true, false, (int)Keys.L, false);
+			m_application.AddShortcut(this.tsbLocateCurrentFact, PELSAVIAApplicationAction.LocateCurrent, true, true, false, (int)Keys.L, false);
 			
 			// Reset (Ctrl+Home)
-			m_application.AddShortcut(this.tsbResetFromBeginning, 103, true, true, false, (int)Keys.Home, false);
+			m_application.AddShortcut(this.tsbResetFromBeginning, PELSAVIAApplicationAction.ResetBeginning, true, true, false, (int)Keys.Home, false);
 
 			// Action insertion (Ctrl+A)
-			m_application.AddShortcut(this.tsbCreateAction, 104, true, true, false, (int)Keys.A, false);
+			m_application.AddShortcut(this.tsbCreateAction, PELSAVIAApplicationAction.AddFactAction, true, true, false, (int)Keys.A, false);
 
 			// Condition insertion (Ctrl+C)
-			m_application.AddShortcut(this.tsbCreateCondition, 105, true, true, false, (int)Keys.C, false);
+			m_application.AddShortcut(this.tsbCreateCondition, PELSAVIAApplicationAction.AddCondition, true, true, false, (int)Keys.C, false);
 
 			// Place (Ctrl+G)
-			m_application.AddShortcut(this.tsbPlace, 106, true, true, false, (int)Keys.G, false);
+			m_application.AddShortcut(this.tsbPlace, PELSAVIAApplicationAction.Place, true, true, false, (int)Keys.G, false);
 			// This second binding for tsbPlace uses action code 111. OnShortcut routes that code
 			// to documentation generation, not to placing.
-			m_application.AddShortcut(this.tsbPlace, 111, true, true, true, (int)Keys.F12, false);
+			m_application.AddShortcut(this.tsbPlace, PELSAVIAApplicationAction.DocGeneration, true, true, true, (int)Keys.F12, false);
 			
 			// Some events
 			m_application.OnCreateControler += this.m_application_OnCreateControler;
@@ -157,16 +157,16 @@ namespace PELSAVIA.Editor
 			// The surface factory lives on Engine, which only exists once
 			// m_application.Initialize() has run and OnCreateControler has returned it. This block
 			// must therefore stay after Initialize().
-			GSurface zSurface = this.Engine.Displayer.CreateSurface(this.pnlImage);
-			this.m_imageControl = new ImageControl(zSurface);
+			GSurface surface = this.Engine.Displayer.CreateSurface(this.pnlImage);
+			this.m_imageControl = new ImageControl(surface);
 			this.m_imageControl.FactMedias = this.bdsFactMedias;
 			this.m_imageControl.OnGet2DSceneShapes += this.m_imageControl_OnGet2DSceneShapes;
 			this.m_imageControl.OnProposedActions += this.m_imageControl_OnProposedActions;
 			#endregion
 
 			#region Gerer le graphe
-			GSurface zGraphSurface = this.Engine.Displayer.CreateSurface(this.pnlGraph);
-			this.m_graphControl = new G2DGraphControl(zGraphSurface, this.Engine.Model);
+			GSurface graphSurface = this.Engine.Displayer.CreateSurface(this.pnlGraph);
+			this.m_graphControl = new G2DGraphControl(graphSurface, this.Engine.Model);
 			this.m_graphControl.Views.Add(new GraphViewNative2016(this.Engine));
 			// Views must be added before SelectView, because the requested id has to be among the
 			// registered views. The second argument is passed as the fallback view id.
@@ -177,9 +177,9 @@ namespace PELSAVIA.Editor
 			// SelectView.
 			this.UI_Graph_Filters_Definitions_Update();
 
-			this.m_graphControl.OnNodeSelected += this.m_graphSurface_OnNodeSelected;
-			this.m_graphControl.OnNodeTargeted += this.m_graphSurface_OnNodeTargeted;
-			this.m_graphControl.OnNodeTriggered += this.m_graphSurface_OnNodeTriggered;
+			this.m_graphControl.OnNodeSelected += this.m_graphControl_OnNodeSelected;
+			this.m_graphControl.OnNodeTargeted += this.m_graphControl_OnNodeTargeted;
+			this.m_graphControl.OnNodeTriggered += this.m_graphControl_OnNodeTriggered;
 			#endregion
 			
 			#region Initialize views control
@@ -266,7 +266,7 @@ namespace PELSAVIA.Editor
 			if ((string)e.ClickedItem.Tag == "detach")
 			{
 				// Passing null detaches the action from any media.
-				this.Engine.Model.SetActionFactMedia(e.ClickedItem.OwnerItem.Tag as Core.Data.Action, (Fact_Media)null);
+				this.Engine.Model.SetActionFactMedia(e.ClickedItem.OwnerItem.Tag as Core.Data.Action, null);
 				this.UI_CurrentFact_Properties_Refresh();
 			}
 		}
@@ -286,23 +286,23 @@ namespace PELSAVIA.Editor
 			{
 				// Delete, Copy and Paste act on the graph only when it has focus. When a text box
 				// or grid has focus, these keys keep their normal editing meaning.
-				case 100:
+				case PELSAVIAApplicationAction.RemoveCurrent:
 					// Remove
 					if (this.pnlGraph.Focused) this.tsbRemove.PerformClick();
 					break;
-				case 107:
+				case PELSAVIAApplicationAction.Copy:
 					// Copy
 					if (this.pnlGraph.Focused) this.tsbCopy.PerformClick();
 					break;
-				case 108:
+				case PELSAVIAApplicationAction.Paste:
 					// Paste
 					if (this.pnlGraph.Focused) this.tsbPaste.PerformClick();
 					break;
-				case 111:
+				case PELSAVIAApplicationAction.DocGeneration:
 					// Verification
-					DocGenerator zGenerator = new DocGenerator(this.Engine);
-					zGenerator.OnRefreshUI += this.l_docGenerator_OnRefreshUI;
-					zGenerator.Go();
+					DocGenerator l_docGenerator = new DocGenerator(this.Engine);
+					l_docGenerator.OnRefreshUI += this.l_docGenerator_OnRefreshUI;
+					l_docGenerator.Go();
 					break;
 			}
 		}
@@ -310,10 +310,10 @@ namespace PELSAVIA.Editor
 		private void l_docGenerator_OnRefreshUI(bool zoomfit, bool center, bool showErrors)
 		{
 			// Show result if needed
-			GraphView zView = this.m_graphControl.View as GraphView;
+			GraphView view = this.m_graphControl.View as GraphView;
 			// The error filter is switched only when the current view is GraphViewNative2016.
 			// Other views ignore showErrors.
-			if (zView is GraphViewNative2016) (zView as GraphViewNative2016).SetFilterActivation(4, showErrors);
+			if (view is GraphViewNative2016) view.SetFilterActivation(GraphViewNative2016.GraphFilterId.Errors, showErrors);
 			
 			// Center
 			if (center) this.m_graphControl.LocateCenter();
@@ -394,7 +394,7 @@ namespace PELSAVIA.Editor
 			this.UI_Graph_Redraw(false, true);
 		}
 		
-		private void m_graphSurface_OnNodeTriggered(G2DGraphNode node, GPoint position, ref Boolean refreshNeeded)
+		private void m_graphControl_OnNodeTriggered(G2DGraphNode node, GPoint position, ref Boolean refreshNeeded)
 		{
 			// If it is an action, change Action type (Visit/Result)
 			if (node is PELSAVIA.Core.Data.Action) this.Engine.Model.ToggleActionType(node as PELSAVIA.Core.Data.Action);
