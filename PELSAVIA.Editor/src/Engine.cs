@@ -343,27 +343,27 @@ namespace PELSAVIA.Editor
 		
 		// Vérifie si une image existe dans le répertoire, si ce n'est pas le cas exporte le fichier du répertoire toutes medias.
 		// Ajoute le media à la page.
-		public Fact SetFactMedia(string label, string text, string kind)
+		public Fact SetFactMedia(string label, string path, string kind)
 		{
 			// Media existe déjà ?
 			Media itemMedia = null;
-			if(!File.Exists(text)) {
+			if(!File.Exists(path)) {
 				return null;
 			}
 			
 			// The last media matching both kind and file name wins if several share the same
 			// label.
 			foreach(Media media in Model.Medias) {
-				if(Model.IsMediaOfKind(media,kind) && media.Label==Path.GetFileName(text))
+				if(Model.IsMediaOfKind(media,kind) && media.Label==Path.GetFileName(path))
 					itemMedia = media;
 			}
 	
 			// Si le media n'existe pas, on le crée à partir du répertoire courant
 			if(itemMedia!=null) {
 				// Media courant, changement du media
-				ImportMediaInternal(itemMedia,text);
+				ImportMediaInternal(itemMedia,path);
 			} else {
-				itemMedia = AddMediaInternal(text);
+				itemMedia = AddMediaInternal(path);
 			}
 			
 			// Get fact
@@ -655,28 +655,28 @@ namespace PELSAVIA.Editor
 				return false;
 			}
 			
-			string removingTitle = Resources.Translations.QuestionDoYouReallyWantToRemove+" ";
+			string removalQuestion = Resources.Translations.QuestionDoYouReallyWantToRemove+" ";
 			// From ten elements on, the prompt gives a count instead of listing each element,
 			// keeping the dialog readable.
 			if(elements.Length>=10) {
-				removingTitle +=elements.Length+" "+Resources.Translations.QuestionElements+ " ";
+				removalQuestion +=elements.Length+" "+Resources.Translations.QuestionElements+ " ";
 			} else {
 				if(elements.Length>1)  {
-					removingTitle +=" :\n";
+					removalQuestion +=" :\n";
 				}
 				foreach(G2DGraphElement element in elements) {
-					removingTitle +=GetIdentificationText(element)+"\n";
+					removalQuestion +=GetIdentificationText(element)+"\n";
 				}
 			}
 			
 			
 			// Trailing line breaks and spaces are trimmed so the closing text of the question sits
 			// directly after the last item.
-			removingTitle = removingTitle.TrimEnd('\n',' ');
-			removingTitle +=Resources.Translations.QuestionEnd;
+			removalQuestion = removalQuestion.TrimEnd('\n',' ');
+			removalQuestion +=Resources.Translations.QuestionEnd;
 			// Nothing is deleted unless the user answers Yes; closing the dialog counts as a
 			// refusal.
-			if(FMMessageBox.Show(removingTitle, Resources.Translations.LabelRemovalConfirmation, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) != DialogResult.Yes) {
+			if(FMMessageBox.Show(removalQuestion, Resources.Translations.LabelRemovalConfirmation, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) != DialogResult.Yes) {
 				return false;
 			}
 			
@@ -873,8 +873,8 @@ namespace PELSAVIA.Editor
 			
 			// IndexOf returns -1 when the current media is not a direct one, so the requested
 			// target index becomes -2 or 0; MoveFactMedia receives it unchanged.
-			int newIndex = Array.IndexOf(CurrentFact.DirectFact_Medias, CurrentFactMedia);
-			CurrentFact.MoveFactMedia( CurrentFactMedia, newIndex-1);
+			int index = Array.IndexOf(CurrentFact.DirectFact_Medias, CurrentFactMedia);
+			CurrentFact.MoveFactMedia( CurrentFactMedia, index-1);
 		}
 		
 		// Down medias
@@ -884,8 +884,8 @@ namespace PELSAVIA.Editor
 				return;
 			}
 			
-			int newIndex = Array.IndexOf(CurrentFact.DirectFact_Medias, CurrentFactMedia);
-			CurrentFact.MoveFactMedia( CurrentFactMedia, newIndex+1);
+			int index = Array.IndexOf(CurrentFact.DirectFact_Medias, CurrentFactMedia);
+			CurrentFact.MoveFactMedia( CurrentFactMedia, index+1);
 		}
 		
 		// Surcharge d'affichage de fact, action, activator, media avec leurs détails.

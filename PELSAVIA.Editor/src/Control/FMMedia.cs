@@ -72,13 +72,13 @@ namespace PELSAVIA.Editor.Control
 
                 if (this.m_engine.Model.IsMediaImage(media))
                 {
-                    var fullImage = this.m_engine.GetThumbnailImage(
+                    var thumbnail = this.m_engine.GetThumbnailImage(
                         media,
                         this.lsvMedias.LargeImageList.ImageSize.Width,
                         this.lsvMedias.LargeImageList.ImageSize.Height);
-                    if (fullImage != null)
+                    if (thumbnail != null)
                     {
-                        image = fullImage.ToImage();
+                        image = thumbnail.ToImage();
                     }
                 }
                 else if (this.m_engine.Model.IsMediaSound(media))
@@ -251,7 +251,7 @@ namespace PELSAVIA.Editor.Control
             this.lsvMedias.SelectedIndices.Clear();
             if (index >= 0) this.lsvMedias.SelectedIndices.Add(index);
 
-            this.UdpateDetailImage();
+            this.UpdateDetailImage();
 
             this.BeginEdit();
         }
@@ -271,7 +271,7 @@ namespace PELSAVIA.Editor.Control
             if (!this.m_engine.Model.Medias.Any(m => m.Filename == fileName))
                 this.imlMedias.Images.RemoveByKey(fileName);
 
-            this.UdpateDetailImage();
+            this.UpdateDetailImage();
 
             this.Refresh();
         }
@@ -330,7 +330,7 @@ namespace PELSAVIA.Editor.Control
                     this.UpdateCurrentThumbnail();
 
                     // Refresh big image
-                    this.UdpateDetailImage();
+                    this.UpdateDetailImage();
 
                     // Clean
                     GFileHelper.RemoveFile(path);
@@ -371,7 +371,7 @@ namespace PELSAVIA.Editor.Control
 
             this.m_engine.ImportCurrentMedia(path);
             this.UpdateCurrentThumbnail();
-            this.UdpateDetailImage();
+            this.UpdateDetailImage();
 
             this.Refresh();
         }
@@ -403,10 +403,10 @@ namespace PELSAVIA.Editor.Control
         private void lsvMedias_SelectedIndexChanged(object sender, EventArgs e)
         {
             this.m_engine.SetCurrentMedia(this.GetMediaFromModel(this.GetSelectedIndice()));
-            this.UdpateDetailImage();
+            this.UpdateDetailImage();
         }
 
-        private void UdpateDetailImage()
+        private void UpdateDetailImage()
         {
             Image image = null;
 

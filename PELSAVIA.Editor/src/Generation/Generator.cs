@@ -764,7 +764,7 @@ namespace PELSAVIA.Editor.Generation
             string l_fileName = string.Empty;
             // The XML mod imports from a folder, so it gets a folder browser; other mods pick one
             // file of their extension.
-            if (modInfo.Id == "XML")
+            if (modInfo.Id == GeneratorModXML.Identifier)
             {
                 using (FolderBrowserDialog l_openFileDialog = new FolderBrowserDialog())
                 {
@@ -1012,10 +1012,9 @@ namespace PELSAVIA.Editor.Generation
                 return false;
             // The first fact that has at least one choice becomes the start fact.
             bool l_startFound = false;
-            int l_import = 0;
             // Progress runs over twice the fact count: the first half for facts, the second for
             // their relations.
-            NotifyProgress(l_import, 0, l_form.FactStructs.Count * 2, l_form.FactStructs.Count + " facts");
+            NotifyProgress(0, 0, l_form.FactStructs.Count * 2, l_form.FactStructs.Count + " facts");
             int l_numFact = 0;
             // All facts are created before any relation, so relations can refer to facts appearing
             // later in the text.

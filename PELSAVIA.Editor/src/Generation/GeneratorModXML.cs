@@ -137,10 +137,9 @@ namespace PELSAVIA.Editor.Generation
 		/// <returns>True if success, otherwise False.</returns>
 		public bool Import(string fileName)
 		{
-			// The engine must be a GControler: a different engine type throws InvalidCastException
-			// here, and a null engine throws NullReferenceException. Import returns the engine's
-			// result unchanged.
-			return ((GControler)m_engine).Import(fileName);
+			// A null engine throws NullReferenceException. Import returns the engine's result
+			// unchanged.
+			return m_engine.Import(fileName);
 		}
 		#endregion // Properties
 
@@ -152,10 +151,9 @@ namespace PELSAVIA.Editor.Generation
 		/// <returns>True if success, otherwise False.</returns>
 		public bool GenerateEnd(GenerationGameStruct gameStruct)
 		{
-			// Export uses the same cast as Import, so it has the same precondition on the engine.
 			// The output folder comes from the game struct at the end of generation, and the
 			// engine's result becomes the result of this step.
-			return ((GControler)m_engine).Export(gameStruct.FinalDirectory);
+			return m_engine.Export(gameStruct.FinalDirectory);
 		}
 		/// <summary>
 		/// The generator doesn't need images.

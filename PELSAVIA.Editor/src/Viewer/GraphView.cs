@@ -192,8 +192,7 @@ namespace PELSAVIA.Editor.Viewer
         public int[] GetFilterIds()
         {
             List<int> filterIds = new List<int>();
-            Dictionary<int, bool>.KeyCollection keys = m_graphFilters.Keys;
-            foreach (int id in keys)
+            foreach (int id in m_graphFilters.Keys)
             {
                 filterIds.Add(id);
             }

@@ -177,10 +177,10 @@ namespace PELSAVIA.Editor.Viewer
                     m_statistics.GroupFacts++;
                     GRectangle rectInner = nodeRect.GetInflate(surface.ApplyZoom(-GroupBorderSize));
 
-                    GLineStyle gfBorderSyle = stateManager ? GLineStyle.Dot : GLineStyle.Solid;
+                    GLineStyle gfBorderStyle = stateManager ? GLineStyle.Dot : GLineStyle.Solid;
                     GColor gfBorderColor = stateManager ? GColor.Black : GColor.Transparent;
 
-                    surface.Surface.DrawShape(GShapeStyle.Ellipse, rectInner, fact.Visited ? MainGraphStyle.VisitedGroupColor : MainGraphStyle.UnvisitedGroupColor, gfBorderColor, shapeBorderSize, gfBorderSyle, GHatchStyle.Solid);
+                    surface.Surface.DrawShape(GShapeStyle.Ellipse, rectInner, fact.Visited ? MainGraphStyle.VisitedGroupColor : MainGraphStyle.UnvisitedGroupColor, gfBorderColor, shapeBorderSize, gfBorderStyle, GHatchStyle.Solid);
                     // Group facts return here. They are never counted as single facts and never
                     // get the empty or error highlight, even when those filters are on.
                     return;
@@ -397,8 +397,8 @@ namespace PELSAVIA.Editor.Viewer
         {
             // Draw label with a center alignment
             GSizeInt sizeLabel = surface.Surface.MeasureString(text, font);
-            int width = (int)(rect.X + rect.Width / 2 - sizeLabel.Width / 2);
-            surface.Surface.DrawText(text, color, font, width, (int)rect.Bottom);
+            int x = (int)(rect.X + rect.Width / 2 - sizeLabel.Width / 2);
+            surface.Surface.DrawText(text, color, font, x, (int)rect.Bottom);
         }
 
         public override void DrawEdge(G2DGraphControl surface, G2DGraphEdge edge, GPoint sourcePoint, GPoint destinationPoint, bool selected)
